@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class LookAtObject : MonoBehaviour
+{
+    /// <summary>
+    /// Turns this object every frame to face transformPos, which must be assigned.
+    /// </summary>
+    public Transform transformPos;
+    
+    void Update()
+    {
+        // Make the object look at the target
+        transform.LookAt(transformPos.transform.position);
+    }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+using TMPro;
+
+
+public class UIhider : MonoBehaviour
+{
+     
+    public Canvas canvas;
+    private bool isVisible = true;
+    
+    void Update()
+    {
+        // The flag starts true while the canvas is shown, so the first press hides it; the flag
+        // and the canvas state stay inverted.
+        if(Input.GetKeyDown(KeyCode.P)){
+            isVisible = !isVisible;
+            if(isVisible){
+                canvas.GetComponent<Canvas>().enabled = false;
+            }else{
+                canvas.GetComponent<Canvas>().enabled = true;
+            }
+        }
+    }
+}

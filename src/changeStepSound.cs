@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the surface flag on the footstep script while the player is inside this area.
+/// </summary>
+public class changeStepSound : MonoBehaviour
+{
+    public footSteps footSteps;
+
+    public bool isWood;
+    public bool isCropDirt;
+    public bool isStone;
+
+    void OnTriggerEnter(Collider other)
+    {
+        
+        if(other.CompareTag("Player"))
+        {
+            if(isWood)
+            {
+                // Several flags may be set at once when several are ticked on this area.
+                footSteps.GetComponent<footSteps>().onWood = true;
+            }
+            if(isCropDirt)
+            {
+                footSteps.GetComponent<footSteps>().onCropDirt = true;
+            }
+            if(isStone)
+            {
+                footSteps.GetComponent<footSteps>().onStone = true;
+            }
+
+        }
+        
+    }
+    
+    void OnTriggerExit(Collider other)
+    {
+        if(other.CompareTag("Player"))
+        {
+            // Exit clears all surfaces, not just this one's, so overlapping areas reset each
+            // other.
+            footSteps.GetComponent<footSteps>().onWood = false;
+            footSteps.GetComponent<footSteps>().onCropDirt = false;
+            footSteps.GetComponent<footSteps>().onStone = false;
+        }
+    }
+}
