@@ -11,13 +11,13 @@ public class UIhider : MonoBehaviour
     void Update()
     {
         // The flag starts true while the canvas is shown, so the first press hides it; the flag
-        // and the canvas state stay inverted.
+        // follows the canvas state.
         if(Input.GetKeyDown(KeyCode.P)){
             isVisible = !isVisible;
             if(isVisible){
-                canvas.GetComponent<Canvas>().enabled = false;
-            }else{
                 canvas.GetComponent<Canvas>().enabled = true;
+            }else{
+                canvas.GetComponent<Canvas>().enabled = false;
             }
         }
     }
