@@ -171,7 +171,9 @@ namespace UnityEngine
             foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "FixedUpdate");
             Host.Physics();
             foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
-            foreach (MonoBehaviour mb in Running()) { RunTimers(mb); RunRoutines(mb, false); }
+            // Invoke timers run on inactive objects too; coroutines stop with their object.
+            foreach (MonoBehaviour mb in Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) RunTimers(mb);
+            foreach (MonoBehaviour mb in Running()) RunRoutines(mb, false);
             foreach (GameObject go in Live().Where(g => g.activeInHierarchy))
                 foreach (ITicking t in go.components.OfType<ITicking>().ToList()) t.Tick();
             foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "LateUpdate");
@@ -256,6 +258,17 @@ namespace UnityEngine
             return go;
         }
 
+        // A serialized list is copied, its references into the copied hierarchy pointing into the copy.
+        static IList CopyList(IList from, IList to, Dictionary<Object, Object> map)
+        {
+            for (int i = 0; i < from.Count; i++)
+            {
+                object e = from[i] is Object o && map.TryGetValue(o, out Object m) ? m : from[i];
+                if (to is Array) to[i] = e; else to.Add(e);
+            }
+            return to;
+        }
+
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
         {
             if (from is Transform tf)
@@ -273,13 +286,8 @@ namespace UnityEngine
                     if (f.IsInitOnly || f.Name == "<gameObject>k__BackingField") continue;
                     object v = f.GetValue(from);
                     if (v is Object o && map.TryGetValue(o, out Object mapped)) v = mapped;
-                    else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-                    {
-                        var na = (Array)arr.Clone();
-                        for (int i = 0; i < na.Length; i++)
-                            if (na.GetValue(i) is Object e && map.TryGetValue(e, out Object m)) na.SetValue(m, i);
-                        v = na;
-                    }
+                    else if (v is Array arr) v = CopyList(arr, (IList)arr.Clone(), map);
+                    else if (v is IList list && v.GetType().IsGenericType) v = CopyList(list, (IList)Activator.CreateInstance(v.GetType()), map);
                     f.SetValue(to, v);
                 }
             }

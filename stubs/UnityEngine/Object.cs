@@ -24,7 +24,7 @@ namespace UnityEngine
         public int GetInstanceID() { return id; }
         public override string ToString() { return name; }
         public override int GetHashCode() { return id; }
-        public override bool Equals(object other) { return other is Object o && this == o; }
+        public override bool Equals(object other) { return ReferenceEquals(this, other); }
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
