@@ -44,7 +44,15 @@ namespace UnityEngine
             started.Clear();
         }
 
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
         internal static MethodInfo Find(Type type, string name)
+        {
+            if (!methods.TryGetValue((type, name), out MethodInfo found)) methods[(type, name)] = found = Lookup(type, name);
+            return found;
+        }
+
+        static MethodInfo Lookup(Type type, string name)
         {
             for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
             {
