@@ -33,8 +33,14 @@ namespace UnityEngine.EventSystems
             GameObject old = currentSelectedGameObject;
             currentSelectedGameObject = selected;
             var data = new BaseEventData(this);
-            if (old != null) foreach (IDeselectHandler h in old.GetComponents<IDeselectHandler>().ToList()) h.OnDeselect(data);
-            if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>().ToList()) h.OnSelect(data);
+            // As in Unity, only active and enabled handlers hear it.
+            if (old != null) foreach (IDeselectHandler h in old.GetComponents<IDeselectHandler>().Where(Live).ToList()) h.OnDeselect(data);
+            if (selected != null) foreach (ISelectHandler h in selected.GetComponents<ISelectHandler>().Where(Live).ToList()) h.OnSelect(data);
+        }
+
+        static bool Live(IEventSystemHandler h)
+        {
+            return h is Behaviour b && b.isActiveAndEnabled;
         }
     }
 
