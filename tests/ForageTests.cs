@@ -1,0 +1,659 @@
+// Foraging, the trees, fishing, the boat, the ending and the achievements, driven as a player would.
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Cinemachine;
+using Steamworks;
+using Steamworks.Data;
+using TMPro;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+using static Build;
+
+public class ForageTests
+{
+    public ForageTests() { Host.Reset(); }
+
+    // Wires each unset engine-typed field as the level's inspector does: an object of its own
+    // (hidden until a script shows it), a fresh component, or an asset named after the field.
+    static void Fill(Component c)
+    {
+        foreach (FieldInfo f in c.GetType().GetFields())
+        {
+            System.Type t = f.FieldType, e = t.IsArray ? t.GetElementType() : t;
+            if (f.GetValue(c) != null || e.IsValueType || e.Assembly != typeof(GameObject).Assembly) continue;
+            bool asset = e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e);
+            object v = null;
+            if (t == typeof(GameObject)) { var g = new GameObject(f.Name); g.SetActive(false); v = g; }
+            else if (t == typeof(Transform)) v = new GameObject(f.Name).transform;
+            else if (!t.IsArray && !asset) v = new GameObject(f.Name).AddComponent(t);
+            else if (asset)
+            {
+                var a = (Object)System.Activator.CreateInstance(e);
+                a.name = f.Name;
+                v = a;
+                if (t.IsArray) { var arr = System.Array.CreateInstance(e, 1); arr.SetValue(a, 0); v = arr; }
+            }
+            if (v != null) f.SetValue(c, v);
+        }
+    }
+
+    static BoxCollider Trigger(Component c, bool on = true)
+    {
+        var box = c.gameObject.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.enabled = on;
+        return box;
+    }
+
+    static void Interact()
+    {
+        Host.PressButton("Interact");
+        Host.Step();
+        Host.ReleaseButton("Interact");
+        Host.Step();
+    }
+
+    static bool Unlocked(int n) { return new Achievement("ACHIEVEMENT_" + n).State; }
+
+    // The farm every job stands on: the coins and items, the player, the recycler and the achievements.
+    class Farm
+    {
+        public SteamTest steam;
+        public moneyCount money;
+        public playerController player;
+        public recycler recycler;
+        public AchievementTest achievements;
+        public Collider Body { get { return player.GetComponent<CharacterController>(); } }
+    }
+
+    static Farm Level(bool store = false)
+    {
+        var f = new Farm();
+        if (store) f.steam = Make<SteamTest>("Steam");
+        f.money = Make<moneyCount>("GameManager", m => { Fill(m); m.maxWater = 100f; });
+        f.player = Make<playerController>("Player", p =>
+        {
+            p.tag = "Player";
+            p.gameObject.AddComponent<CharacterController>();
+            Fill(p);
+            p.moneyCount = f.money;
+            p.maxStamina = p.stamina = 100f;
+            p.speed = p.regularSpeed = 5f;
+            p.canMove = true;
+        });
+        f.recycler = Make<recycler>("Recycler", Fill);
+        f.achievements = Make<AchievementTest>("Achievements", a =>
+        {
+            Fill(a);
+            a.moneyCount = f.money;
+            a.playerController = f.player;
+        });
+        return f;
+    }
+
+    static challengeProgress Challenge(string name)
+    {
+        return Make<challengeProgress>(name, c => { Fill(c); c.maxProgress = 100; });
+    }
+
+    // ---- Crow drops ----
+
+    static itemGen Crow(Farm f, bool nightmare = false, itemGenCoinController coins = null)
+    {
+        return Make<itemGen>("CrowDrop", g =>
+        {
+            Trigger(g, false);
+            g.gameObject.AddComponent<AudioSource>();
+            Fill(g);
+            g.moneyCount = f.money;
+            g.playerController = f.player;
+            g.recycler = f.recycler;
+            g.achievementTest = f.achievements;
+            g.timeToStart = 10f;
+            g.timeToGenerateAgain = 1f;
+            g.isNightmare = nightmare;
+            g.itemGenCoinController = coins;
+        });
+    }
+
+    static GameObject[] Crows(itemGen g) { return new[] { g.stickCrow, g.fiberCrow, g.irisCrow }; }
+    static GameObject[] Items(itemGen g) { return new[] { g.stickItem, g.fiberItem, g.irisCoinItem }; }
+    static int[] Counts(moneyCount m) { return new[] { m.numStick, m.numFiber, m.numIrisCoin }; }
+
+    // Steps the run until a crow shows; its kind: 0 stick, 1 fiber, 2 iris coin.
+    static int NextDrop(itemGen g)
+    {
+        for (int i = 0; i < 5000 && !Crows(g).Any(c => c.activeSelf); i++) Host.Step(0.5f);
+        return System.Array.FindIndex(Crows(g), c => c.activeSelf);
+    }
+
+    [Fact]
+    public void ACrowDropsAnItemThatThePlayerTakes()
+    {
+        Random.InitState(5);
+        Farm f = Level();
+        itemGen g = Crow(f);
+        BoxCollider spot = g.GetComponent<BoxCollider>();
+        f.player.timeIsRunning = true;
+
+        int k = NextDrop(g);
+        Assert.True(g.crowGiveEntity.activeSelf);
+        Assert.False(Items(g)[k].activeSelf);
+        Host.Run(2.8f, 0.1f);
+        Assert.False(spot.enabled);
+        Host.Run(0.4f, 0.1f);
+        Assert.True(Items(g)[k].activeSelf);
+        Assert.False(Crows(g)[k].activeSelf);
+
+        Host.Touch(f.Body, spot);
+        Assert.True(g.outlineStick.activeSelf);
+        Interact();
+        int[] expected = new int[3];
+        expected[k] = 1;
+        Assert.Equal(expected, Counts(f.money));
+        Assert.False(Items(g)[k].activeSelf);
+        Assert.True(new[] { g.stickIcon, g.fiberIcon, g.irisCoinIcon }[k].activeSelf);
+        Assert.True(new[] { g.stickRecycler, g.fiberRecycler, g.coinRecycler }[k].activeSelf);
+        Assert.True(new[] { f.recycler.stickUnlock, f.recycler.fiberUnlock, f.recycler.coinUnlock }[k]);
+        Assert.Equal(1, f.achievements.forageTaken);
+        Assert.True(g.GetComponent<AudioSource>().isPlaying);
+        Host.Run(3f, 0.1f);
+        Assert.False(g.crowGiveEntity.activeSelf);
+    }
+
+    [Fact]
+    public void NothingDropsUntilTheClockRunsAndAMissedRollLeavesNothing()
+    {
+        Random.InitState(1);
+        Farm f = Level();
+        itemGen g = Crow(f);
+        BoxCollider spot = g.GetComponent<BoxCollider>();
+        Host.Touch(f.Body, spot);
+        Host.PressButton("Interact");
+        Host.Run(300f, 0.5f);
+        Assert.DoesNotContain(Crows(g), c => c.activeSelf);
+
+        f.player.timeIsRunning = true;
+        Host.Run(9.5f, 0.5f);
+        Assert.Equal(0, g.randomSelectItem);
+        Host.Run(1f, 0.5f);
+        Assert.True(g.randomSelectItem < 0);
+        Assert.DoesNotContain(Crows(g), c => c.activeSelf);
+        Assert.False(spot.enabled);
+        Assert.Equal(new[] { 0, 0, 0 }, Counts(f.money));
+        Assert.False(g.GetComponent<AudioSource>().isPlaying);
+    }
+
+    [Fact]
+    public void EveryKindOfDropGivesItsOwnItemAndNightmareProgress()
+    {
+        Random.InitState(7);
+        Farm f = Level();
+        var coins = Make<itemGenCoinController>("CoinController", c => { c.timeToSpawnCoin = 1e6f; c.coinPrefabs = new GameObject[0]; });
+        itemGen g = Crow(f, true, coins);
+        challengeProgress[] challenges = { Challenge("Challenge1_1"), Challenge("Challenge1_2") };
+        g.challenge1_1 = challenges[0].gameObject;
+        g.challenge1_2 = challenges[1].gameObject;
+        Gamepad pad = Host.ConnectGamepad();
+        Host.Touch(f.Body, g.GetComponent<BoxCollider>());
+        f.player.timeIsRunning = true;
+
+        int[] taken = new int[3];
+        for (int n = 0; n < 60 && taken.Contains(0); n++)
+        {
+            int k = NextDrop(g);
+            Host.Run(3.3f, 0.1f);
+            if (k == 2) Assert.True(coins.currentTime > 1e6f - 1f);
+            Host.Press(pad.buttonSouth);
+            Host.Step();
+            Host.Release(pad.buttonSouth);
+            taken[k]++;
+            Assert.Equal(taken, Counts(f.money));
+        }
+        Assert.DoesNotContain(0, taken);
+        Assert.Equal(taken.Take(2), challenges.Select(c => c.currentProgress));
+        Assert.Equal(taken[0] + "/100 -", challenges[0].progressText1.text);
+        Assert.Equal(taken.Sum(), f.achievements.forageTaken);
+    }
+
+    // ---- Iris coins on the map ----
+
+    static itemGenCoin MapCoin(Farm f, itemGenCoinController controller, int i)
+    {
+        itemGenCoin coin = Make<itemGenCoin>("MapCoin" + i, c =>
+        {
+            Trigger(c, false);
+            c.gameObject.AddComponent<AudioSource>();
+            c.crowGiveEntity = new GameObject("Crow" + i);
+            c.crowGiveEntity.transform.SetParent(c.transform);
+            c.irisCrow = new GameObject("IrisCrow" + i);
+            c.irisCrow.transform.SetParent(c.crowGiveEntity.transform);
+            Fill(c);
+            c.moneyCount = f.money;
+            c.recycler = f.recycler;
+            c.achievementTest = f.achievements;
+            c.itemGenCoinController = controller;
+        });
+        coin.gameObject.SetActive(false);
+        return coin;
+    }
+
+    static itemGenCoin[] MapCoins(Farm f, int n, out itemGenCoinController controller)
+    {
+        var ctl = Make<itemGenCoinController>("CoinController", c => c.timeToSpawnCoin = 60f);
+        itemGenCoin[] coins = Enumerable.Range(0, n).Select(i => MapCoin(f, ctl, i)).ToArray();
+        ctl.coinPrefabs = coins.Select(c => c.gameObject).ToArray();
+        controller = ctl;
+        return coins;
+    }
+
+    static itemGenCoin[] Shown(itemGenCoin[] coins) { return coins.Where(c => c.gameObject.activeSelf).ToArray(); }
+
+    static void TakeCoin(Farm f, itemGenCoin coin)
+    {
+        Host.Touch(f.Body, coin.GetComponent<BoxCollider>());
+        Interact();
+        Host.Untouch(f.Body, coin.GetComponent<BoxCollider>());
+    }
+
+    [Fact]
+    public void MapCoinsShowOneAtATimeAndEachWaitIsLonger()
+    {
+        Farm f = Level();
+        itemGenCoin[] coins = MapCoins(f, 3, out _);
+        Host.Run(59f, 0.5f);
+        Assert.Empty(Shown(coins));
+        Host.Run(1.5f, 0.5f);
+        itemGenCoin first = Shown(coins).Single();
+        Assert.True(first.irisCrow.activeInHierarchy);
+        Assert.False(first.irisCoinItem.activeSelf);
+        Host.Run(3.5f, 0.5f);
+        Assert.True(first.irisCoinItem.activeSelf);
+        Assert.False(first.irisCrow.activeSelf);
+        Host.Run(6f, 0.5f);
+        Assert.False(first.crowGiveEntity.activeSelf);
+
+        Host.Touch(f.Body, first.GetComponent<BoxCollider>());
+        Assert.True(first.outlineIrisCoin.activeSelf);
+        Interact();
+        Assert.Equal(1, f.money.numIrisCoin);
+        Assert.False(first.irisCoinItem.activeSelf);
+        Assert.True(first.irisCoinIcon.activeSelf);
+        Assert.True(first.coinRecycler.activeSelf);
+        Assert.True(f.recycler.coinUnlock);
+        Assert.Equal(1, f.achievements.forageTaken);
+        Assert.True(first.GetComponent<AudioSource>().isPlaying);
+
+        Host.Run(259f, 1f);
+        Assert.Single(Shown(coins));
+        Host.Run(2f, 1f);
+        Assert.Equal(2, Shown(coins).Length);
+    }
+
+    [Fact]
+    public void TheCoinCountdownWaitsForTheTakeAndEachCoinShowsOnce()
+    {
+        Farm f = Level();
+        itemGenCoin[] coins = MapCoins(f, 2, out var controller);
+        Host.Run(65f, 0.5f);
+        itemGenCoin first = Shown(coins).Single();
+        Host.Run(1000f, 2f);
+        Assert.Single(Shown(coins));
+
+        TakeCoin(f, first);
+        Host.Run(261f, 1f);
+        itemGenCoin second = Shown(coins).Single(c => c != first);
+        Host.Run(4f, 0.5f);
+        TakeCoin(f, second);
+        Assert.Equal(2, f.money.numIrisCoin);
+        Host.Run(461f, 1f);
+        Assert.True(controller.filled);
+        Host.Run(2000f, 2f);
+        Assert.Equal(2, Shown(coins).Length);
+        Assert.Equal(2, f.money.numIrisCoin);
+    }
+
+    // ---- Sticks and trees ----
+
+    [Fact]
+    public void AStickIsTakenOnce()
+    {
+        Farm f = Level();
+        takeStick stick = Make<takeStick>("Stick", s =>
+        {
+            Trigger(s);
+            s.gameObject.AddComponent<AudioSource>();
+            Fill(s);
+            s.stickItem.SetActive(true);
+            s.moneyCount = f.money;
+            s.recycler = f.recycler;
+            s.achievementTest = f.achievements;
+        });
+        Host.Touch(f.Body, stick.GetComponent<BoxCollider>());
+        Assert.True(stick.outlineStick.activeSelf);
+        Host.PressButton("Interact");
+        Host.Run(1f);
+        Assert.Equal(1, f.money.numStick);
+        Assert.False(stick.stickItem.activeSelf);
+        Assert.True(stick.stickIcon.activeSelf);
+        Assert.True(stick.stickRecycler.activeSelf);
+        Assert.True(f.recycler.stickUnlock);
+        Assert.Equal(1, f.achievements.forageTaken);
+        Assert.True(stick.GetComponent<AudioSource>().isPlaying);
+    }
+
+    static chopTree Tree(Farm f, float x)
+    {
+        return Make<chopTree>("Tree", t =>
+        {
+            t.transform.position = new Vector3(x, 0f, 4f);
+            t.gameObject.AddComponent<Animator>();
+            t.gameObject.AddComponent<CinemachineImpulseSource>();
+            Trigger(t);
+            t.treeUp = new[] { new GameObject("Trunk"), new GameObject("Crown") };
+            Fill(t);
+            t.playerController = f.player.transform;
+            t.treeCenter = t.transform;
+            t.haveAxe = true;
+            t.canHit = true;
+            t.chopSpeed = 0.5f;
+            t.timeToRegrow = 60f;
+            t.newXPosition = -2f;
+        });
+    }
+
+    static Animator Anim(Component c) { return c.GetComponent<Animator>(); }
+
+    [Fact]
+    public void TheAxeFellsATreeThatGrowsBackAfterThePlayerLeaves()
+    {
+        Farm f = Level();
+        chopTree tree = Tree(f, 2f);
+        Host.Step();
+        Host.Touch(f.Body, tree.GetComponent<BoxCollider>());
+        Assert.True(tree.axeIcon.activeSelf);
+
+        Host.PressButton("Interact");
+        Host.Step();
+        Assert.True(tree.playerAxe.activeSelf);
+        Assert.False(tree.axeIcon.activeSelf);
+        for (int i = 0; i < 100 && !tree.destroyed; i++) Host.Step(0.1f);
+        Host.ReleaseButton("Interact");
+        Assert.InRange(tree.source2.oneShots, 5, 7);
+        Assert.Equal(tree.source2.oneShots + 1, tree.source.oneShots);
+        Assert.Same(tree.treeFallSfx, tree.source.lastOneShot);
+        Assert.True(Anim(tree).IsTriggerSet("hitFromLeft"));
+        Assert.True(Anim(tree).IsTriggerSet("fallFromLeft"));
+        Assert.False(Anim(tree).IsTriggerSet("fallFromRight"));
+        Assert.Equal(-2f, tree.fallParticleObj.transform.localPosition.x);
+        Host.Run(1.3f, 0.1f);
+        Assert.True(tree.fallTreePart.isPlaying);
+        Assert.True(tree.treeUp[0].activeSelf);
+        Host.Run(0.5f, 0.1f);
+        Assert.DoesNotContain(tree.treeUp, t => t.activeSelf);
+        Assert.Equal(1, tree.GetComponent<CinemachineImpulseSource>().impulses);
+
+        Host.Run(70f, 0.5f);
+        Assert.False(tree.treeUp[0].activeSelf);
+        f.player.transform.position = new Vector3(0f, 0f, -3f);
+        Host.Step();
+        Assert.All(tree.treeUp, t => Assert.True(t.activeSelf));
+        Assert.Equal("treeIdle", Anim(tree).currentState);
+        Assert.InRange(tree.hp, 5, 7);
+        Assert.True(tree.canHit);
+    }
+
+    [Fact]
+    public void TheTreeFallsAwayFromAPlayerOnItsRightAndTheGamepadChopsToo()
+    {
+        Farm f = Level();
+        chopTree tree = Tree(f, -1f);
+        Gamepad pad = Host.ConnectGamepad();
+        Host.Step();
+        Host.Touch(f.Body, tree.GetComponent<BoxCollider>());
+        Host.Press(pad.buttonWest);
+        Host.Step();
+        Host.Release(pad.buttonWest);
+        Host.Run(0.4f, 0.1f);
+        Assert.Equal(1, tree.source2.oneShots);
+        Assert.True(Anim(tree).IsTriggerSet("hitFromRight"));
+        Assert.False(tree.axeIcon.activeSelf);
+        Host.Run(0.5f, 0.1f);
+        Assert.True(tree.axeIcon.activeSelf);
+        Assert.False(tree.playerAxe.activeSelf);
+
+        Host.Press(pad.buttonWest);
+        for (int i = 0; i < 100 && !tree.destroyed; i++) Host.Step(0.1f);
+        Assert.True(Anim(tree).IsTriggerSet("fallFromRight"));
+        Assert.False(Anim(tree).IsTriggerSet("fallFromLeft"));
+        Assert.Equal(0f, tree.fallParticleObj.transform.localPosition.x);
+        int hits = tree.source2.oneShots;
+        Host.Run(5f, 0.1f);
+        Assert.Equal(hits, tree.source2.oneShots);
+    }
+
+    [Fact]
+    public void NoSwingWithoutTheAxeOrOutOfRange()
+    {
+        Farm f = Level();
+        chopTree tree = Tree(f, 2f);
+        tree.haveAxe = false;
+        Host.Step();
+        Host.Touch(f.Body, tree.GetComponent<BoxCollider>());
+        Host.PressButton("Interact");
+        Host.Run(2f, 0.1f);
+        Assert.False(tree.axeIcon.activeSelf);
+        Assert.Equal(0, tree.source2.oneShots);
+
+        tree.haveAxe = true;
+        Host.Untouch(f.Body, tree.GetComponent<BoxCollider>());
+        Host.Run(2f, 0.1f);
+        Assert.False(tree.playerAxe.activeSelf);
+        Assert.Equal(0, tree.source2.oneShots);
+    }
+
+    [Fact]
+    public void HoldingFKeepsThePromptHiddenAndLeavingHidesIt()
+    {
+        Farm f = Level();
+        chopTree tree = Tree(f, 2f);
+        Host.Step();
+        BoxCollider range = tree.GetComponent<BoxCollider>();
+        Host.Touch(f.Body, range);
+        Host.Press(KeyCode.F);
+        Interact();
+        Host.Run(1f, 0.1f);
+        Assert.False(tree.axeIcon.activeSelf);
+        Host.Release(KeyCode.F);
+
+        Interact();
+        Host.Untouch(f.Body, range);
+        Host.Run(1f, 0.1f);
+        Assert.False(tree.axeIcon.activeSelf);
+        Assert.Equal(2, tree.source2.oneShots);
+        Host.Touch(f.Body, range);
+        Assert.True(tree.axeIcon.activeSelf);
+    }
+
+    // ---- Fishing ----
+
+    static fishingSite Site(Farm f)
+    {
+        return Make<fishingSite>("FishingSite", s =>
+        {
+            Trigger(s);
+            Fill(s);
+            s.moneyCount = f.money;
+            s.faseCompra = true;
+            s.fishingRod.SetActive(true);
+            s.fishingRod.AddComponent<SpriteRenderer>().enabled = false;
+            s.needsObj.SetActive(true);
+        });
+    }
+
+    // A site with its bait bought and the player in range, waiting for the line to be thrown.
+    static fishingSite BaitedSite(Farm f)
+    {
+        f.money.numStick = f.money.numFiber = 6;
+        fishingSite s = Site(f);
+        Host.Step();
+        Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        Interact();
+        Host.Run(2f, 0.1f);
+        return s;
+    }
+
+    static GameObject[] Catches(fishingSite s) { return new[] { s.wheelTire, s.fish1, s.fish2, s.fish3 }; }
+    static GameObject[] Trophies(fishingSite s) { return new[] { s.trophyTrash, s.trophySmall, s.trophyMid, s.trophyBig }; }
+    static readonly int[] Rewards = { 0, 120, 220, 320 };
+
+    // Throws the line, waits out the longest bite and catches; the kind shown: 0 trash, 1 small, 2 mid, 3 big.
+    static int Catch(fishingSite s)
+    {
+        Interact();
+        Host.Run(48.5f, 0.5f);
+        Interact();
+        return System.Array.FindIndex(Catches(s), c => c.activeSelf);
+    }
+
+    static void TakeCatch()
+    {
+        Host.Run(2.3f, 0.1f);
+        Interact();
+        Host.Run(0.7f, 0.1f);
+    }
+
+    [Fact]
+    public void FishingBuysBaitThrowsCatchesAndPays()
+    {
+        Farm f = Level();
+        f.money.numStick = 7;
+        f.money.numFiber = 6;
+        fishingSite s = Site(f);
+        Host.Step();
+        Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        Assert.True(s.needs.GetBool("popUp"));
+        Assert.True(s.outline1.activeSelf);
+
+        Interact();
+        Assert.Equal(1, f.money.numStick);
+        Assert.Equal(0, f.money.numFiber);
+        Assert.True(s.fishingRod.GetComponent<SpriteRenderer>().enabled);
+        Assert.Equal("fishingRodBuild", s.fishingRodAnim.currentState);
+        Host.Run(2f, 0.1f);
+        Assert.True(s.hook.activeSelf);
+        Assert.False(s.needsObj.activeSelf);
+
+        Interact();
+        Assert.Same(s.throwFish, s.fishingRodAudio.lastOneShot);
+        Assert.True(s.splashPart.isPlaying);
+        Host.Run(27.8f, 0.5f);
+        Interact();
+        Assert.False(s.strugglingAudio.activeSelf);
+        Host.Run(20.5f, 0.5f);
+        Assert.True(s.strugglingAudio.activeSelf);
+
+        Interact();
+        int kind = System.Array.FindIndex(Catches(s), c => c.activeSelf);
+        Assert.InRange(kind, 0, 3);
+        Assert.False(s.strugglingAudio.activeSelf);
+        Assert.Same(s.takeFish, s.fishingRodAudio.lastOneShot);
+        TakeCatch();
+        Assert.Equal(Rewards[kind], f.money.count);
+        Assert.True(Trophies(s)[kind].activeSelf);
+        Assert.Equal(1, Trophies(s).Count(t => t.activeSelf));
+        Assert.False(Catches(s)[kind].activeSelf);
+        Assert.True(new[] { s.trashCatched, s.smallCatched, s.midCatched, s.bigCatched }[kind]);
+
+        Interact();
+        Assert.Same(s.throwFish, s.fishingRodAudio.lastOneShot);
+    }
+
+    [Fact]
+    public void BaitIsRefusedOncePerSecondWithoutSixSticksAndSixFibers()
+    {
+        Farm f = Level();
+        f.money.numStick = 6;
+        f.money.numFiber = 5;
+        fishingSite s = Site(f);
+        Host.Step();
+        Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        Host.PressButton("Interact");
+        Host.Step();
+        Assert.Same(s.noMaterials, s.fishingRodAudio.lastOneShot);
+        Assert.False(s.outline1.activeSelf);
+        Host.Run(0.9f, 0.1f);
+        Assert.Equal(1, s.fishingRodAudio.oneShots);
+        Host.Run(0.3f, 0.1f);
+        Assert.Equal(2, s.fishingRodAudio.oneShots);
+        Host.ReleaseButton("Interact");
+        Host.Run(1.1f, 0.1f);
+        Assert.True(s.outline1.activeSelf);
+        Assert.Equal(2, s.fishingRodAudio.oneShots);
+        Assert.Equal(6, f.money.numStick);
+        Assert.Equal(5, f.money.numFiber);
+        Assert.False(s.fishingRod.GetComponent<SpriteRenderer>().enabled);
+        Host.Untouch(f.Body, s.GetComponent<BoxCollider>());
+        Assert.False(s.needs.GetBool("popUp"));
+    }
+
+    [Fact]
+    public void EveryCatchPaysItsRewardAndTrophyAndNightmareProgress()
+    {
+        Random.InitState(11);
+        Farm f = Level();
+        fishingSite s = BaitedSite(f);
+        challengeProgress[] challenges = { Challenge("Challenge2_1"), Challenge("Challenge2_2"), Challenge("Challenge2_3") };
+        s.challenge2_1 = challenges[0].gameObject;
+        s.challenge2_2 = challenges[1].gameObject;
+        s.challenge2_3 = challenges[2].gameObject;
+
+        int[] caught = new int[4];
+        for (int n = 0; n < 80 && caught.Contains(0); n++)
+        {
+            int money = f.money.count;
+            int kind = Catch(s);
+            TakeCatch();
+            caught[kind]++;
+            Assert.Equal(money + Rewards[kind], f.money.count);
+            Assert.True(Trophies(s)[kind].activeSelf);
+        }
+        Assert.DoesNotContain(0, caught);
+        Assert.True(s.trashCatched && s.smallCatched && s.midCatched && s.bigCatched);
+        Assert.Equal(caught.Skip(1), challenges.Select(c => c.currentProgress));
+    }
+
+    // The seed whose catch roll, drawn after the bite delay, lies in [lo, hi).
+    static int SeedForRoll(int lo, int hi)
+    {
+        for (int seed = 0; ; seed++)
+        {
+            Random.InitState(seed);
+            Random.Range(28f, 48f);
+            int roll = Random.Range(0, 100);
+            if (roll >= lo && roll < hi) return seed;
+        }
+    }
+
+    [Theory]
+    [InlineData(null, 40, 80, 2)]
+    [InlineData("changeProbsChall1", 45, 55, 1)]
+    [InlineData("changeProbsChall2", 35, 40, 2)]
+    [InlineData("changeProbsChall3", 55, 80, 3)]
+    [InlineData("changeProbsChall3", 0, 10, 0)]
+    public void ChallengesShiftTheCatchBounds(string challenge, int lo, int hi, int kind)
+    {
+        Farm f = Level();
+        fishingSite s = BaitedSite(f);
+        if (challenge != null) typeof(fishingSite).GetMethod(challenge).Invoke(s, null);
+        Random.InitState(SeedForRoll(lo, hi));
+        Assert.Equal(kind, Catch(s));
+        TakeCatch();
+        Assert.Equal(Rewards[kind], f.money.count);
+    }
+}
