@@ -1,11 +1,9 @@
 // Foraging, the trees, fishing, the boat, the ending and the achievements, driven as a player would.
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Cinemachine;
 using Steamworks;
 using Steamworks.Data;
-using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
@@ -63,7 +61,7 @@ public class ForageTests
     // The farm every job stands on: the coins and items, the player, the recycler and the achievements.
     class Farm
     {
-        public SteamTest steam;
+        public SteamTest store;
         public moneyCount money;
         public playerController player;
         public recycler recycler;
@@ -74,7 +72,7 @@ public class ForageTests
     static Farm Level(bool store = false)
     {
         var f = new Farm();
-        if (store) f.steam = Make<SteamTest>("Steam");
+        if (store) f.store = Make<SteamTest>("Store");
         f.money = Make<moneyCount>("GameManager", m => { Fill(m); m.maxWater = 100f; });
         f.player = Make<playerController>("Player", p =>
         {
@@ -96,6 +94,17 @@ public class ForageTests
         return f;
     }
 
+    // What the first pickup shows: the item gone, its icon and recycler entry on, one forage counted, the pickup sound.
+    static void Taken(Farm f, Component spot, GameObject item, GameObject icon, GameObject recyclerEntry, bool unlocked)
+    {
+        Assert.False(item.activeSelf);
+        Assert.True(icon.activeSelf);
+        Assert.True(recyclerEntry.activeSelf);
+        Assert.True(unlocked);
+        Assert.Equal(1, f.achievements.forageTaken);
+        Assert.True(spot.GetComponent<AudioSource>().isPlaying);
+    }
+
     static challengeProgress Challenge(string name)
     {
         return Make<challengeProgress>(name, c => { Fill(c); c.maxProgress = 100; });
@@ -103,8 +112,10 @@ public class ForageTests
 
     // ---- Crow drops ----
 
-    static itemGen Crow(Farm f, bool nightmare = false, itemGenCoinController coins = null)
+    // A crow drop spot whose rolls follow the seed.
+    static itemGen Crow(Farm f, int seed, bool nightmare = false, itemGenCoinController coins = null)
     {
+        Random.InitState(seed);
         return Make<itemGen>("CrowDrop", g =>
         {
             Trigger(g, false);
@@ -135,9 +146,8 @@ public class ForageTests
     [Fact]
     public void ACrowDropsAnItemThatThePlayerTakes()
     {
-        Random.InitState(5);
         Farm f = Level();
-        itemGen g = Crow(f);
+        itemGen g = Crow(f, 5);
         BoxCollider spot = g.GetComponent<BoxCollider>();
         f.player.timeIsRunning = true;
 
@@ -156,12 +166,9 @@ public class ForageTests
         int[] expected = new int[3];
         expected[k] = 1;
         Assert.Equal(expected, Counts(f.money));
-        Assert.False(Items(g)[k].activeSelf);
-        Assert.True(new[] { g.stickIcon, g.fiberIcon, g.irisCoinIcon }[k].activeSelf);
-        Assert.True(new[] { g.stickRecycler, g.fiberRecycler, g.coinRecycler }[k].activeSelf);
-        Assert.True(new[] { f.recycler.stickUnlock, f.recycler.fiberUnlock, f.recycler.coinUnlock }[k]);
-        Assert.Equal(1, f.achievements.forageTaken);
-        Assert.True(g.GetComponent<AudioSource>().isPlaying);
+        Taken(f, g, Items(g)[k], new[] { g.stickIcon, g.fiberIcon, g.irisCoinIcon }[k],
+            new[] { g.stickRecycler, g.fiberRecycler, g.coinRecycler }[k],
+            new[] { f.recycler.stickUnlock, f.recycler.fiberUnlock, f.recycler.coinUnlock }[k]);
         Host.Run(3f, 0.1f);
         Assert.False(g.crowGiveEntity.activeSelf);
     }
@@ -169,9 +176,8 @@ public class ForageTests
     [Fact]
     public void NothingDropsUntilTheClockRunsAndAMissedRollLeavesNothing()
     {
-        Random.InitState(1);
         Farm f = Level();
-        itemGen g = Crow(f);
+        itemGen g = Crow(f, 1);
         BoxCollider spot = g.GetComponent<BoxCollider>();
         Host.Touch(f.Body, spot);
         Host.PressButton("Interact");
@@ -192,10 +198,9 @@ public class ForageTests
     [Fact]
     public void EveryKindOfDropGivesItsOwnItemAndNightmareProgress()
     {
-        Random.InitState(7);
         Farm f = Level();
         var coins = Make<itemGenCoinController>("CoinController", c => { c.timeToSpawnCoin = 1e6f; c.coinPrefabs = new GameObject[0]; });
-        itemGen g = Crow(f, true, coins);
+        itemGen g = Crow(f, 7, true, coins);
         challengeProgress[] challenges = { Challenge("Challenge1_1"), Challenge("Challenge1_2") };
         g.challenge1_1 = challenges[0].gameObject;
         g.challenge1_2 = challenges[1].gameObject;
@@ -282,12 +287,7 @@ public class ForageTests
         Assert.True(first.outlineIrisCoin.activeSelf);
         Interact();
         Assert.Equal(1, f.money.numIrisCoin);
-        Assert.False(first.irisCoinItem.activeSelf);
-        Assert.True(first.irisCoinIcon.activeSelf);
-        Assert.True(first.coinRecycler.activeSelf);
-        Assert.True(f.recycler.coinUnlock);
-        Assert.Equal(1, f.achievements.forageTaken);
-        Assert.True(first.GetComponent<AudioSource>().isPlaying);
+        Taken(f, first, first.irisCoinItem, first.irisCoinIcon, first.coinRecycler, f.recycler.coinUnlock);
 
         Host.Run(259f, 1f);
         Assert.Single(Shown(coins));
@@ -339,12 +339,7 @@ public class ForageTests
         Host.PressButton("Interact");
         Host.Run(1f);
         Assert.Equal(1, f.money.numStick);
-        Assert.False(stick.stickItem.activeSelf);
-        Assert.True(stick.stickIcon.activeSelf);
-        Assert.True(stick.stickRecycler.activeSelf);
-        Assert.True(f.recycler.stickUnlock);
-        Assert.Equal(1, f.achievements.forageTaken);
-        Assert.True(stick.GetComponent<AudioSource>().isPlaying);
+        Taken(f, stick, stick.stickItem, stick.stickIcon, stick.stickRecycler, f.recycler.stickUnlock);
     }
 
     static chopTree Tree(Farm f, float x)
@@ -409,7 +404,7 @@ public class ForageTests
     }
 
     [Fact]
-    public void TheTreeFallsAwayFromAPlayerOnItsRightAndTheGamepadChopsToo()
+    public void APlayerOnTheRightFellsTheTreeFromThatSideWithTheGamepad()
     {
         Farm f = Level();
         chopTree tree = Tree(f, -1f);
@@ -496,13 +491,21 @@ public class ForageTests
         });
     }
 
-    // A site with its bait bought and the player in range, waiting for the line to be thrown.
-    static fishingSite BaitedSite(Farm f)
+    // The player, carrying these materials, in range of a site that sells bait.
+    static fishingSite SiteInRange(Farm f, int sticks, int fibers)
     {
-        f.money.numStick = f.money.numFiber = 6;
+        f.money.numStick = sticks;
+        f.money.numFiber = fibers;
         fishingSite s = Site(f);
         Host.Step();
         Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        return s;
+    }
+
+    // A site with its bait bought and the player in range, waiting for the line to be thrown.
+    static fishingSite BaitedSite(Farm f)
+    {
+        fishingSite s = SiteInRange(f, 6, 6);
         Interact();
         Host.Run(2f, 0.1f);
         return s;
@@ -532,11 +535,7 @@ public class ForageTests
     public void FishingBuysBaitThrowsCatchesAndPays()
     {
         Farm f = Level();
-        f.money.numStick = 7;
-        f.money.numFiber = 6;
-        fishingSite s = Site(f);
-        Host.Step();
-        Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        fishingSite s = SiteInRange(f, 7, 6);
         Assert.True(s.needs.GetBool("popUp"));
         Assert.True(s.outline1.activeSelf);
 
@@ -578,11 +577,7 @@ public class ForageTests
     public void BaitIsRefusedOncePerSecondWithoutSixSticksAndSixFibers()
     {
         Farm f = Level();
-        f.money.numStick = 6;
-        f.money.numFiber = 5;
-        fishingSite s = Site(f);
-        Host.Step();
-        Host.Touch(f.Body, s.GetComponent<BoxCollider>());
+        fishingSite s = SiteInRange(f, 6, 5);
         Host.PressButton("Interact");
         Host.Step();
         Assert.Same(s.noMaterials, s.fishingRodAudio.lastOneShot);
@@ -655,5 +650,507 @@ public class ForageTests
         Assert.Equal(kind, Catch(s));
         TakeCatch();
         Assert.Equal(Rewards[kind], f.money.count);
+    }
+
+    static shopManager Workbench(Farm f, int motorParts)
+    {
+        return Make<shopManager>("Workbench", x => { Fill(x); x.playerController = f.player; x.numOfMotor = motorParts; });
+    }
+
+    static closet Wardrobe(Farm f)
+    {
+        return Make<closet>("Closet", c =>
+        {
+            c.gameObject.AddComponent<Animator>();
+            c.gameObject.AddComponent<AudioSource>();
+            Trigger(c);
+            Fill(c);
+            c.uiFirstButton.AddComponent<Button>();
+            c.playerController = f.player;
+        });
+    }
+
+    [Fact]
+    public void TheFishScareRunsOnceAfterTheThreeFishWhileInTheHouse()
+    {
+        Make<EventSystem>("EventSystem");
+        Farm f = Level();
+        fishingSite site = Site(f);
+        shopManager shop = Workbench(f, 0);
+        closet wardrobe = Wardrobe(f);
+        var cam = Make<CinemachineVirtualCamera>("Camera", c => c.m_Follow = f.player.transform);
+        fishScreamer scare = Make<fishScreamer>("House", x =>
+        {
+            Trigger(x);
+            Fill(x);
+            x.fishingSite = site;
+            x.shopManager = shop;
+            x.closet = wardrobe;
+            x.cam = cam;
+            x.remainingTime = 10f;
+            x.timeToRecoverCam = 4f;
+        });
+        BoxCollider house = scare.GetComponent<BoxCollider>();
+        site.smallCatched = site.midCatched = true;
+        Host.Touch(f.Body, house);
+        Host.Run(20f, 0.5f);
+        Assert.False(scare.music.isPlaying);
+
+        site.bigCatched = true;
+        Host.Run(6f, 0.5f);
+        Host.Untouch(f.Body, house);
+        Host.Run(20f, 0.5f);
+        Assert.False(scare.music.isPlaying);
+
+        shop.ShopUI.SetActive(true);
+        shop.isOpen = true;
+        Host.Touch(f.Body, wardrobe.GetComponent<BoxCollider>());
+        Host.Step();
+        Interact();
+        Assert.True(wardrobe.closetUI.activeSelf);
+        Host.Touch(f.Body, house);
+        Host.Run(3.5f, 0.5f);
+        Assert.False(scare.music.isPlaying);
+        Host.Run(1f, 0.5f);
+        Assert.True(scare.music.isPlaying);
+        Assert.True(scare.fishAnim.GetBool("active"));
+        Assert.Same(scare.newFollowObj, cam.m_Follow);
+        Assert.False(shop.isOpen);
+        Assert.Same(shop.closeShopSound, shop.source.lastOneShot);
+        Host.Run(0.5f, 0.1f);
+        Assert.False(shop.ShopUI.activeSelf);
+        Assert.False(wardrobe.closetUI.activeSelf);
+
+        Host.Run(5f, 0.1f);
+        Assert.Equal(0.5f, scare.fishAnim.speed);
+        Assert.Same(f.player.transform, cam.m_Follow);
+        Host.Run(3f, 0.1f);
+        Assert.Equal(0.23f, scare.fishAnim.speed);
+        Host.Run(3f, 0.1f);
+        Assert.False(scare.fishAnim.GetBool("active"));
+
+        scare.music.Stop();
+        Host.Run(30f, 0.5f);
+        Assert.False(scare.music.isPlaying);
+    }
+
+    // ---- The boat ----
+
+    static engine Engine(Farm f, shopManager shop)
+    {
+        return Make<engine>("Engine", e =>
+        {
+            Trigger(e);
+            e.gameObject.AddComponent<Outline>().enabled = false;
+            Fill(e);
+            e.shopManager = shop.gameObject;
+            e.characterController = f.player.GetComponent<CharacterController>();
+            e.canRepair = true;
+            e.speed = 2f;
+            e.numberCount.AddComponent<SpriteRenderer>();
+            e.expSound.AddComponent<AudioSource>();
+            e.doorCollider.SetActive(true);
+        });
+    }
+
+    [Fact]
+    public void HoldingAtTheEngineWithPartsRepairsItAndTheLastRepairOpensTheBoat()
+    {
+        Farm f = Level();
+        shopManager shop = Workbench(f, 4);
+        engine e = Engine(f, shop);
+        Gamepad pad = Host.ConnectGamepad();
+        Host.Step();
+        Host.Touch(f.Body, e.GetComponent<BoxCollider>());
+        Host.Step();
+        Assert.True(e.holdText.activeSelf);
+        Assert.True(e.GetComponent<Outline>().enabled);
+
+        Host.Press(pad.buttonSouth);
+        Host.Run(2f);
+        Assert.True(e.progressBar.activeSelf);
+        Assert.InRange(e.progreso, 3.5f, 4.5f);
+        Assert.Equal(8f, e.smokePart.emissionRate);
+        Assert.Equal(0.1f, pad.lowFrequencyMotorSpeed);
+        Host.Run(3.1f);
+        Assert.Equal(1, e.engineLevel);
+        Assert.Equal(3, shop.numOfMotor);
+        Assert.False(e.progressBar.activeSelf);
+        Assert.True(e.expPart.isPlaying);
+        Assert.True(e.expSound.activeSelf);
+        Assert.Same(e.n1, e.numberCount.GetComponent<SpriteRenderer>().sprite);
+        Host.Run(0.2f);
+        Assert.Equal(0.8f, pad.lowFrequencyMotorSpeed);
+        Host.Run(0.4f);
+        Assert.Equal(0f, pad.lowFrequencyMotorSpeed);
+        Assert.False(e.engineLoop.activeSelf);
+
+        Host.Run(18.4f);
+        Assert.Equal(4, e.engineLevel);
+        Assert.Equal(0, shop.numOfMotor);
+        Assert.Same(e.n3, e.numberCount.GetComponent<SpriteRenderer>().sprite);
+        Assert.True(e.engineLoop.activeSelf);
+        Assert.True(e.cleanSmoke.activeSelf);
+        Assert.Equal("boatOpenDoor", e.door.currentState);
+        Assert.True(e.doorSfx.activeSelf);
+        Assert.False(e.doorCollider.activeSelf);
+        Host.Run(1f);
+        Assert.Same(e.repairedEngine, e.sfx.clip);
+    }
+
+    [Fact]
+    public void LettingGoMovingOrLeavingResetsTheBar()
+    {
+        Farm f = Level();
+        shopManager shop = Workbench(f, 1);
+        engine e = Engine(f, shop);
+        BoxCollider spot = e.GetComponent<BoxCollider>();
+        Host.Step();
+        Host.Touch(f.Body, spot);
+        Host.PressButton("Interact");
+        Host.Run(2f);
+        Assert.True(e.progressBar.activeSelf);
+        Host.ReleaseButton("Interact");
+        Host.Step();
+        Assert.False(e.progressBar.activeSelf);
+        Assert.False(e.holdText.activeSelf);
+        Assert.Equal(0f, e.progreso);
+        Host.Run(0.6f);
+        Assert.False(e.sfxObj.activeSelf);
+
+        Host.PressButton("Interact");
+        Host.Run(0.3f);
+        Assert.Equal(0f, e.progreso);
+        Host.Run(1f);
+        Assert.True(e.progreso > 0f);
+        Host.SetAxis("Horizontal", 1f);
+        Host.Run(0.1f);
+        Assert.Equal(0f, e.progreso);
+        Assert.False(e.progressBar.activeSelf);
+        Host.SetAxis("Horizontal", 0f);
+        Host.Run(1.5f);
+        Assert.True(e.progreso > 0f);
+        Host.Untouch(f.Body, spot);
+        Assert.Equal(0f, e.progreso);
+        Assert.False(e.progressBar.activeSelf);
+
+        Host.Run(8f);
+        Assert.Equal(0, e.engineLevel);
+        Assert.Equal(1, shop.numOfMotor);
+    }
+
+    [Fact]
+    public void WithoutAPartTheEngineRefuses()
+    {
+        Farm f = Level();
+        engine e = Engine(f, Workbench(f, 0));
+        Host.Step();
+        Host.Touch(f.Body, e.GetComponent<BoxCollider>());
+        Host.PressButton("Interact");
+        Host.Run(0.5f);
+        Assert.True(e.myAudioSource.isPlaying);
+        Assert.False(e.holdText.activeSelf);
+        Assert.False(e.progressBar.activeSelf);
+        Assert.Equal(0f, e.progreso);
+        Host.ReleaseButton("Interact");
+        Host.Run(1f);
+        Assert.True(e.holdText.activeSelf);
+        Assert.Equal(0, e.engineLevel);
+    }
+
+    [Fact]
+    public void OnBoardThePlayerAndThePetRideAtTheBoatsHeight()
+    {
+        Farm f = Level();
+        f.player.transform.position = new Vector3(3f, 0f, 1f);
+        SphereCollider pet = Make<SphereCollider>("Opossum", p => { p.gameObject.layer = 9; p.transform.position = new Vector3(4f, 0.1f, 1f); });
+        Transform boat = new GameObject("Boat").transform;
+        boat.position = new Vector3(0f, 2f, 0f);
+        boatAxis deck = Make<boatAxis>("Deck", b =>
+        {
+            Trigger(b);
+            b.target = boat;
+            b.objectToModify = f.player.transform;
+            b.petOpossum = pet.transform;
+            b.altura = new Vector3(0f, 0.5f, 0f);
+            b.alturaPets = new Vector3(0f, 0.2f, 0f);
+        });
+        BoxCollider board = deck.GetComponent<BoxCollider>();
+        Host.Step();
+
+        Host.Touch(f.Body, board);
+        Host.Touch(pet, board);
+        Host.Step();
+        Assert.Equal(new Vector3(3f, 2.5f, 1f), f.player.transform.position);
+        Assert.Equal(2.2f, pet.transform.position.y, 4);
+        boat.position = new Vector3(0f, 3f, 0f);
+        f.player.transform.position = new Vector3(5f, 2.5f, 1f);
+        Host.Step();
+        Assert.Equal(new Vector3(5f, 3.5f, 1f), f.player.transform.position);
+
+        Host.Untouch(f.Body, board);
+        Host.Step();
+        Assert.Equal(new Vector3(5f, 0f, 1f), f.player.transform.position);
+        Assert.Equal(3.2f, pet.transform.position.y, 4);
+        Host.Untouch(pet, board);
+        Assert.Equal(0.1f, pet.transform.position.y, 4);
+    }
+
+    // ---- Escape and ending ----
+
+    class Escape
+    {
+        public Farm farm;
+        public endGame end;
+        public finalCinematicEvents final;
+    }
+
+    // The menu (build index 0), the level (1) with the boat's end trigger and the final scene (2):
+    // the player, with 300 coins in hand and 700 spent, steps into the boat after timeAlive seconds.
+    static Escape Board(bool nightmare, float timeAlive)
+    {
+        var r = new Escape();
+        Host.Scenes[0] = ("MainMenu", null);
+        Host.Scenes[1] = ("Level", () =>
+        {
+            r.farm = Level(true);
+            r.farm.money.count = 300;
+            r.farm.money.totalMoney = 700;
+            r.farm.player.timeAlive = timeAlive;
+            r.end = Make<endGame>("BoatEnd", x =>
+            {
+                Trigger(x);
+                Fill(x);
+                x.blackScreenObj = x.blackScreen.gameObject;
+                x.blackScreenObj.SetActive(false);
+                x.playerController = r.farm.player;
+                x.achievementTest = r.farm.achievements;
+                x.sceneToMove = 1;
+                x.isNightmare = nightmare;
+            });
+        });
+        Host.Scenes[2] = ("Final", () => r.final = Make<finalCinematicEvents>("FinalCinematic", Fill));
+        SceneManager.LoadScene(1);
+        Host.Step();
+        Host.Step();
+        Host.Touch(r.farm.Body, r.end.GetComponent<BoxCollider>());
+        return r;
+    }
+
+    [Fact]
+    public void EnteringTheBoatEndsTheRunAndTheFinalSceneShowsIt()
+    {
+        PlayerPrefs.SetFloat("volumeAudio", 0.7f);
+        Escape r = Board(false, 1234.5f);
+        Assert.Equal("boatCloseDoor", r.end.door.currentState);
+        Assert.True(r.end.blackScreenObj.activeSelf);
+        Assert.True(r.end.doorCollider.activeSelf);
+        Assert.Equal("1000", PlayerPrefs.GetString("totalMoney"));
+        Assert.Equal("00:20:34", PlayerPrefs.GetString("totalTime"));
+
+        Host.Run(1.3f, 0.1f);
+        Assert.Equal(1, PlayerPrefs.GetInt("NormalModeCompleted"));
+        Assert.Equal(0, PlayerPrefs.GetInt("LastCompletedGame", -1));
+        Assert.True(Unlocked(9) && Unlocked(11));
+        Host.Run(1.3f, 0.1f);
+        Assert.InRange(r.end.blackScreen.canvasRenderer.GetAlpha(), 0.4f, 0.7f);
+        Assert.InRange(AudioListener.volume, 0f, 0.9f);
+        Host.Run(1.1f, 0.1f);
+        Assert.True(AudioListener.volume <= 0f);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+
+        Host.Run(0.4f, 0.1f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        finalCinematicEvents final = r.final;
+        Assert.Equal(0.7f, AudioListener.volume);
+        Assert.Equal("1000", final.totalMoneyTMP.text);
+        Assert.Equal("00:20:34", final.survivedTimeTMP.text);
+        Assert.False(PlayerPrefs.HasKey("totalMoney") || PlayerPrefs.HasKey("totalTime"));
+        Assert.True(final.youSurvived.activeSelf);
+        Assert.False(final.youSurvivedNightmare.activeSelf);
+        Host.Run(4.8f, 0.1f);
+        Assert.False(final.survivedPanel.activeSelf);
+        Host.Run(0.4f, 0.1f);
+        Assert.True(final.survivedPanel.activeSelf);
+        Assert.False(Cursor.visible);
+        Host.Run(4.2f, 0.1f);
+        Assert.True(Cursor.visible);
+
+        final.MainMenu();
+        Assert.True(final.survivedAnim.IsTriggerSet("menuOut"));
+        Assert.True(final.blackScreen.activeSelf);
+        Host.Run(2.2f, 0.1f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Host.Run(0.2f, 0.1f);
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Theory]
+    [InlineData(false, 1500f, 11)]
+    [InlineData(false, 1501f, 0)]
+    [InlineData(true, 2100f, 12)]
+    [InlineData(true, 2101f, 0)]
+    public void TheEndingMarksItsModeAndRewardsAQuickRun(bool nightmare, float timeAlive, int quick)
+    {
+        Escape r = Board(nightmare, timeAlive);
+        Host.Run(4.2f, 0.1f);
+        Assert.Equal(nightmare ? 0 : 1, PlayerPrefs.GetInt("NormalModeCompleted"));
+        Assert.Equal(nightmare ? 1 : 0, PlayerPrefs.GetInt("NightmareModeCompleted"));
+        Assert.Equal(nightmare ? 1 : 0, PlayerPrefs.GetInt("LastCompletedGame", -1));
+        Assert.Equal(new[] { nightmare ? 10 : 9, quick }.Where(n => n > 0),
+            Enumerable.Range(9, 4).Where(Unlocked));
+        Assert.Equal(nightmare, r.final.youSurvivedNightmare.activeSelf);
+        Assert.Equal(!nightmare, r.final.youSurvived.activeSelf);
+    }
+
+    [Fact]
+    public void TheFinalSceneWithoutASavedRunShowsNoTotalsAndTheNormalBanner()
+    {
+        finalCinematicEvents final = Make<finalCinematicEvents>("FinalCinematic", Fill);
+        Host.Step();
+        Assert.Equal(1f, AudioListener.volume);
+        Assert.Equal("", final.totalMoneyTMP.text);
+        Assert.Equal("", final.survivedTimeTMP.text);
+        Assert.True(final.youSurvived.activeSelf);
+        Assert.False(final.youSurvivedNightmare.activeSelf);
+    }
+
+    // ---- Achievements ----
+
+    [Fact]
+    public void TheStoreClientStartsAndAchievementsUnlockOnTheirCalls()
+    {
+        Farm f = Level(true);
+        Host.Step();
+        Assert.True(SteamClient.IsValid);
+        Assert.False(f.store.notConnected);
+        SteamTest again = Make<SteamTest>("StoreAgain");
+        Host.Step();
+        Assert.True(again.notConnected);
+
+        f.achievements.achievement6check();
+        f.achievements.achievement9check();
+        f.achievements.achievement10check();
+        Assert.True(Unlocked(6) && Unlocked(9) && Unlocked(10));
+        f.achievements.achievement8check();
+        Host.Run(3.8f, 0.1f);
+        Assert.False(Unlocked(8));
+        Host.Run(0.3f, 0.1f);
+        Assert.True(Unlocked(8));
+        Assert.False(Unlocked(13));
+    }
+
+    [Fact]
+    public void CountedAchievementsUnlockAtTheirThresholds()
+    {
+        Farm f = Level(true);
+        Host.Step();
+        for (int i = 0; i < 49; i++) f.achievements.achievement3check();
+        for (int i = 0; i < 199; i++) f.achievements.achievement4check();
+        Assert.False(Unlocked(3) || Unlocked(4));
+        f.achievements.achievement3check();
+        f.achievements.achievement4check();
+        Assert.True(Unlocked(3) && Unlocked(4));
+    }
+
+    [Fact]
+    public void UpgradesCatchesAndPetsUnlockOnlyWhenEveryPartIsDone()
+    {
+        Farm f = Level(true);
+        shopManager shop = Workbench(f, 0);
+        fishingSite site = Site(f);
+        checkForFishes check = Make<checkForFishes>("FishCheck", c => { Trigger(c); c.achievementTest = f.achievements; });
+        f.achievements.shopManager = shop;
+        f.achievements.fishingSite = site;
+        f.achievements.checkFishTrigger = check.gameObject;
+        Host.Step();
+
+        shop.numOfUpgrade1 = shop.numOfUpgrade2 = shop.numOfUpgrade3 = 10;
+        shop.numOfUpgrade4 = 9;
+        f.achievements.achievement1check();
+        Assert.False(Unlocked(1));
+        shop.numOfUpgrade4 = 10;
+        f.achievements.achievement1check();
+        Assert.True(Unlocked(1));
+
+        site.smallCatched = site.midCatched = site.bigCatched = true;
+        Host.Touch(f.Body, check.GetComponent<BoxCollider>());
+        Assert.False(Unlocked(2));
+        Host.Untouch(f.Body, check.GetComponent<BoxCollider>());
+        site.trashCatched = true;
+        Host.Touch(f.Body, check.GetComponent<BoxCollider>());
+        Assert.True(Unlocked(2));
+        Assert.False(check.gameObject.activeSelf);
+
+        foreach (string pet in new[] { "frog", "bat", "opossum" }) PlayerPrefs.SetInt(pet + "Unlocked", 1);
+        f.achievements.achievement7check();
+        Assert.False(Unlocked(7));
+        PlayerPrefs.SetInt("crowUnlocked", 1);
+        f.achievements.achievement7check();
+        Assert.True(Unlocked(7));
+    }
+
+    [Fact]
+    public void MoneyIsPolledEveryThreeSecondsUntilItUnlocks()
+    {
+        Farm f = Level(true);
+        f.money.count = 2999;
+        f.money.totalMoney = 7000;
+        Host.Run(1f);
+        f.money.count = 3000;
+        Host.Run(1.8f);
+        Assert.False(Unlocked(5));
+        Host.Run(0.4f);
+        Assert.True(Unlocked(5));
+        Assert.Equal(10000, f.achievements.totalMoneyEarned);
+
+        new Achievement("ACHIEVEMENT_5").Clear();
+        Host.Run(7f);
+        Assert.False(Unlocked(5));
+    }
+
+    [Fact]
+    public void TheLastAchievementFollowsTheOtherTwelve()
+    {
+        for (int i = 1; i <= 11; i++) new Achievement("ACHIEVEMENT_" + i).Trigger();
+        Farm f = Level(true);
+        Host.Run(3.5f, 0.1f);
+        Assert.False(Unlocked(13));
+        f.achievements.achievement12check();
+        Assert.True(Unlocked(13));
+
+        Host.Reset();
+        for (int i = 1; i <= 12; i++) new Achievement("ACHIEVEMENT_" + i).Trigger();
+        Level(true);
+        Host.Run(3f, 0.1f);
+        Assert.False(Unlocked(13));
+        Host.Run(0.2f, 0.1f);
+        Assert.True(Unlocked(13));
+    }
+
+    [Fact]
+    public void WithoutTheStoreClientNothingUnlocks()
+    {
+        Farm f = Level();
+        shopManager shop = Workbench(f, 0);
+        shop.numOfUpgrade1 = shop.numOfUpgrade2 = shop.numOfUpgrade3 = shop.numOfUpgrade4 = 10;
+        f.achievements.shopManager = shop;
+        f.money.count = 20000;
+        foreach (string pet in new[] { "frog", "bat", "opossum", "crow" }) PlayerPrefs.SetInt(pet + "Unlocked", 1);
+        AchievementTest a = f.achievements;
+        Host.Run(3.5f);
+        for (int i = 0; i < 200; i++) { a.achievement3check(); a.achievement4check(); }
+        a.achievement1check();
+        a.achievement6check();
+        a.achievement7check();
+        a.achievement8check();
+        a.achievement9check();
+        a.achievement10check();
+        a.achievement11check();
+        a.achievement12check();
+        Host.Run(5f);
+        Assert.DoesNotContain(Enumerable.Range(1, 13), Unlocked);
+        Assert.Equal(200, a.forageTaken);
+        Assert.False(SteamClient.IsValid);
     }
 }
