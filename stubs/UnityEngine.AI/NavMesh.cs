@@ -38,6 +38,9 @@ namespace UnityEngine.AI
 
         public void Warp(Vector3 position) { transform.position = position; hasTarget = false; }
 
+        // As in Unity, a disabled agent leaves the mesh and loses its path.
+        void OnDisable() { ResetPath(); }
+
         void Engine.ITicking.Tick()
         {
             if (!enabled || !hasTarget || isStopped || Time.deltaTime <= 0f) { velocity = Vector3.zero; return; }
