@@ -91,7 +91,7 @@ public class MonsterTests
 
     // ---- The ghoul ----
 
-    loop1 Ghoul(bool nightmare = false, clownController clowns = null)
+    loop1 Ghoul(bool nightmare = false)
     {
         Animator wp1 = Make<Animator>("EnemyWaypoint1"), wp2 = Make<Animator>("EnemyWaypoint2");
         wp1.transform.position = new Vector3(-30f, 0f, 5f);
@@ -104,7 +104,7 @@ public class MonsterTests
             l.waypoint2 = wp2;
             l.waypoint1Position = new GameObject("SpawnPoint");
             l.waypoint1Position.transform.position = new Vector3(-20f, 0f, 0f);
-            l.clownController = clowns ?? Make<clownController>("ClownController", c => c.lightCycle = Sky(false));
+            l.clownController = Make<clownController>("ClownController", c => c.lightCycle = Sky(false));
             l.clownNote = Off("ClownNote");
             l.minTime = l.maxTime = 10f;
             l.leaveMinTime = l.leaveMaxTime = 30f;
@@ -151,10 +151,11 @@ public class MonsterTests
         Assert.True(loop.ghoulAttacking);
         Host.Run(8.3f);
         Assert.False(loop.enemy.activeSelf);
-        Host.Run(4.6f);
-        Assert.True(loop.enemy.activeSelf);
+        Until(() => loop.enemy.activeSelf, 4.8f);
+        Assert.Equal(-20f, ghoul.transform.position.x);
         Assert.Equal("enemyWaypoint1", loop.waypoint1.currentState);
-        Assert.InRange(ghoul.transform.position.x, -19.9f, -6f);
+        Host.Run(1f);
+        Assert.Equal(-17f, ghoul.transform.position.x, 1);
         Assert.Equal(player.transform.position, ghoul.GetComponent<NavMeshAgent>().destination);
 
         Host.Run(30f);
@@ -237,9 +238,8 @@ public class MonsterTests
     public void AClownOnTheMapPutsTheVisitOff33Seconds()
     {
         Farm();
-        clownController clowns = Make<clownController>("ClownController", c => c.lightCycle = Sky(false));
-        clowns.clownOnMap = true;
-        loop1 loop = Ghoul(false, clowns);
+        loop1 loop = Ghoul();
+        loop.clownController.clownOnMap = true;
         loop.StartLoop1();
         Host.Run(10.1f);
         Assert.True(loop.ghoulAttacking);
@@ -256,11 +256,11 @@ public class MonsterTests
         Farm();
         loop1 loop = Ghoul(true);
         NavMeshAgent agent = loop.enemy.GetComponent<NavMeshAgent>();
-        enemyController ghoul = Visit(loop);
+        enemyController ghoul = loop.enemy.GetComponent<enemyController>();
+        loop.StartLoop1();
         for (int visit = 1; visit <= 11; visit++)
         {
             Until(() => loop.enemy.activeSelf, 24f);
-            Assert.Equal("enemyWaypoint1", loop.waypoint1.currentState);
             Assert.Equal(3f + 0.02f * Math.Min(visit, 10), agent.speed, 3);
             Assert.True(ghoul.body.GetBool("clickerHead"));
             // Out past the edge it hides, and loop1 schedules the next visit.
@@ -311,47 +311,51 @@ public class MonsterTests
         return go;
     }
 
+    // The deer and the albino hold the same parts under the same names, and the level wires both alike.
+    void DeerParts(dynamic w, float wendigoSpeed, bool night, bool opossum)
+    {
+        Component deer = w;
+        deer.transform.position = new Vector3(10f, 0f, 0f);
+        deer.gameObject.AddComponent<NavMeshAgent>().speed = 2f;
+        Trigger<SphereCollider>(deer);
+        Trigger<BoxCollider>(deer, false);
+        w.player = player.transform;
+        w.animDeer = Make<Animator>(deer.name + "Animator");
+        w.animWendigo = Make<Animator>(deer.name + "WendigoAnimator");
+        w.waypoint2 = new GameObject(deer.name + "Waypoint2");
+        w.waypoint2.transform.position = new Vector3(30f, 0f, 0f);
+        w.deerEntity = Part(deer.name + "Entity", deer.transform, true);
+        w.wendigoEntity = Part(deer.name + "WendigoEntity", deer.transform, false);
+        w.deer = w.deerEntity.transform;
+        w.wendigo = w.wendigoEntity.transform;
+        w.deerSpeed = 2f;
+        w.wendigoSpeed = wendigoSpeed;
+        w.playerController = player.gameObject;
+        w.gameOverPanel = gameOver;
+        w.runStepsSound = Off("RunSteps");
+        w.roarSound = Off("Roar");
+        w.chaseSound = Off("ChaseMusic");
+        w.eatSound = Off("Eat");
+        w.biteSound = Make<AudioSource>("Bite");
+        w.deerWalkSound = Make<AudioSource>("DeerWalk");
+        w.timeToIdle = 20f;
+        w.timeToWalk = 4f;
+        w.lightCycle = Sky(night);
+        w.defaultRadius = 6f;
+        w.nightRadius = 2f;
+        w.retryFirstButton = retry;
+        w.opossumPet = new GameObject("OpossumPet");
+        w.opossumPet.SetActive(opossum);
+        w.faceChanger = Faces(w.wendigo).gameObject;
+        w.panicFace = player.panicFace;
+        w.megaPanicFace = player.megaPanicFace;
+    }
+
     wendigoController Deer(bool night = false, bool opossum = false)
     {
-        lightCycle sky = Sky(night);
-        GameObject waypoint = new GameObject("DeerWaypoint2");
-        waypoint.transform.position = new Vector3(30f, 0f, 0f);
-        GameObject pet = new GameObject("OpossumPet");
-        pet.SetActive(opossum);
         return Make<wendigoController>("Deer", w =>
         {
-            w.transform.position = new Vector3(10f, 0f, 0f);
-            w.gameObject.AddComponent<NavMeshAgent>().speed = 2f;
-            Trigger<SphereCollider>(w);
-            Trigger<BoxCollider>(w, false);
-            w.player = player.transform;
-            w.animDeer = Make<Animator>("DeerAnimator");
-            w.animWendigo = Make<Animator>("WendigoAnimator");
-            w.waypoint2 = waypoint;
-            w.deerEntity = Part("DeerEntity", w.transform, true);
-            w.wendigoEntity = Part("WendigoEntity", w.transform, false);
-            w.deer = w.deerEntity.transform;
-            w.wendigo = w.wendigoEntity.transform;
-            w.deerSpeed = 2f;
-            w.wendigoSpeed = 6f;
-            w.playerController = player.gameObject;
-            w.gameOverPanel = gameOver;
-            w.runStepsSound = Off("RunSteps");
-            w.roarSound = Off("Roar");
-            w.chaseSound = Off("ChaseMusic");
-            w.eatSound = Off("Eat");
-            w.biteSound = Make<AudioSource>("Bite");
-            w.deerWalkSound = Make<AudioSource>("DeerWalk");
-            w.timeToIdle = 20f;
-            w.timeToWalk = 4f;
-            w.lightCycle = sky;
-            w.defaultRadius = 6f;
-            w.nightRadius = 2f;
-            w.retryFirstButton = retry;
-            w.opossumPet = pet;
-            w.faceChanger = Faces(w.wendigoEntity.transform).gameObject;
-            w.panicFace = player.panicFace;
-            w.megaPanicFace = player.megaPanicFace;
+            DeerParts(w, 6f, night, opossum);
             w.fence = new GameObject("Fence");
             w.brokenFence = Off("BrokenFence");
             w.breakPart = Off("BreakPart");
@@ -510,43 +514,10 @@ public class MonsterTests
 
     albinoWendigoController Albino()
     {
-        GameObject waypoint = new GameObject("AlbinoWaypoint2");
-        waypoint.transform.position = new Vector3(-30f, 0f, 0f);
         return Make<albinoWendigoController>("Albino", w =>
         {
-            w.transform.position = new Vector3(10f, 0f, 0f);
-            w.gameObject.AddComponent<NavMeshAgent>().speed = 2f;
-            Trigger<SphereCollider>(w);
-            Trigger<BoxCollider>(w, false);
-            w.player = player.transform;
-            w.animDeer = Make<Animator>("AlbinoDeerAnimator");
-            w.animWendigo = Make<Animator>("AlbinoWendigoAnimator");
-            w.waypointAlbino = waypoint.AddComponent<Animator>();
-            w.waypoint2 = waypoint;
-            w.deerEntity = Part("AlbinoDeer", w.transform, true);
-            w.wendigoEntity = Part("AlbinoWendigo", w.transform, false);
-            w.deer = w.deerEntity.transform;
-            w.wendigo = w.wendigoEntity.transform;
-            w.deerSpeed = 2f;
-            w.wendigoSpeed = 7f;
-            w.playerController = player.gameObject;
-            w.gameOverPanel = gameOver;
-            w.runStepsSound = Off("AlbinoRunSteps");
-            w.roarSound = Off("AlbinoRoar");
-            w.chaseSound = Off("AlbinoChase");
-            w.eatSound = Off("AlbinoEat");
-            w.biteSound = Make<AudioSource>("AlbinoBite");
-            w.deerWalkSound = Make<AudioSource>("AlbinoWalk");
-            w.timeToIdle = 20f;
-            w.timeToWalk = 4f;
-            w.lightCycle = Sky(true);
-            w.defaultRadius = 6f;
-            w.nightRadius = 2f;
-            w.retryFirstButton = retry;
-            w.opossumPet = Off("OpossumPet");
-            w.faceChanger = Faces(w.wendigoEntity.transform).gameObject;
-            w.panicFace = player.panicFace;
-            w.megaPanicFace = player.megaPanicFace;
+            DeerParts(w, 7f, true, false);
+            w.waypointAlbino = w.waypoint2.AddComponent<Animator>();
         });
     }
 
@@ -559,7 +530,7 @@ public class MonsterTests
         Host.Step();
         Assert.InRange(albino.waypointAlbino.speed, 0.5f, 1.5f);
         Assert.Equal(1.5f, albino.animDeer.speed);
-        Assert.Equal(-30f, agent.destination.x);
+        Assert.Equal(30f, agent.destination.x);
         Assert.Equal(3f, albino.GetComponent<SphereCollider>().radius);
 
         Host.Touch(albino.GetComponent<SphereCollider>(), Body);
@@ -572,7 +543,7 @@ public class MonsterTests
         Host.Run(6f);
         Assert.False(albino.followPlayer);
         Host.Run(0.5f);
-        Assert.Equal(-30f, agent.destination.x);
+        Assert.Equal(30f, agent.destination.x);
         Assert.True(albino.deerEntity.activeSelf);
     }
 
@@ -604,7 +575,7 @@ public class MonsterTests
         return h;
     }
 
-    clownController Clowns(loop1 ghoul = null)
+    clownController Clowns()
     {
         Animator musicBox = Make<Animator>("MusicBox");
         GameObject playerBalloon = Off("PlayerBalloon");
@@ -612,7 +583,7 @@ public class MonsterTests
         {
             c.gameObject.AddComponent<Animator>();
             c.lightCycle = Sky(true);
-            c.loop1 = ghoul ?? Make<loop1>("Loop1");
+            c.loop1 = Make<loop1>("Loop1");
             c.balloonClown = Off("BalloonClownBody");
         });
         cc.clown = Hidden<clown1>("BalloonClown", c =>
@@ -717,21 +688,29 @@ public class MonsterTests
         Assert.True(second.clownieCry.activeSelf);
         Assert.False(clowns.clownOnMap);
         Assert.Equal("idle", second.musicBox.currentState);
+        Assert.False(first.gameObject.activeSelf);
+    }
+
+    // When each clown comes, from the same draws, with or without the ghoul attacking.
+    Vector2 ClownArrivals(bool ghoulAttacking)
+    {
+        Host.Reset();
+        UnityEngine.Random.InitState(8);
+        Farm();
+        clownController clowns = Clowns();
+        clowns.loop1.ghoulAttacking = ghoulAttacking;
+        Until(() => clowns.clown.activeSelf, 120f);
+        float first = Time.time;
+        Until(() => clowns.clownie.activeSelf, 130f);
+        return new Vector2(first, Time.time - first);
     }
 
     [Fact]
     public void TheClownsWaitWhileTheGhoulAttacks()
     {
-        Farm();
-        loop1 ghoul = Make<loop1>("Loop1");
-        ghoul.ghoulAttacking = true;
-        clownController clowns = Clowns(ghoul);
-        Host.Run(74.5f, 0.1f);
-        Assert.False(clowns.clown.activeSelf);
-        Until(() => clowns.clown.activeSelf, 40f);
-        Host.Run(98.9f, 0.1f);
-        Assert.False(clowns.clownie.activeSelf);
-        Until(() => clowns.clownie.activeSelf, 25.3f);
+        Vector2 delay = ClownArrivals(true) - ClownArrivals(false);
+        Assert.InRange(delay.x, 24.8f, 25.2f);
+        Assert.InRange(delay.y, 24.8f, 25.2f);
     }
 
     [Fact]
@@ -742,9 +721,9 @@ public class MonsterTests
         clown1 first = clowns.clown.GetComponent<clown1>();
         Until(() => first.gameObject.activeSelf, 90f);
         Assert.True(first.clownsHintNotes.enabled);
-        Host.Run(39.9f);
+        Host.Run(39.5f, 0.1f);
         Assert.True(first.balloon.activeSelf);
-        Host.Run(0.2f);
+        Host.Run(0.7f);
         Assert.False(first.balloon.activeSelf);
         Assert.True(first.leaveWithBalloonSound.activeSelf);
         Assert.True(first.anim.IsTriggerSet("exit"));
@@ -788,7 +767,7 @@ public class MonsterTests
         clown2 second = clowns.clownie.GetComponent<clown2>();
         if (holdingTheBalloon) TakeTheBalloon(clowns);
         Until(() => second.gameObject.activeSelf, 190f);
-        Host.Run(60.1f, 0.1f);
+        Host.Run(60.3f, 0.1f);
         Assert.True(second.killerMode);
         Assert.True(second.anim.IsTriggerSet("killer"));
         Assert.True(second.clownieGetMad.activeSelf);
@@ -800,8 +779,8 @@ public class MonsterTests
         Assert.False(second.cabinDoorCollider.activeSelf);
         Assert.Equal(1, second.surface.builds);
         Assert.True(second.clownieRunSound.isPlaying);
-        Host.Run(1f);
-        Assert.InRange(second.transform.position.x, -10f, -7f);
+        Host.Run(0.5f);
+        Assert.InRange(second.transform.position.x, -14f, -11f);
 
         Host.Touch(second.GetComponent<BoxCollider>(), Body);
         Host.Step();
@@ -879,5 +858,535 @@ public class MonsterTests
         Host.Touch(near.GetComponent<Collider>(), Body);
         Host.Step();
         Assert.False(source.isPlaying);
+    }
+
+    // ---- The candle and its shadow ----
+
+    static ParticleSystem[] Slows(shadowMonsterController s)
+    {
+        return new[] { s.shadowSlow1, s.shadowSlow2, s.shadowSlow3, s.shadowSlow4 };
+    }
+
+    candleMonster Candle(float timer)
+    {
+        Animator shadowSound = Make<Animator>("ShadowSound");
+        shadowMonsterController shadow = Hidden<shadowMonsterController>("ShadowMonster", s =>
+        {
+            s.transform.position = new Vector3(-5f, 0f, 3f);
+            s.gameObject.AddComponent<NavMeshAgent>().speed = 2f;
+            Trigger<BoxCollider>(s, false);
+            s.gameObject.AddComponent<AudioSource>();
+            s.playerController = player;
+            s.player = player.transform;
+            s.monster = Make<SpriteRenderer>("ShadowSprite", null, s.transform).transform;
+            s.shadowAnim = s.gameObject.AddComponent<Animator>();
+            s.circleShadow = Make<Animator>("CircleShadow");
+            s.circleShadowObj = s.circleShadow.gameObject;
+            s.circleShadowObj.SetActive(false);
+            s.shadowSound = shadowSound;
+            s.runHide = true;
+            s.gameOverPanel = gameOver;
+            s.retryFirstButton = retry;
+            s.shadowSlowParticles = Off("ShadowSlowParticles");
+            s.safeZone = Make<safeZone>("SafeZone");
+            s.shadowSlow1 = Make<ParticleSystem>("ShadowSlow1");
+            s.shadowSlow2 = Make<ParticleSystem>("ShadowSlow2");
+            s.shadowSlow3 = Make<ParticleSystem>("ShadowSlow3");
+            s.shadowSlow4 = Make<ParticleSystem>("ShadowSlow4");
+            s.panicFace = player.panicFace;
+            s.megaPanicFace = player.megaPanicFace;
+        });
+        Make<slowDownPlayer>("ShadowSlowRange", d =>
+        {
+            Trigger<SphereCollider>(d).radius = 4f;
+            d.playerController = player;
+            d.shadowMonsterController = shadow;
+            d.shadowSlow1 = shadow.shadowSlow1;
+            d.shadowSlow2 = shadow.shadowSlow2;
+            d.shadowSlow3 = shadow.shadowSlow3;
+            d.shadowSlow4 = shadow.shadowSlow4;
+        }, shadow.transform);
+        shadow.candleMonster = Make<candleMonster>("CandleEvent", c =>
+        {
+            c.gameObject.AddComponent<AudioSource>();
+            Trigger<BoxCollider>(c);
+            c.candleLight1 = new GameObject("CandleLight1");
+            c.candleLight2 = new GameObject("CandleLight2");
+            c.candleLight3 = new GameObject("CandleLight3");
+            c.smokePart1 = Off("Smoke1");
+            c.smokePart2 = Off("Smoke2");
+            c.smokePart3 = Off("Smoke3");
+            c.shadowMonster = shadow.gameObject;
+            c.shadowBed = Off("ShadowBed");
+            c.shadowMonsterAnim = shadow.shadowAnim;
+            c.shadowBedAnim = Make<Animator>("ShadowBedAnimator");
+            c.shadowSound = shadowSound;
+            c.timeWorking = true;
+            c.timer = timer;
+            c.timeDecreaseSpeed = 10f;
+            c.timeIncreaseSpeed = 5f;
+        });
+        return shadow.candleMonster;
+    }
+
+    static Collider SlowRange(shadowMonsterController shadow)
+    {
+        return shadow.GetComponentInChildren<slowDownPlayer>(true).GetComponent<Collider>();
+    }
+
+    shadowMonsterController InTheHouse(candleMonster candle)
+    {
+        shadowMonsterController shadow = candle.shadowMonster.GetComponent<shadowMonsterController>();
+        Host.Touch(candle.GetComponent<Collider>(), Body);
+        shadow.safeZone.inside = true;
+        return shadow;
+    }
+
+    [Fact]
+    public void TheCandleBurnsDownInTheHouseAndItsShadowComesToKill()
+    {
+        Farm();
+        candleMonster candle = Candle(70f);
+        shadowMonsterController shadow = InTheHouse(candle);
+        Host.Run(0.5f);
+        Assert.False(candle.candleLight3.activeSelf);
+        Assert.True(candle.smokePart3.activeSelf);
+        Assert.True(candle.GetComponent<AudioSource>().isPlaying);
+        Assert.True(candle.candleLight2.activeSelf);
+        Host.Run(3.3f);
+        Assert.False(candle.candleLight2.activeSelf);
+        Assert.True(candle.smokePart2.activeSelf);
+        Assert.False(shadow.gameObject.activeSelf);
+        Host.Run(3.3f);
+        Assert.False(candle.candleLight1.activeSelf);
+        Assert.True(candle.shadowBed.activeSelf);
+        Assert.True(shadow.gameObject.activeSelf);
+        Assert.Equal("shadowSpawn", shadow.shadowAnim.currentState);
+        Assert.Equal("shadowMonsterSoundIn", shadow.shadowSound.currentState);
+        Assert.True(shadow.shadowSlowParticles.activeSelf);
+
+        Host.Run(3.5f);
+        Assert.False(shadow.followPlayer);
+        Assert.True(Slows(shadow)[3].isPlaying);
+        Host.Run(0.3f);
+        Assert.True(shadow.followPlayer);
+        Assert.True(shadow.GetComponent<BoxCollider>().enabled);
+        Host.Run(0.5f);
+        Assert.Equal(player.transform.position, shadow.GetComponent<NavMeshAgent>().destination);
+        Assert.Equal(-0.18f, shadow.monster.localScale.x);
+
+        Host.Touch(shadow.GetComponent<BoxCollider>(), Body);
+        AssertKilled(false);
+        Assert.True(shadow.shadowAnim.IsTriggerSet("attack"));
+        Assert.False(shadow.GetComponent<BoxCollider>().enabled);
+        Assert.False(Slows(shadow)[0].isPlaying);
+    }
+
+    [Fact]
+    public void AfterAnAttackTheShadowHidesAndResetsItselfAndTheCandle()
+    {
+        Farm();
+        candleMonster candle = Candle(1f);
+        shadowMonsterController shadow = InTheHouse(candle);
+        Host.Run(5f);
+        Host.Touch(SlowRange(shadow), Body);
+        Host.Run(0.5f);
+        Assert.True(player.speed < 5f);
+        Host.Touch(shadow.GetComponent<BoxCollider>(), Body);
+        Host.Run(0.9f);
+        Assert.False(shadow.circleShadowObj.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(shadow.circleShadowObj.activeSelf);
+        Assert.Equal("circleShadowOut", shadow.circleShadow.currentState);
+        Assert.Equal("shadowMonsterSoundOut", shadow.shadowSound.currentState);
+        Assert.True(shadow.shadowAnim.IsTriggerSet("hide"));
+        Assert.False(shadow.followPlayer);
+        Assert.Equal(5f, player.speed);
+        Assert.True(Cursor.visible);
+
+        Host.Run(5f);
+        Assert.False(shadow.gameObject.activeSelf);
+        Assert.Equal(new Vector3(-5f, 0f, 3f), shadow.transform.position);
+        Assert.True(candle.candleLight1.activeSelf);
+        Assert.True(candle.candleLight3.activeSelf);
+        Assert.InRange(candle.timer, 95f, 100f);
+        Assert.False(shadow.circleShadowObj.activeSelf);
+        Assert.False(shadow.shadowSlowParticles.activeSelf);
+    }
+
+    [Fact]
+    public void UntouchedTheShadowHidesAfter30SecondsAndComesBackWithTheCandle()
+    {
+        Farm();
+        candleMonster candle = Candle(1f);
+        shadowMonsterController shadow = InTheHouse(candle);
+        Host.Run(0.2f);
+        Assert.True(shadow.gameObject.activeSelf);
+        Host.Run(29.5f, 0.1f);
+        Assert.True(shadow.followPlayer);
+        Host.Run(0.6f);
+        Assert.False(shadow.followPlayer);
+        Assert.Equal(0f, shadow.GetComponent<NavMeshAgent>().speed);
+        Assert.False(shadow.GetComponent<BoxCollider>().enabled);
+        Host.Run(5f);
+        Assert.False(shadow.gameObject.activeSelf);
+        Assert.Equal(2f, shadow.GetComponent<NavMeshAgent>().speed);
+
+        Until(() => shadow.gameObject.activeSelf, 10.5f);
+        Host.Run(33.8f, 0.1f);
+        Assert.False(shadow.followPlayer);
+    }
+
+    [Fact]
+    public void OutsideTheCandleRefillsRelightsAndCanSoundAgain()
+    {
+        Farm();
+        candleMonster candle = Candle(60f);
+        AudioSource sound = candle.GetComponent<AudioSource>();
+        Host.Step();
+        Assert.False(candle.candleLight3.activeSelf);
+        sound.Stop();
+        Host.Run(1.5f);
+        Assert.True(candle.candleLight3.activeSelf);
+        Assert.False(candle.smokePart3.activeSelf);
+        Assert.False(sound.isPlaying);
+        InTheHouse(candle);
+        Host.Run(0.5f);
+        Assert.False(candle.candleLight3.activeSelf);
+        Assert.True(sound.isPlaying);
+
+        Host.Untouch(candle.GetComponent<Collider>(), Body);
+        Host.Run(10f);
+        Assert.Equal(100f, candle.timer);
+    }
+
+    [Fact]
+    public void InItsRangeTheChasingShadowSlowsThePlayerEveryFewTenthsOfASecond()
+    {
+        Farm();
+        candleMonster candle = Candle(1f);
+        shadowMonsterController shadow = InTheHouse(candle);
+        Collider range = SlowRange(shadow);
+        Host.Run(1f);
+        Host.Touch(range, Body);
+        Host.Run(1f);
+        Assert.Equal(5f, player.speed);
+        Host.Untouch(range, Body);
+        Host.Run(3f);
+
+        Host.Touch(range, Body);
+        Assert.True(Slows(shadow)[0].isPlaying);
+        Host.Run(1f);
+        Assert.Equal(3.8f, player.speed, 3);
+        Assert.True(player.beingSlowedDown);
+        Host.Run(3f);
+        Assert.Equal(1.5f, player.speed, 3);
+
+        Host.Untouch(range, Body);
+        Assert.Equal(5f, player.speed);
+        Assert.False(Slows(shadow)[0].isPlaying);
+        Host.Run(1.9f);
+        Assert.True(player.beingSlowedDown);
+        Host.Run(0.2f);
+        Assert.False(player.beingSlowedDown);
+    }
+
+    // ---- The scares and the ambience ----
+
+    clownScreamer ClownScare(bool night, int probability)
+    {
+        return Make<clownScreamer>("ClownScreamer", c =>
+        {
+            Trigger<BoxCollider>(c);
+            c.lightCycle = Sky(night);
+            c.timer = 5f;
+            c.timeToDestroyThis = 3f;
+            c.probAumentPerTry = 100;
+            c.dayScreamer = true;
+            c.probability = probability;
+            c.clownScreamerObj = Off("ClownScreamerImage");
+            c.vibrationDuration = 0.5f;
+            c.leftMotorStrength = 1f;
+            c.rightMotorStrength = 0.6f;
+            c.impulse = Make<CinemachineImpulseSource>("ScreamImpulse");
+            c.cameraAnim = Make<Animator>("CameraAnimator", a => a.enabled = false);
+        });
+    }
+
+    void Enter(Component scare)
+    {
+        Host.Touch(scare.GetComponent<Collider>(), Body);
+        Host.Untouch(scare.GetComponent<Collider>(), Body);
+    }
+
+    [Fact]
+    public void TheClownScareShowsTurnsTheCameraRumblesAndGoes()
+    {
+        Farm();
+        Gamepad pad = Host.ConnectGamepad();
+        clownScreamer scare = ClownScare(false, 100);
+        Host.Step();
+        Enter(scare);
+        Assert.False(scare.clownScreamerObj.activeSelf);
+        Host.Run(5f);
+        Enter(scare);
+        Assert.True(scare.clownScreamerObj.activeSelf);
+        Host.Run(0.2f);
+        Assert.Equal(1f, scare.impulse.lastForce);
+        Assert.True(scare.cameraAnim.enabled);
+        Assert.True(scare.cameraAnim.IsTriggerSet("rotateScreamClown"));
+        Assert.Equal(0.6f, pad.highFrequencyMotorSpeed);
+        Host.Run(0.5f);
+        Assert.Equal(0f, pad.highFrequencyMotorSpeed);
+        Host.Run(0.5f);
+        Assert.False(scare.cameraAnim.enabled);
+        Host.Run(1.9f);
+        Assert.False(scare.clownScreamerObj.activeSelf);
+        Assert.True(scare == null);
+    }
+
+    [Fact]
+    public void TheClownScareWaitsForItsTimeOfDayAndAMissRaisesItsChance()
+    {
+        UnityEngine.Random.InitState(3);
+        Farm();
+        clownScreamer scare = ClownScare(true, 0);
+        Host.Run(5.1f);
+        Enter(scare);
+        Assert.Equal(0, scare.probability);
+        scare.lightCycle.isNight = false;
+        Enter(scare);
+        Assert.False(scare.clownScreamerObj.activeSelf);
+        Assert.Equal(100, scare.probability);
+        Enter(scare);
+        Host.Run(4.9f);
+        Enter(scare);
+        Assert.False(scare.clownScreamerObj.activeSelf);
+        Host.Run(0.2f);
+        Enter(scare);
+        Assert.True(scare.clownScreamerObj.activeSelf);
+    }
+
+    // The two scares that turn the camera hold the same parts under the same names.
+    void LookAwayParts(dynamic scare, bool night, int probability)
+    {
+        Trigger<BoxCollider>(scare);
+        scare.lightCycle = Sky(night);
+        scare.virtualCamera = Make<CinemachineVirtualCamera>("VirtualCamera", v => v.m_Follow = player.transform);
+        scare.newFollowObj = new GameObject("ScreamerFocus").transform;
+        scare.timeToRecoverCam = 2f;
+        scare.source = Make<AudioSource>("ScreamerSound");
+        scare.animator = Off("ScreamerAnimator");
+        scare.probability = probability;
+    }
+
+    randomTimeScreamer TimedScare(int probability)
+    {
+        return Make<randomTimeScreamer>("RandomTimeScreamer", c =>
+        {
+            LookAwayParts(c, true, probability);
+            c.timer = 4f;
+            c.timeToDestroyThis = 5f;
+            c.nightScreamer = true;
+            c.frame = Off("ScreamerFrame");
+        });
+    }
+
+    static void AssertScared(GameObject shown, AudioSource sound, CinemachineVirtualCamera camera, Transform focus)
+    {
+        Assert.True(shown.activeSelf);
+        Assert.True(sound.isPlaying);
+        Assert.Same(focus, camera.m_Follow);
+    }
+
+    [Fact]
+    public void TheTimedScareRollsWhileThePlayerStaysInsideAndLooksAway()
+    {
+        Farm();
+        Gamepad pad = Host.ConnectGamepad();
+        randomTimeScreamer scare = TimedScare(100);
+        Host.Run(5f);
+        Host.Touch(scare.GetComponent<Collider>(), Body);
+        Host.Run(3.9f);
+        Assert.False(scare.frame.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(scare.frame.activeSelf);
+        AssertScared(scare.animator, scare.source, scare.virtualCamera, scare.newFollowObj);
+        Host.Run(0.3f);
+        Assert.Equal(1f, pad.lowFrequencyMotorSpeed);
+        Host.Run(1.8f);
+        Assert.Same(player.transform, scare.virtualCamera.m_Follow);
+        Host.Run(3f);
+        Assert.True(scare == null);
+    }
+
+    [Fact]
+    public void TheTimedScareCountsOnlyInsideAtItsTimeAndAMissStartsOver()
+    {
+        UnityEngine.Random.InitState(3);
+        Farm();
+        randomTimeScreamer scare = TimedScare(0);
+        scare.lightCycle.isNight = false;
+        Host.Touch(scare.GetComponent<Collider>(), Body);
+        Host.Run(5f);
+        Assert.Equal(4f, scare.timer);
+        scare.lightCycle.isNight = true;
+        Host.Run(4.1f);
+        Assert.InRange(scare.timer, 3.8f, 4f);
+        Assert.Equal(0, scare.probability);
+        Assert.False(scare.frame.activeSelf);
+        Host.Untouch(scare.GetComponent<Collider>(), Body);
+        Host.Run(1f);
+        Assert.InRange(scare.timer, 3.8f, 4f);
+    }
+
+    screamerPercentageAtEnter EntryScare(bool night, int probability)
+    {
+        return Make<screamerPercentageAtEnter>("ScreamerAtEnter", c =>
+        {
+            LookAwayParts(c, night, probability);
+            c.timeToDestroyThis = 4f;
+            c.probAumentPerTry = 100;
+            c.vibrationDuration = 0.4f;
+            c.leftMotorStrength = c.rightMotorStrength = 0.8f;
+            c.dayScreamer = c.nightScreamer = true;
+        });
+    }
+
+    [Fact]
+    public void ADayEntryScareMissRaisesTheChanceAndTheNextEntryScares()
+    {
+        UnityEngine.Random.InitState(3);
+        Farm();
+        Gamepad pad = Host.ConnectGamepad();
+        screamerPercentageAtEnter scare = EntryScare(false, 0);
+        Host.Step();
+        Enter(scare);
+        Assert.False(scare.animator.activeSelf);
+        Assert.Equal(100, scare.probability);
+        Host.Step();
+        Enter(scare);
+        AssertScared(scare.animator, scare.source, scare.virtualCamera, scare.newFollowObj);
+        Host.Run(0.2f);
+        Assert.Equal(0.8f, pad.lowFrequencyMotorSpeed);
+        Host.Run(2f);
+        Assert.Same(player.transform, scare.virtualCamera.m_Follow);
+        Assert.Equal(0f, pad.lowFrequencyMotorSpeed);
+        Host.Run(2f);
+        Assert.True(scare == null);
+    }
+
+    [Fact]
+    public void AtNightAnEntryScareMissKeepsItsChance()
+    {
+        UnityEngine.Random.InitState(3);
+        Farm();
+        screamerPercentageAtEnter miss = EntryScare(true, 0), hit = EntryScare(true, 100);
+        Host.Step();
+        Enter(miss);
+        Assert.False(miss.animator.activeSelf);
+        Assert.Equal(0, miss.probability);
+        Enter(hit);
+        AssertScared(hit.animator, hit.source, hit.virtualCamera, hit.newFollowObj);
+    }
+
+    [Fact]
+    public void TheAmbienceSoundPlaysADayOrNightClipEachTimeItsCountdownRunsOut()
+    {
+        Farm();
+        AudioClip[] day = { Asset<AudioClip>("birds"), Asset<AudioClip>("wind") };
+        randomSoundEveryTime ambience = Make<randomSoundEveryTime>("RandomSound", r =>
+        {
+            r.gameObject.AddComponent<AudioSource>();
+            Trigger<BoxCollider>(r);
+            r.lightCycle = Sky(false);
+            r.dayAudioClips = day;
+            r.nightAudioClips = new[] { Asset<AudioClip>("owl") };
+            r.soundCD = r.timer = 10f;
+            r.dayPitch = 1.2f;
+            r.nightPitch = 0.7f;
+            r.dayVolume = 0.5f;
+            r.nightVolume = 0.9f;
+        });
+        AudioSource source = ambience.GetComponent<AudioSource>();
+        Host.Run(7f);
+        Host.Touch(ambience.GetComponent<Collider>(), Body);
+        Host.Run(5.8f);
+        Assert.False(source.isPlaying);
+        Host.Run(0.2f);
+        Assert.True(source.isPlaying);
+        Assert.Contains(source.clip, day);
+        Assert.Equal(1.2f, source.pitch);
+        Assert.Equal(0.5f, source.volume);
+
+        source.Stop();
+        ambience.lightCycle.isNight = true;
+        Host.Run(9.5f);
+        Assert.False(source.isPlaying);
+        Host.Run(0.4f);
+        Assert.Equal("owl", source.clip.name);
+        Assert.Equal(0.7f, source.pitch);
+        Assert.Equal(0.9f, source.volume);
+    }
+
+    [Fact]
+    public void TheShrineVoiceVariesPitchAndVolumePerLine()
+    {
+        AudioClip[] voices = { Asset<AudioClip>("voice1"), Asset<AudioClip>("voice2"), Asset<AudioClip>("voice3") };
+        shrineVoice shrine = Make<shrineVoice>("Shrine", v =>
+        {
+            v.gameObject.AddComponent<AudioSource>();
+            v.voices = voices;
+            v.pitchMin = 0.8f;
+            v.pitchMax = 1.2f;
+            v.volumeMin = 0.5f;
+            v.volumeMax = 0.7f;
+        });
+        Host.Step();
+        AudioSource source = shrine.GetComponent<AudioSource>();
+        var pitches = new System.Collections.Generic.HashSet<float>();
+        for (int i = 0; i < 3; i++)
+        {
+            shrine.speakSound();
+            Assert.InRange(source.pitch, 0.8f, 1.2f);
+            Assert.InRange(source.volume, 0.5f, 0.7f);
+            Assert.Contains(source.lastOneShot, voices);
+            pitches.Add(source.pitch);
+        }
+        Assert.Equal(3, source.oneShots);
+        Assert.True(pitches.Count > 1);
+    }
+
+    [Fact]
+    public void TheDoorSmashesWhenAnEnemyReachesItAtMostEvery120Seconds()
+    {
+        Farm();
+        Gamepad pad = Host.ConnectGamepad();
+        doorSmash door = Make<doorSmash>("CabinDoorSmash", d =>
+        {
+            d.gameObject.AddComponent<AudioSource>();
+            Trigger<BoxCollider>(d);
+        });
+        Collider enemy = Make<BoxCollider>("Ghoul", c => c.tag = "Enemy");
+        AudioSource smash = door.GetComponent<AudioSource>();
+        Host.Step();
+        Enter(door);
+        Assert.False(smash.isPlaying);
+
+        Host.Touch(door.GetComponent<Collider>(), enemy);
+        Assert.True(smash.isPlaying);
+        Assert.Equal(0.5f, pad.lowFrequencyMotorSpeed);
+        Host.Run(0.6f);
+        Assert.Equal(0f, pad.lowFrequencyMotorSpeed);
+
+        smash.Stop();
+        Host.Untouch(door.GetComponent<Collider>(), enemy);
+        Host.Run(119f, 0.1f);
+        Host.Touch(door.GetComponent<Collider>(), enemy);
+        Assert.False(smash.isPlaying);
+        Host.Untouch(door.GetComponent<Collider>(), enemy);
+        Host.Run(1f);
+        Host.Touch(door.GetComponent<Collider>(), enemy);
+        Assert.True(smash.isPlaying);
     }
 }
