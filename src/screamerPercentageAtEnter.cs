@@ -110,6 +110,7 @@ public class screamerPercentageAtEnter : MonoBehaviour
 
                         source.Play();
                         animator.SetActive(true);
+                        Invoke("Vibration", 0.15f);
                     }
                     else
                     {

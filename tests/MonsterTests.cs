@@ -1277,10 +1277,11 @@ public class MonsterTests
     }
 
     [Fact]
-    public void AtNightAnEntryScareMissKeepsItsChance()
+    public void AtNightAnEntryScareMissKeepsItsChanceAndAHitRumbles()
     {
         UnityEngine.Random.InitState(3);
         Farm();
+        Gamepad pad = Host.ConnectGamepad();
         screamerPercentageAtEnter miss = EntryScare(true, 0), hit = EntryScare(true, 100);
         Host.Step();
         Enter(miss);
@@ -1288,6 +1289,8 @@ public class MonsterTests
         Assert.Equal(0, miss.probability);
         Enter(hit);
         AssertScared(hit.animator, hit.source, hit.virtualCamera, hit.newFollowObj);
+        Host.Run(0.2f);
+        Assert.Equal(0.8f, pad.lowFrequencyMotorSpeed);
     }
 
     [Fact]
