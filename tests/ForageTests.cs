@@ -16,30 +16,6 @@ public class ForageTests
 {
     public ForageTests() { Host.Reset(); }
 
-    // Wires each unset engine-typed field as the level's inspector does: an object of its own
-    // (hidden until a script shows it), a fresh component, or an asset named after the field.
-    static void Fill(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            System.Type t = f.FieldType, e = t.IsArray ? t.GetElementType() : t;
-            if (f.GetValue(c) != null || e.IsValueType || e.Assembly != typeof(GameObject).Assembly) continue;
-            bool asset = e != typeof(GameObject) && !typeof(Component).IsAssignableFrom(e);
-            object v = null;
-            if (t == typeof(GameObject)) { var g = new GameObject(f.Name); g.SetActive(false); v = g; }
-            else if (t == typeof(Transform)) v = new GameObject(f.Name).transform;
-            else if (!t.IsArray && !asset) v = new GameObject(f.Name).AddComponent(t);
-            else if (asset)
-            {
-                var a = (Object)System.Activator.CreateInstance(e);
-                a.name = f.Name;
-                v = a;
-                if (t.IsArray) { var arr = System.Array.CreateInstance(e, 1); arr.SetValue(a, 0); v = arr; }
-            }
-            if (v != null) f.SetValue(c, v);
-        }
-    }
-
     static BoxCollider Trigger(Component c, bool on = true)
     {
         var box = c.gameObject.AddComponent<BoxCollider>();
@@ -73,21 +49,21 @@ public class ForageTests
     {
         var f = new Farm();
         if (store) f.store = Make<SteamTest>("Store");
-        f.money = Make<moneyCount>("GameManager", m => { Fill(m); m.maxWater = 100f; });
+        f.money = Make<moneyCount>("GameManager", m => { Wire(m); m.maxWater = 100f; });
         f.player = Make<playerController>("Player", p =>
         {
             p.tag = "Player";
             p.gameObject.AddComponent<CharacterController>();
-            Fill(p);
+            Wire(p);
             p.moneyCount = f.money;
             p.maxStamina = p.stamina = 100f;
             p.speed = p.regularSpeed = 5f;
             p.canMove = true;
         });
-        f.recycler = Make<recycler>("Recycler", Fill);
+        f.recycler = Make<recycler>("Recycler", x => Wire(x));
         f.achievements = Make<AchievementTest>("Achievements", a =>
         {
-            Fill(a);
+            Wire(a);
             a.moneyCount = f.money;
             a.playerController = f.player;
         });
@@ -107,7 +83,7 @@ public class ForageTests
 
     static challengeProgress Challenge(string name)
     {
-        return Make<challengeProgress>(name, c => { Fill(c); c.maxProgress = 100; });
+        return Make<challengeProgress>(name, c => { Wire(c); c.maxProgress = 100; });
     }
 
     // ---- Crow drops ----
@@ -120,7 +96,7 @@ public class ForageTests
         {
             Trigger(g, false);
             g.gameObject.AddComponent<AudioSource>();
-            Fill(g);
+            Wire(g);
             g.moneyCount = f.money;
             g.playerController = f.player;
             g.recycler = f.recycler;
@@ -238,7 +214,7 @@ public class ForageTests
             c.crowGiveEntity.transform.SetParent(c.transform);
             c.irisCrow = new GameObject("IrisCrow" + i);
             c.irisCrow.transform.SetParent(c.crowGiveEntity.transform);
-            Fill(c);
+            Wire(c);
             c.moneyCount = f.money;
             c.recycler = f.recycler;
             c.achievementTest = f.achievements;
@@ -328,7 +304,7 @@ public class ForageTests
         {
             Trigger(s);
             s.gameObject.AddComponent<AudioSource>();
-            Fill(s);
+            Wire(s);
             s.stickItem.SetActive(true);
             s.moneyCount = f.money;
             s.recycler = f.recycler;
@@ -351,7 +327,7 @@ public class ForageTests
             t.gameObject.AddComponent<CinemachineImpulseSource>();
             Trigger(t);
             t.treeUp = new[] { new GameObject("Trunk"), new GameObject("Crown") };
-            Fill(t);
+            Wire(t);
             t.playerController = f.player.transform;
             t.treeCenter = t.transform;
             t.haveAxe = true;
@@ -482,7 +458,7 @@ public class ForageTests
         return Make<fishingSite>("FishingSite", s =>
         {
             Trigger(s);
-            Fill(s);
+            Wire(s);
             s.moneyCount = f.money;
             s.faseCompra = true;
             s.fishingRod.SetActive(true);
@@ -654,7 +630,7 @@ public class ForageTests
 
     static shopManager Workbench(Farm f, int motorParts)
     {
-        return Make<shopManager>("Workbench", x => { Fill(x); x.playerController = f.player; x.numOfMotor = motorParts; });
+        return Make<shopManager>("Workbench", x => { Wire(x); x.playerController = f.player; x.numOfMotor = motorParts; });
     }
 
     static closet Wardrobe(Farm f)
@@ -664,7 +640,7 @@ public class ForageTests
             c.gameObject.AddComponent<Animator>();
             c.gameObject.AddComponent<AudioSource>();
             Trigger(c);
-            Fill(c);
+            Wire(c);
             c.uiFirstButton.AddComponent<Button>();
             c.playerController = f.player;
         });
@@ -682,7 +658,7 @@ public class ForageTests
         fishScreamer scare = Make<fishScreamer>("House", x =>
         {
             Trigger(x);
-            Fill(x);
+            Wire(x);
             x.fishingSite = site;
             x.shopManager = shop;
             x.closet = wardrobe;
@@ -742,7 +718,7 @@ public class ForageTests
         {
             Trigger(e);
             e.gameObject.AddComponent<Outline>().enabled = false;
-            Fill(e);
+            Wire(e);
             e.shopManager = shop.gameObject;
             e.characterController = f.player.GetComponent<CharacterController>();
             e.canRepair = true;
@@ -920,7 +896,7 @@ public class ForageTests
             r.end = Make<endGame>("BoatEnd", x =>
             {
                 Trigger(x);
-                Fill(x);
+                Wire(x);
                 x.blackScreenObj = x.blackScreen.gameObject;
                 x.blackScreenObj.SetActive(false);
                 x.playerController = r.farm.player;
@@ -929,7 +905,7 @@ public class ForageTests
                 x.isNightmare = nightmare;
             });
         });
-        Host.Scenes[2] = ("Final", () => r.final = Make<finalCinematicEvents>("FinalCinematic", Fill));
+        Host.Scenes[2] = ("Final", () => r.final = Make<finalCinematicEvents>("FinalCinematic", x => Wire(x)));
         SceneManager.LoadScene(1);
         Host.Step();
         Host.Step();
@@ -1006,7 +982,7 @@ public class ForageTests
     [Fact]
     public void TheFinalSceneWithoutASavedRunShowsNoTotalsAndTheNormalBanner()
     {
-        finalCinematicEvents final = Make<finalCinematicEvents>("FinalCinematic", Fill);
+        finalCinematicEvents final = Make<finalCinematicEvents>("FinalCinematic", x => Wire(x));
         Host.Step();
         Assert.Equal(1f, AudioListener.volume);
         Assert.Equal("", final.totalMoneyTMP.text);

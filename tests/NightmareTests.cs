@@ -13,42 +13,11 @@ public class NightmareTests
 {
     public NightmareTests() { Host.Reset(); tentacleController.isTentacleActive = false; }
 
-    // An object the scene holds switched off: set up as Build.Make does, but left inactive.
-    static T Hidden<T>(string name, Action<T> set = null, Transform parent = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        if (parent != null) go.transform.SetParent(parent);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        return c;
-    }
-
     static GameObject Off(string name)
     {
         var go = new GameObject(name);
         go.SetActive(false);
         return go;
-    }
-
-    // Gives each engine-side reference the test leaves unset an object of its own, as the scene wires
-    // it (GameObjects switched off); references to the game's scripts are left to the test.
-    static void Wire(Component c)
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(c) is UnityEngine.Object || t.Namespace == null) continue;
-            if (t == typeof(GameObject)) f.SetValue(c, Off(f.Name));
-            else if (t == typeof(Transform)) f.SetValue(c, new GameObject(f.Name).transform);
-            else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(c, new GameObject(f.Name).AddComponent(t));
-            else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
-            {
-                var asset = (UnityEngine.Object)Activator.CreateInstance(t);
-                asset.name = f.Name;
-                f.SetValue(c, asset);
-            }
-        }
     }
 
     static Collider Col(Component c) { return c.GetComponent<Collider>(); }
@@ -157,7 +126,7 @@ public class NightmareTests
     // A challenge card as the HUD holds it: switched off, its count, task and box inside.
     static GameObject[] Tier(string name, int count)
     {
-        return Enumerable.Range(1, count).Select(i => Hidden<challengeProgress>(name + i, c =>
+        return Enumerable.Range(1, count).Select(i => Make<challengeProgress>(name + i, active: false, set: c =>
         {
             c.progressText1 = Make<TextMeshProUGUI>("Count", null, c.transform);
             c.progressText2 = Make<TextMeshProUGUI>("Task", null, c.transform);
@@ -381,17 +350,17 @@ public class NightmareTests
     // lethal strike inside it.
     static tentacleAttack Tentacle(playerController player)
     {
-        return Hidden<tentacleAttack>("Tentacle", a =>
+        return Make<tentacleAttack>("Tentacle", active: false, set: a =>
         {
             Trigger<SphereCollider>(a);
-            a.tentacle = Hidden<tentacleDeath>("Strike", d =>
+            a.tentacle = Make<tentacleDeath>("Strike", d =>
             {
                 d.gameObject.AddComponent<AudioSource>();
                 Trigger<BoxCollider>(d);
                 Wire(d);
                 d.playerController = player;
                 d.tentacle = a.gameObject;
-            }, a.transform).gameObject;
+            }, a.transform, false).gameObject;
             a.tentacleReset = a.gameObject;
             Wire(a);
             a.foamWaitingParticle.Play();

@@ -23,16 +23,6 @@ public class PetTests
     static readonly Vector3 HutSpot = new Vector3(10f, 0f, 2f);
     static readonly Vector3 Dock = new Vector3(2f, 0f, -16f);
 
-    // Set up as the scene holds it, then left switched off until the game turns it on.
-    static T Off<T>(string name, System.Action<T> set) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        set(c);
-        return c;
-    }
-
     static GameObject Child(string name, Transform parent, bool active = true)
     {
         var go = new GameObject(name);
@@ -113,7 +103,7 @@ public class PetTests
             pause.playerController = player;
             flyPoint = Child("FlyPetPoint", player.transform).transform;
 
-            frog = Off<FrogFollow>("FrogPet", ff =>
+            frog = Make<FrogFollow>("FrogPet", active: false, set: ff =>
             {
                 ff.gameObject.AddComponent<Rigidbody>();
                 ff.gameObject.AddComponent<BoxCollider>();
@@ -125,7 +115,7 @@ public class PetTests
                 ff.shadowObject = Child("FrogShadow", null);
                 ff.moneyCount = money;
             }).gameObject;
-            crow = Off<BirdPet>("CrowPet", b =>
+            crow = Make<BirdPet>("CrowPet", active: false, set: b =>
             {
                 b.player = flyPoint;
                 b.birdSprite1 = Make<SpriteRenderer>("View_1", v => { v.gameObject.AddComponent<Animator>(); v.gameObject.AddComponent<crowFlying>(); }, b.transform);
@@ -139,12 +129,12 @@ public class PetTests
             }).gameObject;
             crowMark = Child("CrowPetParticlePos", crow.transform).transform;
             crowMark.localPosition = Vector3.up;
-            bat = Off<BatFollower>("BatPet", b =>
+            bat = Make<BatFollower>("BatPet", active: false, set: b =>
             {
                 b.player = flyPoint;
                 b.batSpritesContainer = Child("BatSprites", b.transform);
             }).gameObject;
-            opossum = Off<OpossumFollow>("OpossumPet", o =>
+            opossum = Make<OpossumFollow>("OpossumPet", active: false, set: o =>
             {
                 o.gameObject.AddComponent<NavMeshAgent>();
                 o.player = player.transform;

@@ -18,28 +18,6 @@ public class ShopTests
 
     static readonly Color Grey = new Color(0.35f, 0.35f, 0.35f, 1f);
 
-    // Gives every field of an engine type still empty an object of its own named after the field, as
-    // the scene's hierarchy does; the game's own components are wired by hand.
-    static T Fill<T>(T c) where T : Component
-    {
-        foreach (FieldInfo f in c.GetType().GetFields())
-        {
-            Type t = f.FieldType;
-            if (f.GetValue(c) != null || t.Namespace == null) continue;
-            if (t == typeof(GameObject)) f.SetValue(c, new GameObject(f.Name));
-            else if (t == typeof(Transform)) f.SetValue(c, new GameObject(f.Name).transform);
-            else if (t == typeof(TMP_Text)) f.SetValue(c, Make<TextMeshProUGUI>(f.Name));
-            else if (typeof(Component).IsAssignableFrom(t)) f.SetValue(c, new GameObject(f.Name).AddComponent(t));
-            else if (typeof(UnityEngine.Object).IsAssignableFrom(t))
-            {
-                var asset = (UnityEngine.Object)Activator.CreateInstance(t);
-                asset.name = f.Name;
-                f.SetValue(c, asset);
-            }
-        }
-        return c;
-    }
-
     // The player's room: the player, coins, pause, workbench, gates, recycler and wardrobe.
     class Room
     {
@@ -70,7 +48,7 @@ public class ShopTests
         {
             g.gameObject.AddComponent<AudioSource>();
             g.outlineDoor = Make<Outline>(name + "Outline").gameObject;
-            Fill(g);
+            Wire(g, false);
         });
     }
 
@@ -88,7 +66,7 @@ public class ShopTests
             m.itemName = r.itemName;
             m.itemDescription = r.itemDescription;
             m.itemAmount = r.itemAmount;
-            Fill(m);
+            Wire(m, false);
         }).GetComponent<Button>();
     }
 
@@ -96,7 +74,7 @@ public class ShopTests
     {
         var r = new Room();
         Make<EventSystem>("EventSystem");
-        r.money = Make<moneyCount>("GameManager", m => { m.maxWater = 100f; Fill(m); });
+        r.money = Make<moneyCount>("GameManager", m => { m.maxWater = 100f; Wire(m, false); });
         r.player = Make<playerController>("Player", p =>
         {
             p.tag = "Player";
@@ -104,16 +82,16 @@ public class ShopTests
             p.speed = p.regularSpeed = 5f;
             p.stamina = p.maxStamina = 100f;
             p.moneyCount = r.money;
-            Fill(p);
+            Wire(p, false);
             lantern l = p.gameObject.AddComponent<lantern>();
             l.playerController = p;
             l.lanternImg = Make<SpriteRenderer>("LanternImg").gameObject;
-            Fill(l);
+            Wire(l, false);
         });
         r.body = r.player.GetComponent<Collider>();
-        r.oil = Make<oilBar>("OilBar", o => { o.oilAmount = 40f; o.maxOil = 100f; o.player = r.player.gameObject; Fill(o); });
+        r.oil = Make<oilBar>("OilBar", o => { o.oilAmount = 40f; o.maxOil = 100f; o.player = r.player.gameObject; Wire(o, false); });
         r.player.GetComponent<lantern>().oilManager = r.oil.gameObject;
-        r.pause = Make<pauseGame>("Pause", p => { p.playerController = r.player; p.canPause = true; Fill(p); p.pauseMenu.SetActive(false); });
+        r.pause = Make<pauseGame>("Pause", p => { p.playerController = r.player; p.canPause = true; Wire(p, false); p.pauseMenu.SetActive(false); });
         r.player.pauseGame = r.pause;
 
         r.tray = Make<Animator>("Tray");
@@ -125,7 +103,7 @@ public class ShopTests
         {
             s.outline = Make<Outline>("WorkbenchOutline").gameObject;
             s.gameManager = r.money.gameObject;
-            s.getWaterScript = Make<getWater>("Well", w => { w.gameManager = r.money.gameObject; Fill(w); }).gameObject;
+            s.getWaterScript = Make<getWater>("Well", w => { w.gameManager = r.money.gameObject; Wire(w, false); }).gameObject;
             s.lantern = r.player.GetComponent<lantern>();
             s.oilBar = r.oil;
             s.pauseGame = r.pause;
@@ -136,7 +114,7 @@ public class ShopTests
                 o.gameObject.AddComponent<NavMeshAgent>();
                 o.player = r.player.transform;
                 o.playerControllerScript = r.player;
-                Fill(o);
+                Wire(o, false);
             });
             s.ghoul = Make<NavMeshAgent>("Ghoul").gameObject;
             // The deer's own behaviour is the monsters' area: here it only holds the speed the shop raises.
@@ -162,7 +140,7 @@ public class ShopTests
             s.uiButtonSeed3 = s.buttonS3.gameObject;
             s.uiButtonSeed4 = s.buttonS4.gameObject;
             s.maxSeeds = 5;
-            Fill(s);
+            Wire(s, false);
             foreach (GameObject off in new[] { s.ShopUI, s.buttonS1.gameObject, s.buttonS2.gameObject, s.buttonS3.gameObject, s.buttonS4.gameObject,
                 s.seed2Icon, s.lanternsOn1, s.lanternsOn2, s.lanternsOn3, s.lanternsOn4, s.boatOnLight1, s.boatOnLight2, s.boatLight })
                 off.SetActive(false);
@@ -179,7 +157,7 @@ public class ShopTests
         r.recycler = Station<recycler>("Recycler", x =>
         {
             x.playerController = r.player;
-            Fill(x);
+            Wire(x, false);
             x.panelUI.SetActive(false);
             x.outline.SetActive(false);
         });
@@ -199,7 +177,7 @@ public class ShopTests
                 m.coinCover = covers[2];
                 m.moneyCount = r.money;
                 m.sellAmount = 3 + kind;
-                Fill(m);
+                Wire(m, false);
             });
         }
         r.recycler.firstButtonStick = r.sell[0].gameObject;
@@ -212,7 +190,7 @@ public class ShopTests
             c.gameObject.AddComponent<AudioSource>();
             c.playerController = r.player;
             c.uiFirstButton = Button("WardrobeFirst").gameObject;
-            Fill(c);
+            Wire(c, false);
             c.closetUI.SetActive(false);
             c.outline.SetActive(false);
         });
@@ -374,10 +352,10 @@ public class ShopTests
         {
             f.shopManager = x.shop;
             f.closet = x.closet;
-            f.fishingSite = Make<fishingSite>("FishingSite", site => { site.bigCatched = site.midCatched = site.smallCatched = true; Fill(site); });
+            f.fishingSite = Make<fishingSite>("FishingSite", site => { site.bigCatched = site.midCatched = site.smallCatched = true; Wire(site, false); });
             f.remainingTime = 1f;
             f.timeToRecoverCam = 3f;
-            Fill(f);
+            Wire(f, false);
         }));
         Host.Touch(r.body, Trigger(scare));
         Host.Run(0.9f);
@@ -425,7 +403,7 @@ public class ShopTests
             p.achievementTest = x.shop.achievementTest;
             p.cropable = false;
             p.getable = true;
-            Fill(p);
+            Wire(p, false);
         }));
 
         r.shop.buttonU2.onClick.Invoke();
@@ -765,7 +743,7 @@ public class ShopTests
                 c.moneyCount = r.money;
                 (c.playerTop, c.playerPant1, c.playerPant2, c.playerLeg1, c.playerLeg2) = (worn[0].gameObject, worn[2].gameObject, worn[3].gameObject, worn[4].gameObject, worn[5].gameObject);
                 (c.topImg, c.bodyImg, c.pant1Img, c.pant2Img, c.leg1Img, c.leg2Img) = (shown[0], shown[1], shown[2], shown[3], shown[4], shown[5]);
-                Fill(c);
+                Wire(c, false);
             }));
         items[0].otherCheck1 = items[1].check;
         items[1].otherCheck1 = items[0].check;
@@ -858,7 +836,7 @@ public class ShopTests
             typeof(T).GetField("languageDropdown").SetValue(t, languages);
             typeof(T).GetField("controlDropdown").SetValue(t, controls);
             typeof(T).GetField("dropdownGraphics").SetValue(t, graphics);
-            Fill(t);
+            Wire(t, false);
         });
     }
 
@@ -934,7 +912,7 @@ public class ShopTests
     public void TheEndScreenShowsItsLabelsInTheSavedLanguage()
     {
         PlayerPrefs.SetInt("selectedLanguage", 5);
-        LanguageChangerEndgame end = Make<LanguageChangerEndgame>("EndScreen", l => Fill(l));
+        LanguageChangerEndgame end = Make<LanguageChangerEndgame>("EndScreen", l => Wire(l, false));
         Host.Step();
         Assert.Equal(("Du hast Überlebt", "Menü", "den Albtraum"), (end.survived_Text.text, end.menu_Text.text, end.theNightmare.text));
         Assert.Equal("regularFont", end.coins_Text.font.name);
@@ -943,13 +921,13 @@ public class ShopTests
     [Fact]
     public void TheEndScreenKeepsItsTextsUntilALanguageIsSavedAndUppercasesTurkish()
     {
-        LanguageChangerEndgame end = Make<LanguageChangerEndgame>("EndScreen", l => { Fill(l); l.menu_Text.text = "Menu"; });
+        LanguageChangerEndgame end = Make<LanguageChangerEndgame>("EndScreen", l => { Wire(l, false); l.menu_Text.text = "Menu"; });
         Host.Step();
         Assert.Equal("Menu", end.menu_Text.text);
         Assert.False(PlayerPrefs.HasKey("selectedLanguage"));
 
         PlayerPrefs.SetInt("selectedLanguage", 6);
-        end = Make<LanguageChangerEndgame>("EndScreen", l => Fill(l));
+        end = Make<LanguageChangerEndgame>("EndScreen", l => Wire(l, false));
         Host.Step();
         Assert.Equal(("KABUS MODUNDA", "HAYATTA KALDIN"), (end.youSurvivedNightmare.text, end.theNightmare.text));
         Assert.Equal("turkishFont", end.time_Text.font.name);
