@@ -13,6 +13,9 @@ namespace UnityEngine.UI
 
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
+        // A graphic requires a CanvasRenderer, which Unity adds with it.
+        void Awake() { if (GetComponent<CanvasRenderer>() == null) gameObject.AddComponent<CanvasRenderer>(); }
+
         public CanvasRenderer canvasRenderer
         {
             get { return GetComponent<CanvasRenderer>() ?? gameObject.AddComponent<CanvasRenderer>(); }
