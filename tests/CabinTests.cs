@@ -915,4 +915,662 @@ public class CabinTests
         Tap("Interact");
         Assert.False(book.notesOpen);
     }
+
+    // ---- Wake-up and tutorial ----
+
+    static GameObject[] Lines(string name, int count)
+    {
+        return Enumerable.Range(0, count).Select(i => Obj(name + i)).ToArray();
+    }
+
+    static int Line(GameObject[] lines) { return Array.FindIndex(lines, l => l != null && l.activeSelf); }
+
+    // The crow's tutorial, off until the start trigger turns it on.
+    static tutorialEvent CrowTutorial(CinemachineVirtualCamera cam)
+    {
+        return Make<tutorialEvent>("CrowTutorial", t =>
+        {
+            t.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+            t.gameObject.AddComponent<AudioSource>();
+            (t.imgBox, t.textBox, t.tutoText) = (Obj("TutoImgBox"), Obj("TutoTextBox"), Lines("TutoText", 5));
+            (t.crowAnim, t.crowFrameAnim, t.stickAnim) = (Make<Animator>("TutoCrow"), Make<Animator>("TutoCrowFrame"), Make<Animator>("Stick"));
+            (t.vCam, t.newFollow) = (cam, Make<Transform>("CrowView"));
+            t.crowObj = t.crowAnim.gameObject;
+            t.newParent = Obj("CrowFlight", true);
+            (t.getableStick, t.crowCol) = (Obj("GetableStick"), Obj("CrowCollider", true));
+            t.enabled = false;
+        });
+    }
+
+    static CinemachineVirtualCamera Camera(playerController p)
+    {
+        return Make<CinemachineVirtualCamera>("VCam", c =>
+        {
+            c.m_Follow = p.transform;
+            c.gameObject.AddComponent<CameraRotationScript>().enabled = false;
+        });
+    }
+
+    static wakeUpEvent WakeUp(bool nightmare)
+    {
+        playerController p = Player(false);
+        CinemachineVirtualCamera cam = Camera(p);
+        pauseGame pause = Pause(p);
+        pause.enabled = false;
+        Image black = Make<Image>("BlackScreen");
+        black.gameObject.SetActive(false);
+        var profile = new PostProcessProfile();
+        profile.settings.Add(new Vignette());
+        return Make<wakeUpEvent>("WakeUp", w =>
+        {
+            (w.pauseGame, w.player, w.vCam, w.vcamRotationScript) = (pause, p.gameObject, cam, cam.gameObject);
+            (w.crowAnim, w.crowFrameAnim) = (Make<Animator>("Crow"), Make<Animator>("CrowFrame"));
+            w.crowObj = w.crowAnim.gameObject;
+            w.source = Make<AudioSource>("WakeUpSound");
+            (w.crowInBed, w.getUp, w.crowFly) = (Asset<AudioClip>("crowInBed"), Asset<AudioClip>("getUp"), Asset<AudioClip>("crowFly"));
+            w.newFollow = Make<Transform>("Bed");
+            (w.blackScreen, w.blackScreenObj) = (black, black.gameObject);
+            w.firstSeedsAnim = Make<Animator>("FirstSeeds");
+            w.firstSeeds = w.firstSeedsAnim.gameObject;
+            w.firstSeeds.SetActive(false);
+            (w.imgBox, w.textBox, w.pressFbutton, w.crowText) = (Obj("ImgBox"), Obj("TextBox"), Obj("PressF"), Lines("CrowText", 4));
+            (w.uiBars, w.uiCoins, w.uiHotBar, w.moveTuto, w.skipTutoText) = (Obj("Bars"), Obj("Coins"), Obj("HotBar"), Obj("MoveTuto"), Obj("SkipTuto"));
+            w.tutorialEvent = CrowTutorial(cam);
+            w.tutorialEventNightmare = Make<tutorialEventNightmare>("ShrineTutorial", t => t.gameObject.AddComponent<SphereCollider>().isTrigger = true);
+            w.tutorialEventNightmare.enabled = false;
+            w.shrineChallenges = Obj("ShrineChallenges");
+            w.isNightmare = nightmare;
+            w.postProcessVolume = Make<PostProcessVolume>("PostProcess", v => v.profile = profile);
+        });
+    }
+
+    static void Interact() { Tap("Interact"); }
+
+    [Fact]
+    public void TheWakeUpRunsItsStagesOnInteractAndHandsControlToThePlayer()
+    {
+        wakeUpEvent w = WakeUp(false);
+        playerController p = w.player.GetComponent<playerController>();
+        Image black = w.blackScreen;
+        Host.Run(0.1f);
+        Assert.Equal(0, Line(w.crowText));
+        Assert.Equal(1f, black.canvasRenderer.GetAlpha());
+        Assert.Equal("crowInBed", w.source.lastOneShot.name);
+        Assert.Equal(0.324f, ((Vignette)w.postProcessVolume.profile.settings[0]).intensity.value);
+        Interact();
+        Assert.Equal(0, w.phaseNum);
+
+        Host.Run(6f);
+        Assert.True(w.crowText[1].activeSelf);
+        Interact();
+        Assert.Equal(2, w.phaseNum);
+        Assert.Equal(-1, Line(w.crowText));
+        Assert.Same(w.newFollow, w.vCam.m_Follow);
+        Assert.Equal(345f, w.vCam.transform.eulerAngles.x, 1);
+        Assert.Equal("getUp", w.source.lastOneShot.name);
+        Host.Run(3.1f);
+        Assert.InRange(black.canvasRenderer.GetAlpha(), 0.3f, 0.7f);
+        Assert.Equal(2, Line(w.crowText));
+        Assert.True(w.crowAnim.GetBool("speaking") && w.textBox.activeSelf);
+        Interact();
+        Assert.Equal(2, w.phaseNum);
+        Host.Run(2.7f);
+        Assert.True(w.pressFbutton.activeSelf);
+        Assert.False(w.crowAnim.GetBool("speaking"));
+        Assert.Equal(0f, black.canvasRenderer.GetAlpha());
+
+        Interact();
+        Assert.Equal(3, w.phaseNum);
+        Assert.Equal(3, Line(w.crowText));
+        Assert.False(w.pressFbutton.activeSelf);
+        Host.Run(4f);
+        Assert.True(w.pressFbutton.activeSelf);
+        Assert.True(black == null);
+
+        Interact();
+        Assert.Equal(4, w.phaseNum);
+        Assert.True(w.firstSeeds.activeSelf && w.crowAnim.GetBool("drop"));
+        Assert.False(w.textBox.activeSelf);
+        Assert.Equal("crowFly", w.source.lastOneShot.name);
+        Host.Run(4.1f);
+        Assert.False(p.enabled || w.pauseGame.enabled);
+        Host.Run(0.2f);
+        Assert.True(p.enabled && w.pauseGame.enabled && w.vCam.GetComponent<CameraRotationScript>().enabled);
+        Assert.True(w.uiBars.activeSelf && w.uiCoins.activeSelf && w.uiHotBar.activeSelf && w.moveTuto.activeSelf);
+        Assert.Same(p.transform, w.vCam.m_Follow);
+        Assert.Equal(1, PlayerPrefs.GetInt("canSkipTutorial1"));
+        Host.Run(3f);
+        Assert.True(w.crowObj == null);
+    }
+
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void APlayerWhoFinishedItBeforeSkipsTheWakeUpWithStart(bool nightmare)
+    {
+        PlayerPrefs.SetInt(nightmare ? "canSkipTutorial2" : "canSkipTutorial1", 1);
+        wakeUpEvent w = WakeUp(nightmare);
+        Host.Step();
+        Assert.True(w.skipTutoText.activeSelf);
+        Assert.Equal(nightmare ? 0.4f : 0.324f, ((Vignette)w.postProcessVolume.profile.settings[0]).intensity.value);
+
+        Tap("Start");
+        Assert.False(w.skipTutoText.activeSelf);
+        Assert.True(w.player.GetComponent<playerController>().enabled);
+        Assert.True(w.firstSeeds.activeSelf);
+        Assert.Equal(30f, w.firstSeedsAnim.speed);
+        Assert.True(w.uiBars.activeSelf && w.moveTuto.activeSelf);
+        Assert.True(w.crowObj == null && w.crowText[1] == null);
+        Assert.Equal(nightmare, w.shrineChallenges.activeSelf);
+        Assert.Equal(!nightmare, w.tutorialEvent.skipTuto);
+        Assert.Equal(nightmare, !w.tutorialEventNightmare.enabled && !w.tutorialEventNightmare.GetComponent<SphereCollider>().enabled);
+        Assert.False(w.pauseGame.enabled);
+        Host.Run(0.8f);
+        Assert.True(w.pauseGame.enabled);
+
+        Host.Run(6f);
+        Interact();
+        Assert.Equal(0, w.phaseNum);
+        Assert.False(w.pauseGame.isPaused);
+    }
+
+    [Fact]
+    public void StartSkipsOnlyWithTheFlagOfItsOwnModeAndNotOnceTheWakeUpHasBegun()
+    {
+        PlayerPrefs.SetInt("canSkipTutorial1", 1);
+        wakeUpEvent w = WakeUp(true);
+        Host.Step();
+        Tap("Start");
+        Assert.False(w.skipTutoText.activeSelf || w.firstSeeds.activeSelf);
+        Host.Reset();
+
+        PlayerPrefs.SetInt("canSkipTutorial1", 1);
+        w = WakeUp(false);
+        Host.Run(6.1f);
+        Interact();
+        Assert.False(w.skipTutoText.activeSelf);
+        Tap("Start");
+        Assert.False(w.player.GetComponent<playerController>().enabled);
+        Assert.True(w.crowObj != null);
+        Assert.Equal(2, w.phaseNum);
+    }
+
+    // Plays the tutorial to a time after it was turned on and reads which line is shown.
+    static void LinesAt(tutorialEvent t, params (float time, int line)[] timeline)
+    {
+        foreach (var (time, line) in timeline)
+        {
+            Host.Run(time - Time.time, 0.5f);
+            Assert.Equal(line, Line(t.tutoText));
+        }
+    }
+
+    [Fact]
+    public void TheCrowsTutorialLinesFollowTheirTimersAndTheCrowLeavesAStick()
+    {
+        playerController p = Player();
+        CinemachineVirtualCamera cam = Camera(p);
+        tutorialEvent t = CrowTutorial(cam);
+        t.enabled = true;
+        Host.Step();
+        Host.Run(1f);
+        Enter(t, p);
+        Assert.False(t.GetComponent<SphereCollider>().enabled);
+        Assert.Same(t.newFollow, cam.m_Follow);
+        Assert.True(t.crowAnim.GetBool("speaking") && t.imgBox.activeSelf);
+        Host.Run(2.6f);
+        Assert.Same(p.transform, cam.m_Follow);
+        Host.Run(3.6f);
+        Assert.False(t.crowAnim.GetBool("speaking"));
+
+        LinesAt(t, (10f, 0), (12.5f, -1), (27.5f, 1), (37.5f, -1), (55.5f, 2), (65.5f, -1), (85.5f, 3), (95.5f, -1), (152.5f, 4));
+        Assert.True(t.crowAnim.GetBool("speaking"));
+        Assert.False(t.getableStick.activeSelf);
+        Host.Run(8f, 0.5f);
+        Assert.Same(t.newParent.transform, t.crowObj.transform.parent);
+        Assert.True(t.stickAnim.GetBool("destroy") && t.crowAnim.GetBool("destroy"));
+        Assert.True(t.GetComponent<AudioSource>().isPlaying);
+        Host.Run(1.6f, 0.5f);
+        Assert.True(t.getableStick.activeSelf);
+        Assert.False(t.crowCol.activeSelf);
+        LinesAt(t, (165f, -1));
+    }
+
+    [Fact]
+    public void WithoutTheTriggerTheFirstLineComesAt30sAndASkippedTutorialOnlyLeaves()
+    {
+        playerController p = Player();
+        CinemachineVirtualCamera cam = Camera(p);
+        tutorialEvent t = CrowTutorial(cam);
+        t.enabled = true;
+        LinesAt(t, (29.5f, -1), (31f, 0));
+        Assert.False(t.GetComponent<SphereCollider>().enabled);
+        Assert.Same(p.transform, cam.m_Follow);
+        LinesAt(t, (45f, -1), (57.5f, 1));
+        Host.Reset();
+
+        p = Player();
+        t = CrowTutorial(Camera(p));
+        t.skipTuto = true;
+        t.enabled = true;
+        Enter(t, p);
+        LinesAt(t, (35f, -1), (155f, -1));
+        Assert.True(t.GetComponent<SphereCollider>().enabled);
+        Host.Run(8f, 0.5f);
+        Assert.True(t.crowAnim.GetBool("destroy"));
+        Host.Run(2f, 0.5f);
+        Assert.True(t.getableStick.activeSelf);
+    }
+
+    static moveTutorial MoveHint(playerController p)
+    {
+        return Make<moveTutorial>("MoveTutorial", m =>
+        {
+            m.playerController = p.GetComponent<CharacterController>();
+            (m.timeToActive, m.stopSpeakingTime) = (3f, 2f);
+            (m.textTuto, m.textBox, m.crowImg) = (Obj("MoveText"), Obj("MoveTextBox"), Obj("MoveCrow"));
+            (m.crowFrameAnim, m.crowAnim) = (Make<Animator>("MoveCrowFrame"), Make<Animator>("MoveCrowAnim"));
+        });
+    }
+
+    [Fact]
+    public void TheMoveHintShowsAfterItsTimeAndGoesAsSoonAsThePlayerMoves()
+    {
+        playerController p = Player();
+        moveTutorial m = MoveHint(p);
+        Host.Run(2.9f);
+        Assert.False(m.textTuto.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(m.textTuto.activeSelf && m.textBox.activeSelf && m.crowImg.activeSelf);
+        Assert.True(m.crowAnim.GetBool("speaking"));
+        Host.Run(2f);
+        Assert.False(m.crowAnim.GetBool("speaking"));
+
+        Host.SetAxis("Horizontal", 1f);
+        Host.Step();
+        Assert.False(m.textTuto.activeSelf || m.textBox.activeSelf || m.crowImg.activeSelf);
+        Host.Step();
+        Assert.True(m == null);
+    }
+
+    [Fact]
+    public void MovingWhileTheCrowSpeaksClosesTheHint35sLaterAndMovingFirstMeansItNeverShows()
+    {
+        moveTutorial m = MoveHint(Player());
+        GameObject text = m.textTuto;
+        Host.Run(3.1f);
+        Host.SetAxis("Horizontal", 1f);
+        Host.Run(0.5f);
+        Host.SetAxis("Horizontal", 0f);
+        Host.Run(2.9f);
+        Assert.True(text.activeSelf);
+        Host.Run(0.2f);
+        Assert.True(m == null);
+        Assert.False(text.activeSelf);
+
+        Host.Reset();
+        m = MoveHint(Player());
+        text = m.textTuto;
+        Host.SetAxis("Vertical", -1f);
+        Host.Run(0.1f);
+        Assert.True(m == null);
+        Host.Run(4f);
+        Assert.False(text.activeSelf);
+    }
+
+    [Fact]
+    public void TextTypesOneCharacterAtATimePausingAfterPunctuationAndWritingTagsWhole()
+    {
+        TextMeshProUGUI label = Make<TextMeshProUGUI>("CrowLine", x => x.text = "Hi. <b>Go</b>!");
+        Make<textDisplay>("Typer", x => { x.textMeshPro = label; x.letterDelay = 0.1f; });
+        Assert.Equal("H", label.text);
+        var seen = new List<string>();
+        foreach (float t in new[] { 0.15f, 0.25f, 1.3f, 1.45f, 1.55f, 1.65f, 1.75f, 3f })
+        {
+            Host.Run(t - Time.time, 0.01f);
+            seen.Add(label.text);
+        }
+        Assert.Equal(new[] { "Hi", "Hi.", "Hi.", "Hi. ", "Hi. <b>G", "Hi. <b>Go", "Hi. <b>Go</b>!", "Hi. <b>Go</b>!" }, seen);
+    }
+
+    // ---- Run start, day and night ----
+
+    static enemyController Ghoul(playerController p)
+    {
+        return Idle<enemyController>("Ghoul", e =>
+        {
+            e.gameObject.AddComponent<NavMeshAgent>();
+            (e.player, e.monster, e.waypoints) = (p.transform, e.transform, new GameObject[0]);
+        });
+    }
+
+    static wendigoController Deer(playerController p, lightCycle cycle)
+    {
+        return Idle<wendigoController>("Deer", w =>
+        {
+            w.gameObject.AddComponent<NavMeshAgent>();
+            w.gameObject.AddComponent<SphereCollider>().isTrigger = true;
+            (w.player, w.lightCycle, w.deer, w.wendigo) = (p.transform, cycle, w.transform, w.transform);
+            (w.animDeer, w.deerWalkSound, w.waypoint2) = (Make<Animator>("DeerAnim"), Make<AudioSource>("DeerSteps"), Obj("DeerWaypoint", true));
+            (w.fence, w.brokenFence, w.breakPart) = (Obj("Fence", true), Obj("BrokenFence"), Obj("FenceBits"));
+            (w.defaultRadius, w.nightRadius, w.timeToIdle, w.timeToWalk) = (4f, 2f, 5f, 5f);
+        });
+    }
+
+    static candleMonster Candle()
+    {
+        return Make<candleMonster>("Candle", c =>
+        {
+            c.gameObject.AddComponent<AudioSource>();
+            (c.candleLight1, c.candleLight2, c.candleLight3) = (Obj("Candle1", true), Obj("Candle2", true), Obj("Candle3", true));
+            (c.smokePart1, c.smokePart2, c.smokePart3) = (Obj("Smoke1"), Obj("Smoke2"), Obj("Smoke3"));
+            c.timer = 100f;
+            c.enabled = false;
+        });
+    }
+
+    static startGameEvent StartTrigger(playerController p, lightCycle cycle, bool nightmare)
+    {
+        CinemachineVirtualCamera cam = Camera(p);
+        return Zone<startGameEvent>("StartTrigger", e =>
+        {
+            e.startTrigger = e.gameObject;
+            e.tutorialEvent = CrowTutorial(cam).gameObject;
+            e.tutorialEvent.AddComponent<tutorialEventNightmare>().enabled = false;
+            (e.tensionSound, e.monsterLeave) = (Make<AudioSource>("Tension"), Make<AudioSource>("MonsterLeave"));
+            e.monster = Ghoul(p).gameObject;
+            (e.waypoint1, e.waypoint2) = (Make<Animator>("GhoulWaypoint1"), Make<Animator>("GhoulWaypoint2"));
+            (e.playerController, e.lightCycle) = (p, cycle);
+            e.wendigo = Deer(p, cycle).gameObject;
+            e.candleEvent = Candle().gameObject;
+            (e.randomSound1, e.petLoop) = (Obj("RandomSound"), Obj("PetLoop"));
+            (e.monsterTimeSpawn, e.deerTimeToSpawn) = (20f, 60f);
+            e.isNightmare = nightmare;
+            (e.albino, e.soulSystem, e.genCoinOnly) = (Idle<albinoWendigoController>("Albino").gameObject, Idle<soulController>("Souls").gameObject, Obj("CoinGenerator"));
+        });
+    }
+
+    [Fact]
+    public void EnteringTheStartTriggerStartsTheClockAndTheNightAndLaterBringsTheGhoulAndTheDeer()
+    {
+        playerController p = Player();
+        lightCycle cycle = Cycle();
+        startGameEvent e = StartTrigger(p, cycle, false);
+        Host.Step();
+
+        Enter(e, p);
+        Assert.True(p.timeIsRunning);
+        Assert.False(e.GetComponent<BoxCollider>().enabled);
+        Assert.True(e.petLoop.activeSelf && e.randomSound1.activeSelf);
+        Assert.Equal("sunGoNight", cycle.sun.currentState);
+        Assert.True(e.tutorialEvent.GetComponent<tutorialEvent>().enabled);
+        Assert.False(e.tutorialEvent.GetComponent<tutorialEventNightmare>().enabled);
+        Assert.True(e.candleEvent.GetComponent<candleMonster>().enabled);
+        Assert.False(e.albino.activeSelf || e.soulSystem.activeSelf || e.genCoinOnly.activeSelf);
+
+        Host.Run(19.5f, 0.5f);
+        Assert.False(e.tensionSound.isPlaying);
+        Host.Run(1f, 0.5f);
+        Assert.True(e.tensionSound.isPlaying);
+        Assert.False(e.monster.activeSelf);
+        Host.Run(9f, 0.5f);
+        Assert.True(e.monster.activeSelf);
+        Assert.False(e.monster.GetComponent<enemyController>().goHome);
+        Host.Run(17f, 0.5f);
+        Assert.False(e.waypoint1.GetBool("leave"));
+        Host.Run(9f, 0.5f);
+        Assert.True(e.monster.GetComponent<enemyController>().goHome);
+        Assert.True(e.waypoint1.GetBool("leave") && e.waypoint2.GetBool("leave"));
+        Assert.False(e.wendigo.activeSelf);
+        Host.Run(8f, 0.5f);
+        Assert.True(e.monsterLeave.isPlaying);
+        Assert.True(e.wendigo.activeSelf);
+        Assert.True(p.timeAlive > 60f);
+    }
+
+    [Fact]
+    public void TheNightmareStartAlsoBringsTheAlbinoDeerTheSoulsAndTheCoins()
+    {
+        playerController p = Player();
+        startGameEvent e = StartTrigger(p, Cycle(), true);
+        Enter(e, p);
+        Assert.True(e.albino.activeSelf && e.soulSystem.activeSelf && e.genCoinOnly.activeSelf);
+        Assert.True(e.tutorialEvent.GetComponent<tutorialEventNightmare>().enabled);
+        Assert.False(e.tutorialEvent.GetComponent<tutorialEvent>().enabled);
+        Assert.True(e.candleEvent.GetComponent<candleMonster>().enabled && e.petLoop.activeSelf);
+    }
+
+    [Fact]
+    public void TheDayTurnsToNightAfter470sHoldsIt240sThenComesBackAndTheAmbienceFollows()
+    {
+        PlayerPrefs.SetFloat("volumeAudio", 0.5f);
+        lightCycle cycle = Cycle();
+        cycle.clownController.clownCalled = true;
+        AudioManager audio = Make<AudioManager>("AudioManager", a =>
+        {
+            a.lightCycle = cycle;
+            (a.dayAmbience, a.nightAmbience, a.nightAmbience2) = (Make<AudioSource>("Day"), Make<AudioSource>("Night"), Make<AudioSource>("Night2"));
+        });
+        Host.Step();
+        Assert.Equal(0.5f, AudioListener.volume);
+        cycle.goNight();
+
+        Host.Run(469f, 1f);
+        Assert.Equal(Day, RenderSettings.ambientLight);
+        Host.Run(4f, 1f);
+        Assert.NotEqual(Day, RenderSettings.ambientLight);
+        Assert.False(cycle.isNight);
+        Host.Run(3f, 1f);
+        Assert.Equal(Night, RenderSettings.ambientLight);
+        Assert.True(cycle.isNight);
+        Host.Run(2.5f, 0.1f);
+        Assert.Equal((0f, 0.45f, 0.12f), (audio.dayAmbience.volume, audio.nightAmbience.volume, audio.nightAmbience2.volume));
+
+        Host.Run(237f, 1f);
+        Assert.Equal(Night, RenderSettings.ambientLight);
+        Host.Run(3f, 1f);
+        Assert.Equal("sunGoDay", cycle.sun.currentState);
+        Host.Run(7f, 1f);
+        Assert.Equal(Day, RenderSettings.ambientLight);
+        Assert.True(cycle.isNight && cycle.clownController.clownCalled);
+        Assert.Equal(0f, audio.dayAmbience.volume);
+        Host.Run(5f, 0.1f);
+        Assert.False(cycle.isNight || cycle.clownController.clownCalled);
+        Assert.Equal("sunGoNight", cycle.sun.currentState);
+        Assert.Equal((1f, 0f, 0f), (audio.dayAmbience.volume, audio.nightAmbience.volume, audio.nightAmbience2.volume));
+        Host.Run(470f, 1f);
+        Assert.False(cycle.isNight);
+        Host.Run(8f, 1f);
+        Assert.True(cycle.isNight);
+    }
+
+    [Fact]
+    public void TheSecondLevelsStartTriggerStartsTheClockAndItsOwnCycleOnce()
+    {
+        playerController p = Player();
+        lightCycle_2 cycle = Make<lightCycle_2>("LightCycle2", l => { l.sun = Make<Animator>("Sun"); (l.color1, l.color2) = (Day, Night); });
+        startGameEvent2 e = Zone<startGameEvent2>("StartTrigger2", x => (x.playerController, x.lightCycle_2) = (p, cycle));
+        Enter(e, p);
+        Assert.True(p.timeIsRunning);
+        Assert.False(e.GetComponent<BoxCollider>().enabled);
+        Assert.Equal("sunGoNight", cycle.sun.currentState);
+
+        Host.Run(475f, 1f);
+        Assert.False(cycle.isNight);
+        Host.Run(2f, 1f);
+        Assert.True(cycle.isNight);
+        Assert.Equal(Night, RenderSettings.ambientLight);
+        Host.Run(247f, 1f);
+        Assert.Equal(("sunGoDay", Day), (cycle.sun.currentState, RenderSettings.ambientLight));
+        Assert.True(cycle.isNight);
+        Host.Run(4f, 1f);
+        Assert.False(cycle.isNight);
+        Assert.Equal("sunGoNight", cycle.sun.currentState);
+    }
+
+    // ---- Days and strays ----
+
+    static loopFrogSpawn StrayLoop(bool nightmare, int pet = 0)
+    {
+        return Make<loopFrogSpawn>("StrayLoop", l =>
+        {
+            (l.takeFrog, l.crowTakeScript) = (Idle<takeFrog>("TakeFrog"), Idle<crowTake>("CrowTake"));
+            (l.takeBat, l.takeOpossum) = (Idle<takeBat>("TakeBat"), Idle<OpossumTake>("TakeOpossum"));
+            (l.frogTake, l.crowTake, l.batTake, l.opossumTake) = (Obj("FrogStray"), Obj("CrowStray"), Obj("BatStray"), Obj("OpossumStray"));
+            (l.isDay, l.isNightmare, l.equippedPetID) = (true, nightmare, pet);
+            l.darkFrame = Make<Animator>("DarkFrame");
+        });
+    }
+
+    static loopFrogSpawn[] StrayLoops(int count, bool nightmare)
+    {
+        return Enumerable.Range(0, count).Select(i => StrayLoop(nightmare)).ToArray();
+    }
+
+    static int Shown(IEnumerable<loopFrogSpawn> loops, Func<loopFrogSpawn, GameObject> stray) { return loops.Count(l => stray(l).activeSelf); }
+
+    [Fact]
+    public void DayAndNightAlternateAndTheDayCountRisesAtDawn()
+    {
+        loopFrogSpawn loop = StrayLoop(false);
+        Host.Run(475f, 1f);
+        Assert.True(loop.isDay);
+        Host.Run(2f, 1f);
+        Assert.True(loop.isNight && !loop.isDay);
+        Assert.Equal(1, loop.Day);
+        Host.Run(248f, 1f);
+        Assert.True(loop.isNight);
+        Host.Run(3f, 1f);
+        Assert.True(loop.isDay);
+        Assert.Equal(2, loop.Day);
+        Host.Run(726f, 2f);
+        Assert.Equal(3, loop.Day);
+        Assert.False(loop.darkFrame.GetBool("enter"));
+    }
+
+    [Fact]
+    public void TheNormalLevelRollsAFrogEachDayAndACrowFromTheSecondDayOn()
+    {
+        UnityEngine.Random.InitState(6);
+        loopFrogSpawn[] loops = StrayLoops(100, false);
+        Host.Run(318f, 5f);
+        Assert.Equal(0, Shown(loops, l => l.frogTake));
+        Host.Run(65f, 5f);
+        Assert.InRange(Shown(loops, l => l.frogTake), 35, 65);
+        Assert.Equal(0, Shown(loops, l => l.crowTake));
+        Host.Run(800f - Time.time, 5f);
+        Assert.InRange(Shown(loops, l => l.crowTake), 60, 90);
+        Host.Run(1530f - Time.time, 5f);
+        Assert.Equal(100, Shown(loops, l => l.crowTake));
+        Assert.Equal(0, Shown(loops, l => l.batTake) + Shown(loops, l => l.opossumTake));
+    }
+
+    [Fact]
+    public void TheNightmareLevelRollsABatAtNightfallAndARareOpossum()
+    {
+        UnityEngine.Random.InitState(6);
+        loopFrogSpawn[] loops = StrayLoops(100, true);
+        Host.Run(345f, 5f);
+        Assert.InRange(Shown(loops, l => l.opossumTake), 1, 15);
+        Host.Run(480f - Time.time, 5f);
+        Assert.Equal(0, Shown(loops, l => l.batTake));
+        Host.Run(505f - Time.time, 5f);
+        Assert.InRange(Shown(loops, l => l.batTake), 80, 99);
+        Host.Run(1235f - Time.time, 5f);
+        Assert.Equal(100, Shown(loops, l => l.batTake));
+        Assert.InRange(Shown(loops, l => l.opossumTake), 50, 85);
+        Assert.Equal(0, Shown(loops, l => l.frogTake) + Shown(loops, l => l.crowTake));
+    }
+
+    [Fact]
+    public void AStrayOfTheEquippedPetsKindIsHiddenAndABefriendedOneIsNoLongerRolled()
+    {
+        loopFrogSpawn[] free = StrayLoops(10, false);
+        loopFrogSpawn[] crowOwners = Enumerable.Range(0, 10).Select(i => StrayLoop(false, 2)).ToArray();
+        foreach (loopFrogSpawn l in crowOwners) l.takeFrog.used = true;
+        Host.Run(1530f, 5f);
+        Assert.Equal(10, Shown(free, l => l.crowTake));
+        Assert.InRange(Shown(free, l => l.frogTake), 1, 10);
+        Assert.Equal(0, Shown(crowOwners, l => l.crowTake) + Shown(crowOwners, l => l.frogTake));
+
+        foreach (loopFrogSpawn l in free) l.equippedPetID = 1;
+        Host.Run(1.1f, 0.1f);
+        Assert.Equal(0, Shown(free, l => l.frogTake));
+        Assert.Equal(10, Shown(free, l => l.crowTake));
+    }
+
+    [Fact]
+    public void TheDarkFrameComesOnTheThirdNightmareNightAndLeavesAtDawn()
+    {
+        loopFrogSpawn loop = StrayLoop(true);
+        Host.Run(1926f, 2f);
+        Assert.Equal(3, loop.Day);
+        Assert.False(loop.darkFrame.GetBool("enter"));
+        Host.Run(4f, 2f);
+        Assert.True(loop.isNight && loop.darkFrame.GetBool("enter"));
+        Host.Run(250f, 2f);
+        Assert.Equal(4, loop.Day);
+        Assert.False(loop.darkFrame.GetBool("enter"));
+    }
+
+    // ---- One-shot triggers ----
+
+    [Fact]
+    public void OneShotTriggersRevealTheirObjectOnTheFirstPlayerContactOnly()
+    {
+        playerController p = Player();
+        BoxCollider clown = Make<BoxCollider>("Clown", c => c.tag = "Clown");
+        getRidFirst first = Zone<getRidFirst>("RevealText", g => g.text = Obj("Hint"));
+        activeOneObj once = Zone<activeOneObj>("RevealObject", a => a.obj = Obj("Sign"));
+        GameObject sign = once.obj;
+
+        Enter(first, clown);
+        Enter(once, clown);
+        Assert.False(first.text.activeSelf || sign.activeSelf);
+        Enter(first, p);
+        Enter(once, p);
+        Assert.True(first.text.activeSelf && sign.activeSelf);
+        Assert.False(first.gameObject.activeSelf);
+        Host.Run(0.05f);
+        Assert.True(once != null);
+        Host.Run(0.1f);
+        Assert.True(once == null);
+        Assert.True(sign.activeSelf);
+    }
+
+    static timerActivate TimerSwitch(GameObject timer, bool check)
+    {
+        return Make<timerActivate>(check ? "TimerCheck" : "TimerToggle", t =>
+        {
+            if (!check) t.gameObject.AddComponent<Toggle>().isOn = false;
+            (t.objectToActivate, t.isCheck) = (timer, check);
+        });
+    }
+
+    [Fact]
+    public void TheTimerToggleSavesItsStateAndTheLevelShowsTheTimerFromIt()
+    {
+        GameObject timer = Obj("Timer", true);
+        Toggle toggle = TimerSwitch(timer, false).GetComponent<Toggle>();
+        Host.Step();
+        Assert.False(PlayerPrefs.HasKey("timerIsActived"));
+        Assert.True(timer.activeSelf);
+        toggle.isOn = true;
+        Assert.Equal(1, PlayerPrefs.GetInt("timerIsActived"));
+        toggle.isOn = false;
+        Assert.Equal(0, PlayerPrefs.GetInt("timerIsActived"));
+        Assert.False(timer.activeSelf);
+
+        TimerSwitch(timer = Obj("LevelTimer", true), true);
+        Host.Step();
+        Assert.False(timer.activeSelf);
+        PlayerPrefs.SetInt("timerIsActived", 1);
+        TimerSwitch(timer = Obj("LevelTimer"), true);
+        Host.Step();
+        Assert.True(timer.activeSelf);
+        toggle = TimerSwitch(timer = Obj("MenuTimer"), false).GetComponent<Toggle>();
+        Host.Step();
+        Assert.True(toggle.isOn);
+        Assert.False(timer.activeSelf);
+    }
 }
