@@ -845,14 +845,21 @@ public class CabinTests
         Assert.True(n == null);
     }
 
-    [Fact]
-    public void TheCreatureJournalOpensWithInteractInRangeAndClosesWithF()
+    // The creature journal once its note has been spawned in an earlier visit.
+    static monsterNotes SpawnedCreatureJournal(out playerController p)
     {
         PlayerPrefs.SetInt("MonsterNoteSpawned", 1);
         Make<EventSystem>("EventSystem");
-        playerController p = Player();
+        p = Player();
         monsterNotes book = CreatureJournal(p, Pause(p));
         Host.Step();
+        return book;
+    }
+
+    [Fact]
+    public void TheCreatureJournalOpensWithInteractInRangeAndClosesWithF()
+    {
+        monsterNotes book = SpawnedCreatureJournal(out playerController p);
         Assert.True(book.noteObject.activeSelf && book.GetComponent<BoxCollider>().enabled);
 
         Enter(book, p);
@@ -882,12 +889,8 @@ public class CabinTests
     [Fact]
     public void TheCreatureJournalClosesWithEastEscapeOrLeavingButNeverOpensWhilePausedOrOutOfRange()
     {
-        PlayerPrefs.SetInt("MonsterNoteSpawned", 1);
-        Make<EventSystem>("EventSystem");
-        playerController p = Player();
-        monsterNotes book = CreatureJournal(p, Pause(p));
+        monsterNotes book = SpawnedCreatureJournal(out playerController p);
         Gamepad pad = Pad();
-        Host.Step();
         Tap("Interact");
         Assert.False(book.notesOpen);
 
@@ -1022,8 +1025,9 @@ public class CabinTests
         Interact();
         Assert.Equal(3, w.phaseNum);
         Assert.Equal(3, Line(w.crowText));
+        Host.Run(3.8f);
         Assert.False(w.pressFbutton.activeSelf);
-        Host.Run(4f);
+        Host.Run(0.2f);
         Assert.True(w.pressFbutton.activeSelf);
         Assert.True(black == null);
 
@@ -1123,7 +1127,8 @@ public class CabinTests
         Host.Run(3.6f);
         Assert.False(t.crowAnim.GetBool("speaking"));
 
-        LinesAt(t, (10f, 0), (12.5f, -1), (27.5f, 1), (37.5f, -1), (55.5f, 2), (65.5f, -1), (85.5f, 3), (95.5f, -1), (152.5f, 4));
+        LinesAt(t, (10f, 0), (12.5f, -1), (26.5f, -1), (27.5f, 1), (37.5f, -1), (54.5f, -1), (55.5f, 2), (65.5f, -1),
+            (84.5f, -1), (85.5f, 3), (95.5f, -1), (151.5f, -1), (152.5f, 4));
         Assert.True(t.crowAnim.GetBool("speaking"));
         Assert.False(t.getableStick.activeSelf);
         Host.Run(8f, 0.5f);
