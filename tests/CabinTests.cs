@@ -71,29 +71,18 @@ public class CabinTests
 
     static Gamepad Pad() { return Host.ConnectGamepad(); }
 
-    static void Tap(string button)
+    // A press held for one frame, then let go for one.
+    static void Tap(Action press, Action release)
     {
-        Host.PressButton(button);
+        press();
         Host.Step();
-        Host.ReleaseButton(button);
+        release();
         Host.Step();
     }
 
-    static void Tap(KeyCode key)
-    {
-        Host.Press(key);
-        Host.Step();
-        Host.Release(key);
-        Host.Step();
-    }
-
-    static void Tap(ButtonControl control)
-    {
-        Host.Press(control);
-        Host.Step();
-        Host.Release(control);
-        Host.Step();
-    }
+    static void Tap(string button) { Tap(() => Host.PressButton(button), () => Host.ReleaseButton(button)); }
+    static void Tap(KeyCode key) { Tap(() => Host.Press(key), () => Host.Release(key)); }
+    static void Tap(ButtonControl control) { Tap(() => Host.Press(control), () => Host.Release(control)); }
 
     // ---- Cabin door ----
 
@@ -558,11 +547,14 @@ public class CabinTests
         Assert.True(song.isPlaying && song.clip.name == "sing");
         Assert.Equal(2f, agent.speed);
 
-        Host.Run(5.1f, 0.1f);
-        Vector3 first = agent.destination;
-        Assert.Contains(soul.waypoints, w => w.position == first);
-        Host.Run(5.2f, 0.1f);
-        Assert.NotEqual(first, agent.destination);
+        var targets = new List<Vector3>();
+        for (int i = 0; i < 6; i++)
+        {
+            Host.Run(5.1f, 0.1f);
+            targets.Add(agent.destination);
+        }
+        Assert.All(targets, t => Assert.Contains(soul.waypoints, w => w.position == t));
+        Assert.All(targets.Skip(1).Zip(targets), pair => Assert.NotEqual(pair.First, pair.Second));
         Assert.True(soul.transform.localScale.x > 0f);
 
         Enter(soul, p);
@@ -626,6 +618,9 @@ public class CabinTests
         Enter(take, p);
         Host.Step();
         Assert.True(take.handIcon.activeSelf);
+        Host.PressButton("Interact");
+        Host.Step();
+        Host.ReleaseButton("Interact");
         Host.PressButton("Interact");
         Host.Step();
         Assert.Equal("1/10 -", challenge.progressText1.text);
@@ -822,7 +817,7 @@ public class CabinTests
         Enter(n, p);
         Host.Step();
         Assert.True(n.outline.activeSelf);
-        Tap("Interact");
+        Tap(Pad().buttonSouth);
         Assert.False(n.note.activeSelf || n.outline.activeSelf);
         Assert.True(n.noteUI.activeSelf);
         Assert.False(n.GetComponent<BoxCollider>().enabled);
@@ -833,11 +828,12 @@ public class CabinTests
         Assert.Equal(1, n.source.oneShots);
         Host.Run(1.6f);
         Assert.True(n.fButton.activeSelf);
-        Tap(Pad().buttonSouth);
+        Tap("Interact");
         Assert.Equal("hide", n.source.lastOneShot.name);
         Assert.Equal("noteUIExit", n.noteAnim.currentState);
         Assert.False(n.fButton.activeSelf);
         Tap("Interact");
+        Tap(Pad().buttonSouth);
         Assert.Equal(2, n.source.oneShots);
         Host.Run(2.9f);
         Assert.True(n != null);
