@@ -1386,7 +1386,7 @@ public class CabinTests
     }
 
     [Fact]
-    public void TheSecondLevelsStartTriggerStartsTheClockAndItsOwnCycleOnce()
+    public void TheSecondLevelsStartTriggerStartsTheClockAndItsOwnCycle()
     {
         playerController p = Player();
         lightCycle_2 cycle = Make<lightCycle_2>("LightCycle2", l => { l.sun = Make<Animator>("Sun"); (l.color1, l.color2) = (Day, Night); });
