@@ -1,4 +1,4 @@
-// Stand-in for the Steamworks store client: not a licence gate. Init makes IsValid true (a second Init throws, as the client's does); Name is the local user's name.
+// Stand-in for the Steamworks store client: not a licence gate. Init makes IsValid true (a second Init while it runs throws); Name is the local user's name.
 using System;
 
 namespace Steamworks
@@ -11,7 +11,7 @@ namespace Steamworks
 
         public static void Init(uint appid, bool asyncCallbacks = true)
         {
-            if (IsValid) throw new Exception("Calling SteamClient.Init but is already initialized");
+            if (IsValid) throw new Exception("The store client is already running");
             AppId = appid;
             IsValid = true;
         }
