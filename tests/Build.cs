@@ -23,6 +23,14 @@ static class Build
         return c;
     }
 
+    // An empty object the scene holds switched off.
+    public static GameObject Off(string name)
+    {
+        var go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+
     public static Button Button(string name, Action onClick = null)
     {
         Button b = Make<Button>(name);

@@ -19,14 +19,7 @@ public class CabinTests
 
     // An object of the scene that is not in play yet (a monster not spawned, a pet not befriended),
     // or another area's script that these jobs only read or write.
-    static T Idle<T>(string name, Action<T> set = null) where T : Component
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        set?.Invoke(c);
-        return c;
-    }
+    static T Idle<T>(string name, Action<T> set = null) where T : Component { return Make(name, set, null, false); }
 
     static GameObject Obj(string name, bool active = false)
     {

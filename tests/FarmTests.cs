@@ -45,13 +45,6 @@ public class FarmTests
         });
     }
 
-    static GameObject Hidden(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
     static Level Farm()
     {
         var l = new Level();
@@ -62,7 +55,7 @@ public class FarmTests
         l.recycler = Make<recycler>("Recycler");
         l.pause = Make<pauseGame>("PauseManager", p =>
         {
-            p.pauseMenu = Hidden("PauseMenu");
+            p.pauseMenu = Off("PauseMenu");
             p.button1 = p.button2 = p.button3 = p.button4 = Make<AudioSource>("ButtonSound");
             p.openPause = Make<AudioSource>("OpenPause");
             p.closePause = Make<AudioSource>("ClosePause");
@@ -94,11 +87,11 @@ public class FarmTests
             p.survivedTimeTMP = Make<TextMeshProUGUI>("SurvivedTime");
             p.impulse = Make<CinemachineImpulseSource>("Impulse");
             p.pauseGame = l.pause;
-            p.deadFace = Hidden("DeadFace");
+            p.deadFace = Off("DeadFace");
             p.panicFace = new GameObject("PanicFace");
             p.megaPanicFace = new GameObject("MegaPanicFace");
             p.timerMinutes = new GameObject("TimerMinutes");
-            p.timerHours = Hidden("TimerHours");
+            p.timerHours = Off("TimerHours");
         });
         l.pause.playerController = l.player;
         l.menu = Make<mainMenu>("PauseButtons", m =>
@@ -129,7 +122,7 @@ public class FarmTests
             p.gameObject.AddComponent<MeshRenderer>();
             foreach (FieldInfo f in typeof(T).GetFields())
             {
-                if (f.FieldType == typeof(GameObject)) f.SetValue(p, Hidden(f.Name));
+                if (f.FieldType == typeof(GameObject)) f.SetValue(p, Off(f.Name));
                 else if (f.FieldType == typeof(Animator)) f.SetValue(p, Make<Animator>(f.Name));
                 else if (f.FieldType == typeof(ParticleSystem)) f.SetValue(p, Make<ParticleSystem>(f.Name));
                 else if (f.FieldType == typeof(AudioSource)) f.SetValue(p, Make<AudioSource>(f.Name));
@@ -551,11 +544,11 @@ public class FarmTests
         {
             w.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             w.gameManager = l.hud.gameObject;
-            w.sfx = Hidden("WellSound");
+            w.sfx = Off("WellSound");
             w.handle = Make<Animator>("Handle");
             w.bucket = Make<Animator>("Bucket");
             w.vialWaterEdge = l.hud.waterEdge;
-            w.holdF = Hidden("HoldF");
+            w.holdF = Off("HoldF");
         });
     }
 
@@ -631,12 +624,12 @@ public class FarmTests
             s.gameObject.AddComponent<AudioSource>();
             s.gameManager = l.hud.gameObject;
             s.thisOne = s.gameObject;
-            s.seed1Icon = Hidden("Seed1Icon");
+            s.seed1Icon = Off("Seed1Icon");
             s.outlineObj = outline;
             s.sprite = new GameObject("SeedSprite");
             s.shadow = new GameObject("SeedShadow");
-            s.doorTriggerExt = Hidden("DoorTriggerExt");
-            s.doorTriggerInt = Hidden("DoorTriggerInt");
+            s.doorTriggerExt = Off("DoorTriggerExt");
+            s.doorTriggerInt = Off("DoorTriggerInt");
             s.doorColl = new GameObject("DoorBlock");
         });
         Collider trigger = seed.GetComponent<Collider>();

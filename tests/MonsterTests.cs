@@ -17,19 +17,7 @@ public class MonsterTests
     GameObject gameOver, retry;
 
     // An object the level holds inactive until a script shows it.
-    static GameObject Off(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
-    static T Hidden<T>(string name, Action<T> set) where T : Component
-    {
-        T c = Off(name).AddComponent<T>();
-        set(c);
-        return c;
-    }
+    static T Hidden<T>(string name, Action<T> set) where T : Component { return Make(name, set, null, false); }
 
     static T Trigger<T>(Component owner, bool enabled = true) where T : Collider
     {

@@ -13,13 +13,6 @@ public class NightmareTests
 {
     public NightmareTests() { Host.Reset(); tentacleController.isTentacleActive = false; }
 
-    static GameObject Off(string name)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        return go;
-    }
-
     static Collider Col(Component c) { return c.GetComponent<Collider>(); }
 
     static T Trigger<T>(Component c) where T : Collider

@@ -11,9 +11,7 @@ namespace Cinemachine
     public class CinemachineVirtualCamera : MonoBehaviour
     {
         public Transform m_Follow;
-        public Transform m_LookAt;
         public LensSettings m_Lens = new LensSettings { FieldOfView = 60f };
-        public int m_Priority = 10;
     }
 
     public class CinemachineImpulseSource : MonoBehaviour

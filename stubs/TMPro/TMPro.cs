@@ -17,7 +17,6 @@ namespace TMPro
     }
 
     public class TextMeshProUGUI : TMP_Text { }
-    public class TextMeshPro : TMP_Text { }
 
     public class TMP_Dropdown : Selectable
     {
@@ -48,8 +47,6 @@ namespace TMPro
                 onValueChanged.Invoke(current);
             }
         }
-
-        public void SetValueWithoutNotify(int input) { current = Mathf.Clamp(input, 0, System.Math.Max(0, options.Count - 1)); RefreshShownValue(); }
 
         public void ClearOptions() { options.Clear(); current = 0; RefreshShownValue(); }
 

@@ -20,8 +20,6 @@ namespace UnityEngine.AI
             set { SetDestination(value); }
         }
 
-        public bool hasPath { get { return hasTarget; } }
-
         public bool SetDestination(Vector3 target)
         {
             this.target = new Vector3(target.x, transform.position.y, target.z);
@@ -35,8 +33,6 @@ namespace UnityEngine.AI
         {
             get { return hasTarget ? Vector3.Distance(transform.position, target) : 0f; }
         }
-
-        public void Warp(Vector3 position) { transform.position = position; hasTarget = false; }
 
         // As in Unity, a disabled agent leaves the mesh and loses its path.
         void OnDisable() { ResetPath(); }

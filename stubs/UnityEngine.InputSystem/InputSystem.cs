@@ -24,8 +24,6 @@ namespace UnityEngine.InputSystem
             lowFrequencyMotorSpeed = lowFrequency;
             highFrequencyMotorSpeed = highFrequency;
         }
-
-        public void ResetHaptics() { SetMotorSpeeds(0f, 0f); }
     }
 
     public class Keyboard : InputDevice

@@ -104,8 +104,6 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(v);
             }
         }
-
-        public void SetValueWithoutNotify(float input) { current = Mathf.Clamp(input, minValue, maxValue); }
     }
 
     public class Toggle : Selectable
@@ -124,7 +122,5 @@ namespace UnityEngine.UI
                 onValueChanged.Invoke(value);
             }
         }
-
-        public void SetIsOnWithoutNotify(bool value) { on = value; }
     }
 }

@@ -59,18 +59,11 @@ namespace UnityEngine
         public static bool GetButton(string name) { return Held("button:" + name); }
         public static bool GetButtonDown(string name) { return Down("button:" + name); }
         public static bool GetButtonUp(string name) { return Up("button:" + name); }
-        public static bool GetMouseButton(int button) { return Held("Mouse" + button); }
-        public static bool GetMouseButtonDown(int button) { return Down("Mouse" + button); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0f; }
         public static float GetAxisRaw(string name) { return GetAxis(name); }
 
         // The wheel is the "Mouse ScrollWheel" axis the host sets.
         public static Vector2 mouseScrollDelta { get { return new Vector2(0f, GetAxis("Mouse ScrollWheel")); } }
-
-        public static bool anyKey
-        {
-            get { return held.Any(id => Enum.IsDefined(typeof(KeyCode), id)); }
-        }
 
         public static bool anyKeyDown
         {
