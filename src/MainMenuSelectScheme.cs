@@ -33,6 +33,7 @@ public class MainMenuSelectScheme : MonoBehaviour
         }
         else
         {
+            dropdown.value = PlayerPrefs.GetInt(SelectedOptionKey, 0); // Start won't run to set it
             gameObject.SetActive(false);
         }
     }

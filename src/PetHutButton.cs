@@ -53,6 +53,7 @@ public class PetHutButton : MonoBehaviour
     void Start()
     {
         source = GetComponent<AudioSource>();
+        if (loopFrogSpawn.equippedPetID == 0) equippedPet = null; // a stale pet from before a reload
     }
 
     // Called when the "Select" button is clicked

@@ -110,7 +110,6 @@ public class screamerPercentageAtEnter : MonoBehaviour
 
                         source.Play();
                         animator.SetActive(true);
-                        Invoke("Vibration", 0.15f);
                     }
                     else
                     {

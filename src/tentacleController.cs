@@ -19,6 +19,7 @@ public class tentacleController : MonoBehaviour
     void Start()
     {
         boxCollider = GetComponent<BoxCollider>();
+        isTentacleActive = false; // the static flag would otherwise outlive a reload
     }
 
     void OnTriggerEnter(Collider other)

@@ -788,6 +788,26 @@ public class FarmTests
     }
 
     [Fact]
+    public void APausedGameWatersNoCropUntilItResumes()
+    {
+        Level l = Farm();
+        plantCrop plot = Plot<plantCrop>(l);
+        l.hud.numSeeds1 = 1;
+        Host.Step();
+        Host.Touch(l.body, plot.GetComponent<Collider>());
+        Tap("Plant");
+        float water = l.hud.water;
+        Tap("Start");
+        Tap("Water");
+        Assert.Equal(water, l.hud.water);
+        Assert.True(plot.wetable1);
+        l.menu.Resume();
+        Tap("Water");
+        Assert.Equal(water - 5f, l.hud.water);
+        Assert.False(plot.wetable1);
+    }
+
+    [Fact]
     public void WateringNeedsWaterLeftAndPlantingNeedsTheSeedOfThePlot()
     {
         Level l = Farm();

@@ -1265,7 +1265,7 @@ public class MonsterTests
     }
 
     [Fact]
-    public void AtNightAnEntryScareMissKeepsItsChanceAndAHitRumbles()
+    public void AtNightAnEntryScareMissKeepsItsChanceAndAHitDoesNotRumble()
     {
         UnityEngine.Random.InitState(3);
         Farm();
@@ -1278,7 +1278,7 @@ public class MonsterTests
         Enter(hit);
         AssertScared(hit.animator, hit.source, hit.virtualCamera, hit.newFollowObj);
         Host.Run(0.2f);
-        Assert.Equal(0.8f, pad.lowFrequencyMotorSpeed);
+        Assert.Equal(0f, pad.lowFrequencyMotorSpeed);
     }
 
     [Fact]

@@ -6,6 +6,7 @@ using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
 using Xunit;
 using static Build;
 
@@ -487,6 +488,24 @@ public class NightmareTests
         Host.Touch(Col(player), Col(other));
         Assert.False(third.gameObject.activeSelf);
         Assert.True(Col(other).enabled);
+    }
+
+    [Fact]
+    public void AfterARetryTheWaterRaisesATentacleAgain()
+    {
+        playerController player = null;
+        tentacleAttack tentacle = null;
+        tentacleController water = null;
+        Host.Scenes[3] = ("Nightmare", () => { player = Player(-20f); tentacle = Tentacle(player); water = Water(player, 1f, tentacle); });
+        SceneManager.LoadScene(3);
+        Host.Run(0.1f);
+        Host.Touch(Col(player), Col(water));
+        Assert.True(tentacle.gameObject.activeSelf);
+
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        Host.Run(0.1f);
+        Host.Touch(Col(player), Col(water));
+        Assert.True(tentacle.gameObject.activeSelf);
     }
 
     [Fact]

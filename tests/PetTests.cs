@@ -8,6 +8,7 @@ using UnityEngine.AI;
 using UnityEngine.EventSystems;
 using UnityEngine.InputSystem;
 using UnityEngine.InputSystem.Controls;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 using static Build;
@@ -381,6 +382,28 @@ public class PetTests
         Assert.Same(f.hut.close, f.hut.GetComponent<AudioSource>().lastOneShot);
         Host.Run(0.35f);
         Assert.False(f.hut.petHutUI.activeSelf);
+    }
+
+    [Fact]
+    public void AfterARetryOnePressOnTheHutButtonEquipsThePetAgain()
+    {
+        PlayerPrefs.SetInt("frogUnlocked", 1);
+        Farm f = null;
+        Host.Scenes[1] = ("Normal", () => f = new Farm());
+        SceneManager.LoadScene(1);
+        Host.Run(0.1f);
+        f.Choose(f.frogButton);
+        Assert.True(f.frog.activeSelf);
+
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
+        Host.Run(0.1f);
+        Assert.Equal(0, f.days.equippedPetID);
+        Host.Touch(f.hutZone, f.body);
+        Tap("Interact");
+        Host.Step();
+        Click(f.frogButton);
+        Assert.True(f.frog.activeSelf);
+        Assert.Equal(1, f.days.equippedPetID);
     }
 
     [Fact]

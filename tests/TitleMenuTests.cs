@@ -237,10 +237,14 @@ public class TitleMenuTests
         Assert.False(s.gameObject.activeSelf);
     }
 
-    [Fact]
-    public void TheSavedSchemeIsShownOnTheDropdown()
+    // On a first run the panel's Start shows it; afterwards the panel is hidden before it starts.
+    [Theory]
+    [InlineData(1)]
+    [InlineData(0)]
+    public void TheSavedSchemeIsShownOnTheDropdown(int firstTime)
     {
         PlayerPrefs.SetInt("SelectedOption", 1);
+        PlayerPrefs.SetInt("FirstTime", firstTime);
         Make<EventSystem>("EventSystem");
         TMP_Dropdown controls = Dropdown("Controls", "Keyboard", "Xbox", "PlayStation");
         Scheme(controls);

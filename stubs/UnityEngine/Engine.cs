@@ -176,8 +176,12 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in Running())
                 if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy && started.Add(mb)) Call(mb, "Start");
-            foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "FixedUpdate");
-            Host.Physics();
+            // No fixed step runs while the game is paused.
+            if (Time.timeScale > 0)
+            {
+                foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "FixedUpdate");
+                Host.Physics();
+            }
             foreach (MonoBehaviour mb in Running()) if (mb.enabled && !mb.destroyed && mb.gameObject.activeInHierarchy) Call(mb, "Update");
             // Invoke timers run on inactive objects too; coroutines stop with their object.
             foreach (MonoBehaviour mb in Live().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) RunTimers(mb);
