@@ -197,6 +197,10 @@ public class AchievementTest : MonoBehaviour
     #region auxiliar functions
     public void CheckAllAchievements()
     {
+        // The delayed startup call reaches here with no other check, and states can only be read
+        // while the client runs.
+        if (!SteamClient.IsValid) return;
+
         bool allAchievementsUnlocked = true;
 
         // Stops at the first locked achievement among 1 to 12. Number 13 unlocks only when all

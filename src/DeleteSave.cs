@@ -41,9 +41,9 @@ public class DeleteSave : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
                     progressSlider.value = 0f;
                 }
             }
-            // Keyboard.current and Mouse.current are read with no null check, unlike the gamepad.
-            if (Keyboard.current.spaceKey.isPressed || 
-                Mouse.current.leftButton.isPressed || 
+            // Each device is read only when present, so a gamepad-only player can still hold.
+            if ((Keyboard.current != null && Keyboard.current.spaceKey.isPressed) || 
+                (Mouse.current != null && Mouse.current.leftButton.isPressed) || 
                 (Gamepad.current != null && Gamepad.current.buttonSouth.isPressed))
             {
                 if (!isHolding)

@@ -15,8 +15,9 @@ public class TriggerVibration : MonoBehaviour
         if (other.CompareTag("Player") && Gamepad.current != null)
         {
             Gamepad.current.SetMotorSpeeds(leftMotorStrength, rightMotorStrength);
-            // A second entry before the timer ends queues another stop; the first stop cuts the
+            // A second entry before the timer ends cancels the earlier stop, so it cannot cut the
             // newer rumble short.
+            CancelInvoke("StopVibration");
             Invoke("StopVibration", vibrationDuration);
         }
     }

@@ -31,6 +31,7 @@ public class albinoWendigoController : MonoBehaviour
     public lightCycle lightCycle;
     public float defaultRadius, nightRadius;
     private bool actived;
+    private bool transforming;
     public GameObject retryFirstButton;
     public GameObject opossumPet;
     public GameObject faceChanger, panicFace, megaPanicFace;
@@ -112,10 +113,11 @@ public class albinoWendigoController : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        // OnTriggerStay fires every physics step while the player stays inside, so this can start
-        // several transforms until transformWendigo disables the sphere collider 0.4 s later.
-        if (canKill == false && other.CompareTag("Player"))
+        // OnTriggerStay fires every physics step while the player stays inside, so transforming
+        // keeps this to one transform until cooldownToAttack enables the sphere collider again.
+        if (canKill == false && !transforming && other.CompareTag("Player"))
         {
+            transforming = true;
             StartCoroutine(transformWendigo());
             agent.speed = 0;
             animDeer.SetTrigger("transform");
@@ -196,6 +198,7 @@ public class albinoWendigoController : MonoBehaviour
     {
         yield return new WaitForSeconds(5);
         gameObject.GetComponent<SphereCollider>().enabled = true;
+        transforming = false;
         chaseSound.SetActive(false);
     }
 
@@ -235,7 +238,7 @@ public class albinoWendigoController : MonoBehaviour
             runStepsSound.SetActive(false);
             chaseSound.SetActive(false);
             eatSound.SetActive(true);
-            if (followPlayer == false)
+            if (followPlayer)
             {
                 agent.speed = 0;
             }

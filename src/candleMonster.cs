@@ -118,8 +118,9 @@ public class candleMonster : MonoBehaviour
 
         
         // The window from 0 to -0.9 lets the spawn fire only once. Subtracting 55 moves the timer
-        // out of that window, for example from -0.1 to -55.1.
-        if(timer <= 0 && timer >=-0.9)
+        // out of that window, for example from -0.1 to -55.1, and played3 keeps the timer rising
+        // back through it from spawning again until the shadow monster restarts the candle.
+        if(timer <= 0 && timer >=-0.9 && played3 == false)
         {
 
             //we'll have 55 sec to save the player and we'll reset the timer...

@@ -52,9 +52,10 @@ public class clown1 : MonoBehaviour
         // each frame.
         if(timer <= 0){
             anim.SetTrigger("exit");
-            // Disabling the collider stops the range check so the balloon cannot be taken while
-            // leaving.
+            // Disabling the collider stops the range check and clearing the flag ends a range already
+            // entered, so the balloon cannot be taken while leaving.
             gameObject.GetComponent<BoxCollider>().enabled = false;
+            atClownRange = false;
             balloon.SetActive(false);
             leaveWithBalloonSound.SetActive(true);
             StartCoroutine(activeFalse());

@@ -124,8 +124,9 @@ public class engine : MonoBehaviour
                 }
 
                 // Letting go before the bar is full loses all progress and locks repairs for the 1
-                // second cooldown.
-                if(Input.GetButtonUp("Interact") || (Gamepad.current != null && Gamepad.current.buttonSouth.wasReleasedThisFrame))
+                // second cooldown. The held state is read, not the release, because a frame with no
+                // physics step would miss the release.
+                if(progreso > 0f && !(Input.GetButton("Interact") || (Gamepad.current != null && Gamepad.current.buttonSouth.isPressed)))
                 {
                     repairing = false;
                     gameObject.GetComponent<Outline>().enabled = false;

@@ -74,9 +74,9 @@ public class randomTimeScreamer : MonoBehaviour
         //Cuando el time es <= 0, volvemos a poner el tiempo al tiempo por defecto y ponemos la animación del grito
         if(timer <= 0)
         {
-            // Random.Range with ints excludes 101, so rolls are 0 to 100 and probability 0 still
-            // triggers on a roll of 0, about 1 in 101.
-            if(Random.Range(0,101) <= probability)
+            // Random.Range with ints excludes 101, so rolls are 1 to 100: probability 0 never
+            // triggers and 100 always does.
+            if(Random.Range(1,101) <= probability)
             {
                 StartCoroutine(screamDelay());
                 StartCoroutine(destroyGameObject());

@@ -33,6 +33,8 @@ public class tutorialEventNightmare : MonoBehaviour
     {
         if (other.CompareTag("Player") && skipTuto == false)
         {
+            // Disabled at once, so a second entry cannot start the sequence again.
+            GetComponent<SphereCollider>().enabled = false;
             source.Play();
             vCam.m_Follow = newFollow;
             StartCoroutine(startEvent());
@@ -43,8 +45,6 @@ public class tutorialEventNightmare : MonoBehaviour
     IEnumerator startEvent()
     {
         yield return new WaitForSeconds(0.58f);
-        // The sphere trigger is disabled only after the 0.58 second delay, so a second entry
-        // during that window starts the sequence again.
         GetComponent<SphereCollider>().enabled = false;
         imgBox.SetActive(true);
         textBox.SetActive(true);

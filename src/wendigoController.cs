@@ -53,6 +53,7 @@ public class wendigoController : MonoBehaviour
     public float rightMotorStrength = 1f;  // Fuerza del motor derecho (alta frecuencia)
 
     bool actived;
+    bool transforming;
 
     public GameObject retryFirstButton;
 
@@ -142,10 +143,11 @@ public class wendigoController : MonoBehaviour
 
     void OnTriggerStay(Collider other)
     {
-        // OnTriggerStay fires every physics step, so this branch can start several transform
-        // coroutines until the sphere collider is disabled 0.4 seconds later.
-        if (canKill == false && other.CompareTag("Player"))
+        // OnTriggerStay fires every physics step, so transforming keeps this branch to one transform
+        // until the cooldown enables the sphere collider again.
+        if (canKill == false && !transforming && other.CompareTag("Player"))
         {
+            transforming = true;
             StartCoroutine(transformWendigo());
             agent.speed = 0;
             animDeer.SetTrigger("transform");
@@ -244,6 +246,7 @@ public class wendigoController : MonoBehaviour
     {
         yield return new WaitForSeconds(5);
         this.gameObject.GetComponent<SphereCollider>().enabled = true;
+        transforming = false;
         chaseSound.SetActive(false);
     }
 
@@ -309,7 +312,7 @@ public class wendigoController : MonoBehaviour
             runStepsSound.SetActive(false);
             chaseSound.SetActive(false);
             eatSound.SetActive(true);
-            if (followPlayer == false)
+            if (followPlayer)
             {
                 agent.speed = 0;
             }

@@ -209,7 +209,7 @@ public class EffectTests
     }
 
     [Fact]
-    public void ARumbleNeedsThePlayerAndAPadAndTheFirstStopEndsARepeat()
+    public void ARumbleNeedsThePlayerAndAPadAndARepeatRunsItsFullTime()
     {
         TriggerVibration rumble = Trigger<TriggerVibration>();
         Collider player = Body("Player"), hare = Body("Hare", 0f, 0f, "Animal");
@@ -223,9 +223,9 @@ public class EffectTests
         Host.Run(0.3f);
         Host.Untouch(player, rumble.GetComponent<Collider>());
         Host.Touch(player, rumble.GetComponent<Collider>());
-        Host.Run(0.15f);
+        Host.Run(0.25f);
         Assert.Equal(0.5f, pad.highFrequencyMotorSpeed);
-        Host.Run(0.1f);
+        Host.Run(0.3f);
         Assert.Equal(0f, pad.highFrequencyMotorSpeed);
     }
 

@@ -24,11 +24,11 @@ public class ForageTests
         return box;
     }
 
-    static void Interact()
+    static void Interact(string button = "Interact")
     {
-        Host.PressButton("Interact");
+        Host.PressButton(button);
         Host.Step();
-        Host.ReleaseButton("Interact");
+        Host.ReleaseButton(button);
         Host.Step();
     }
 
@@ -813,6 +813,28 @@ public class ForageTests
         Host.Run(8f);
         Assert.Equal(0, e.engineLevel);
         Assert.Equal(1, shop.numOfMotor);
+    }
+
+    [Fact]
+    public void LettingGoWhileTheGameIsPausedResetsTheBarOnResume()
+    {
+        Farm f = Level();
+        shopManager shop = Workbench(f, 1);
+        engine e = Engine(f, shop);
+        Make<EventSystem>("EventSystem");
+        Make<pauseGame>("PauseManager", p => { Wire(p); (p.shopManager, p.closet, p.recycler, p.playerController, p.canPause) = (shop, Wardrobe(f), f.recycler, f.player, true); });
+        Host.Step();
+        Host.Touch(f.Body, e.GetComponent<BoxCollider>());
+        Host.PressButton("Interact");
+        Host.Run(1f);
+        Interact("Start");
+        Host.ReleaseButton("Interact");
+        Host.Step();
+        Assert.Equal(0f, Time.timeScale);
+        Interact("Start");
+        Assert.Equal(0f, e.progreso);
+        Assert.False(e.progressBar.activeSelf);
+        Assert.Equal(0f, e.smokePart.emissionRate);
     }
 
     [Fact]

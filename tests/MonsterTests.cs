@@ -711,6 +711,7 @@ public class MonsterTests
         Assert.True(first.clownsHintNotes.enabled);
         Host.Run(39.5f, 0.1f);
         Assert.True(first.balloon.activeSelf);
+        Host.Touch(first.GetComponent<BoxCollider>(), Body);
         Host.Run(0.7f);
         Assert.False(first.balloon.activeSelf);
         Assert.True(first.leaveWithBalloonSound.activeSelf);
@@ -1023,6 +1024,18 @@ public class MonsterTests
         Until(() => shadow.gameObject.activeSelf, 10.5f);
         Host.Run(33.8f, 0.1f);
         Assert.False(shadow.followPlayer);
+    }
+
+    [Fact]
+    public void LeavingOnceTheShadowIsOutRefillsTheCandleWithoutCallingItAgain()
+    {
+        Farm();
+        candleMonster candle = Candle(1f);
+        InTheHouse(candle);
+        Host.Run(0.2f);
+        Host.Untouch(candle.GetComponent<Collider>(), Body);
+        Host.Run(12f, 0.1f);
+        Assert.InRange(candle.timer, 0f, 10f);
     }
 
     [Fact]
