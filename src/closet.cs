@@ -137,6 +137,7 @@ public class closet : MonoBehaviour
     IEnumerator activeFalse()
     {
         yield return new WaitForSeconds(0.3f);
+        if(doorOpen == true) yield break;
         closetOpen = false;
         closetUI.SetActive(false);
     }

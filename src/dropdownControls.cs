@@ -1652,7 +1652,7 @@ public class dropdownControls : MonoBehaviour
                         textoOpcion7.font = chineseFont;
                         textoOpcion8.text = "<sprite=13>";
                         textoOpcion8.font = chineseFont;
-                        textoOpcion9.text = "按住 <sprite=13> 按钮>";
+                        textoOpcion9.text = "按住 <sprite=13> 按钮";
                         textoOpcion9.font = chineseFont;
                         textoOpcion10.text = "<sprite=13>";
                         textoOpcion10.font = chineseFont;

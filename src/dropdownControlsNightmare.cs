@@ -272,17 +272,20 @@ public class dropdownControlsNightmare : MonoBehaviour
 
                 textResume.text = "ПРОДОВЖИТИ";
                 textResume.font = russianFont;
-                // Ukrainian sets only fontSize, not anchoredPosition or sizeDelta. The Resume
-                // button therefore keeps whatever width and position the previously applied
-                // language left it with.
+                textResume.rectTransform.anchoredPosition = new Vector2(-10.3043f, textResume.rectTransform.anchoredPosition.y);
+                textResume.rectTransform.sizeDelta = new Vector2(960.2159f, textResume.rectTransform.sizeDelta.y);
                 textResume.fontSize = 218;
 
                 textOptions.text = "НАЛАШТУВАННЯ";
                 textOptions.font = russianFont;
+                textOptions.rectTransform.anchoredPosition = new Vector2(-0.814f, textOptions.rectTransform.anchoredPosition.y);
+                textOptions.rectTransform.sizeDelta = new Vector2(1060.698f, textOptions.rectTransform.sizeDelta.y);
                 textOptions.fontSize = 218;
 
                 textMainMenu.text = "ГОЛОВНЕ МЕНЮ";
                 textMainMenu.font = russianFont;
+                textMainMenu.rectTransform.anchoredPosition = new Vector2(-4.2332f, textMainMenu.rectTransform.anchoredPosition.y);
+                textMainMenu.rectTransform.sizeDelta = new Vector2(1315.427f, textMainMenu.rectTransform.sizeDelta.y);
                 textMainMenu.fontSize = 218;
 
                 textResolution.text = "РОЗДІЛЬНА ЗДАТНІСТЬ";

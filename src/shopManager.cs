@@ -997,6 +997,7 @@ public class shopManager : MonoBehaviour
     IEnumerator isOpenActive()
     {
         yield return new WaitForSeconds(0.2f);
+        if(!showShop) yield break;
        // Input is only accepted after the 0.2 second open animation.
        isOpen = true; canUse = true;
 
