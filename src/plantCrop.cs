@@ -92,8 +92,8 @@ public class plantCrop : MonoBehaviour
                 source.PlayOneShot(plantingCrop);
             }
         }
-        // Each watering needs at least 1 water but takes 5, so water can go negative.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable1 == true)
+        // Each watering needs at least the 5 water it takes.
+        if (gameManager.GetComponent<moneyCount>().water >= 5 && wetable1 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -109,7 +109,7 @@ public class plantCrop : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable2 == true)
+        if (gameManager.GetComponent<moneyCount>().water >= 5 && wetable2 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -124,7 +124,7 @@ public class plantCrop : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable3 == true)
+        if (gameManager.GetComponent<moneyCount>().water >= 5 && wetable3 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -145,8 +145,8 @@ public class plantCrop : MonoBehaviour
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
-                // delta counts upgrade-4 purchases since the last harvest of this plot, so gains
-                // only grow at harvest time. Each plot keeps its own gains and prevNumOfUpgrade4.
+                // delta counts upgrade-4 purchases not yet paid out on this plot, so gains only
+                // grow at harvest time. Each plot keeps its own gains and prevNumOfUpgrade4.
                 int delta = shopManager.numOfUpgrade4 - prevNumOfUpgrade4;
 
                 if (delta > 1)
@@ -160,7 +160,8 @@ public class plantCrop : MonoBehaviour
                     gains = gains;
                 }
 
-                prevNumOfUpgrade4 = shopManager.numOfUpgrade4;
+                // An odd purchase left over is kept for the next harvest.
+                prevNumOfUpgrade4 = shopManager.numOfUpgrade4 - delta % 2;
 
 
 

@@ -54,12 +54,18 @@ public class plantCrop1_lvl2 : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        squareOutline.SetActive(true);
+        if (other.CompareTag("Player"))
+        {
+            squareOutline.SetActive(true);
+        }
     }
 
     void OnTriggerExit(Collider other)
     {
-        squareOutline.SetActive(false);
+        if (other.CompareTag("Player"))
+        {
+            squareOutline.SetActive(false);
+        }
     }
 
     /// <summary>
@@ -91,7 +97,7 @@ public class plantCrop1_lvl2 : MonoBehaviour
         }
 
         // Regado
-        if (gameManager.GetComponent<GameManager2>().water >= 1f && wetable1)
+        if (gameManager.GetComponent<GameManager2>().water >= 5f && wetable1)
         {
             // wetable1 is cleared here and wetable2 is only set 10 s later, so one press cannot
             // water two stages in the same step.
@@ -109,7 +115,7 @@ public class plantCrop1_lvl2 : MonoBehaviour
             }
         }
 
-        if (gameManager.GetComponent<GameManager2>().water >= 1f && wetable2)
+        if (gameManager.GetComponent<GameManager2>().water >= 5f && wetable2)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -125,7 +131,7 @@ public class plantCrop1_lvl2 : MonoBehaviour
             }
         }
 
-        if (gameManager.GetComponent<GameManager2>().water >= 1f && wetable3)
+        if (gameManager.GetComponent<GameManager2>().water >= 5f && wetable3)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {

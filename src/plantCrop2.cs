@@ -86,9 +86,8 @@ public class plantCrop2 : MonoBehaviour
                 source.PlayOneShot(plantingCrop);
             }
         }
-        // The check only needs water of at least 1 but takes 7, so the stored amount can drop
-        // below zero.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable1 == true)
+        // Each watering needs at least the 7 water it takes.
+        if (gameManager.GetComponent<moneyCount>().water >= 7 && wetable1 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -104,7 +103,7 @@ public class plantCrop2 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable2 == true)
+        if (gameManager.GetComponent<moneyCount>().water >= 7 && wetable2 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -119,7 +118,7 @@ public class plantCrop2 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable3 == true)
+        if (gameManager.GetComponent<moneyCount>().water >= 7 && wetable3 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {

@@ -82,8 +82,8 @@ public class plantCrop3 : MonoBehaviour
                 source.PlayOneShot(plantingCrop);
             }
         }
-        // Needs at least 1 water but takes 9, so water can go below zero here.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable1 == true)
+        // Needs at least the 9 water it takes.
+        if (gameManager.GetComponent<moneyCount>().water >= 9 && wetable1 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
@@ -98,7 +98,7 @@ public class plantCrop3 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        // Only this stage requires as much water as it takes, so it cannot push the count below
+        // This stage requires as much water as it takes, so it cannot push the count below
         // zero.
         if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable2 == true)
         {
@@ -115,8 +115,8 @@ public class plantCrop3 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        // Back to a threshold of 1 while taking 8.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable3 == true)
+        // Needs at least the 8 water it takes.
+        if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable3 == true)
         {
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {

@@ -84,12 +84,11 @@ public class plantCrop4 : MonoBehaviour
 
         // The Water button also harvests, and all these checks run in the same call. On the frame
         // a stage opens, one held press can water or harvest as soon as the flag turns true.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable1){
+        if (gameManager.GetComponent<moneyCount>().water >= 14 && wetable1){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable1 = false;
-                // The plot needs only 1 water to start this step but takes 14, so the water count
-                // can go below zero.
+                // The plot needs the 14 water it takes to start this step.
                 gameManager.GetComponent<moneyCount>().water -= 14;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
                 StartCoroutine(we());
@@ -99,7 +98,7 @@ public class plantCrop4 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable2){
+        if (gameManager.GetComponent<moneyCount>().water >= 13 && wetable2){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable2 = false;

@@ -92,11 +92,11 @@ public class plantCrop5 : MonoBehaviour
             }
         }
 
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable1){
+        if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable1){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable1 = false;
-                // This step needs only 1 water but takes 8, so the water count can go below zero.
+                // This step needs the 8 water it takes.
                 gameManager.GetComponent<moneyCount>().water -= 8;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
                 StartCoroutine(wq());
@@ -106,7 +106,7 @@ public class plantCrop5 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable2){
+        if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable2){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable2 = false;
@@ -119,7 +119,7 @@ public class plantCrop5 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable3){
+        if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable3){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable3 = false;
@@ -132,7 +132,7 @@ public class plantCrop5 : MonoBehaviour
                 source.PlayOneShot(wateringCan);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable4){
+        if (gameManager.GetComponent<moneyCount>().water >= 8 && wetable4){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable4 = false;
@@ -177,7 +177,7 @@ public class plantCrop5 : MonoBehaviour
         }
         // This block comes after the getable1 check. Together with the wu delay, it means one
         // press cannot collect the fruit and water the regrow at once.
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable5){
+        if (gameManager.GetComponent<moneyCount>().water >= 6 && wetable5){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable5 = false;
@@ -217,7 +217,7 @@ public class plantCrop5 : MonoBehaviour
                 source.PlayOneShot(getPlant);
             }
         }
-        if (gameManager.GetComponent<moneyCount>().water >= 1 && wetable6){
+        if (gameManager.GetComponent<moneyCount>().water >= 6 && wetable6){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
                 wetable6 = false;

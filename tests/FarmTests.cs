@@ -828,11 +828,11 @@ public class FarmTests
         l.hud.water = 0.5f;
         Tap("Water");
         Assert.True(plot.wetable1);
-        l.hud.water = 1f;
+        l.hud.water = 5f;
         Host.Press(pad.buttonSouth);
         Host.Step();
         Host.Release(pad.buttonSouth);
-        Assert.Equal(-4f, l.hud.water);
+        Assert.Equal(0f, l.hud.water);
         Assert.False(plot.wetable1);
         Host.Untouch(l.body, plot.GetComponent<Collider>());
 
@@ -850,6 +850,35 @@ public class FarmTests
         Assert.Equal(0f, l.hud.water);
     }
 
+    // Each watering is refused short of the water it takes, and taken in full once that much is held;
+    // the fifth crop's last two are the regrow waterings after a harvest.
+    [Theory]
+    [InlineData(typeof(plantCrop3), 3, "9 8 8", 30f)]
+    [InlineData(typeof(plantCrop4), 4, "14 13", 50f)]
+    [InlineData(typeof(plantCrop5), 5, "8 8 8 8 6 6", 21f)]
+    public void AWateringNeedsAllTheWaterItTakes(Type type, int seed, string costs, float wait)
+    {
+        Level l = Farm();
+        var plot = (MonoBehaviour)typeof(FarmTests).GetMethod(nameof(Plot), BindingFlags.NonPublic | BindingFlags.Static)
+            .MakeGenericMethod(type).Invoke(null, new object[] { l, null });
+        Set(l.hud, "numSeeds" + seed, 1);
+        Host.Step();
+        Host.Touch(l.body, plot.GetComponent<Collider>());
+        Tap("Plant");
+        foreach (string cost in costs.Split(' '))
+        {
+            l.hud.water = float.Parse(cost) - 1f;
+            Tap("Water");
+            Host.Run(0.1f);
+            Tap("Water");
+            Assert.Equal(float.Parse(cost) - 1f, l.hud.water);
+            l.hud.water = float.Parse(cost);
+            Tap("Water");
+            Assert.Equal(0f, l.hud.water);
+            Host.Run(wait + 0.5f, 0.5f);
+        }
+    }
+
     [Fact]
     public void TheFirstCropPaysHalfTheNewUpgradesAndGivesBonusSeedsUpToTen()
     {
@@ -861,7 +890,7 @@ public class FarmTests
         Host.Touch(l.body, plot.GetComponent<Collider>());
 
         int coins = 0;
-        foreach ((int upgrades, int pay) in new[] { (1, 3), (3, 4), (4, 4), (8, 6) })
+        foreach ((int upgrades, int pay) in new[] { (1, 3), (3, 4), (4, 5), (8, 7) })
         {
             l.shop.numOfUpgrade4 = upgrades;
             l.hud.water = 50f;
