@@ -27,6 +27,7 @@ public class UpzoneHouse : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopAllCoroutines();
             cabinFrontAnim.SetBool("inside", true);
             // The fade material is swapped in before the animation runs so its transparency can
             // show.

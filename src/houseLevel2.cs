@@ -30,6 +30,7 @@ public class houseLevel2 : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopAllCoroutines();
             cabinFrontAnim.SetBool("inside", true);
             // The fade material goes on first so the animated transparency can be seen.
             cabinFront.GetComponent<MeshRenderer>().material = cabinFrontFade;

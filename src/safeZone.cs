@@ -43,6 +43,7 @@ public class safeZone : MonoBehaviour
     {
         if (other.CompareTag("Player"))
         {
+            StopAllCoroutines();
             enemy.GetComponent<enemyController>().followPlayer = false;
 
             wendigo.GetComponent<wendigoController>().followPlayer = false;

@@ -16,9 +16,9 @@ public class textDisplay : MonoBehaviour
 
     void OnEnable()
     {
-        // Whatever text is present at enable becomes the full text, so if it is re-enabled
-        // mid-typing only the partial text is replayed.
-        fullText = textMeshPro.text; // Save the full text
+        // The text present at the first enable is the full text, so re-enabling mid-typing
+        // replays the whole message.
+        if (fullText == null) fullText = textMeshPro.text; // Save the full text
 
         textMeshPro.text = ""; // Reset the text component
 

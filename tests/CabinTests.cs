@@ -300,6 +300,22 @@ public class CabinTests
         Assert.True(clownNote.GetBool("outside"));
     }
 
+    [Fact]
+    public void ReenteringTheSafeZoneWithin03sKeepsTheCabinFaded()
+    {
+        Home h = SafeZone(false);
+        playerController p = Player();
+        Enter(h.zone, p);
+        Leave(h.zone, p);
+        Host.Run(0.1f);
+        Enter(h.zone, p);
+        Host.Run(0.4f);
+        Assert.Equal("fade", h.roof.Shown);
+        Leave(h.zone, p);
+        Host.Run(0.4f);
+        Assert.Equal("opaque", h.roof.Shown);
+    }
+
     // ---- Lantern and oil ----
 
     // Adds a script to an object of the scene the way Make does: set up inactive, then activated.
