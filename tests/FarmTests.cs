@@ -865,14 +865,14 @@ public class FarmTests
         Host.Step();
         Host.Touch(l.body, plot.GetComponent<Collider>());
         Tap("Plant");
-        foreach (string cost in costs.Split(' '))
+        foreach (float cost in costs.Split(' ').Select(float.Parse))
         {
-            l.hud.water = float.Parse(cost) - 1f;
+            l.hud.water = cost - 1f;
             Tap("Water");
             Host.Run(0.1f);
             Tap("Water");
-            Assert.Equal(float.Parse(cost) - 1f, l.hud.water);
-            l.hud.water = float.Parse(cost);
+            Assert.Equal(cost - 1f, l.hud.water);
+            l.hud.water = cost;
             Tap("Water");
             Assert.Equal(0f, l.hud.water);
             Host.Run(wait + 0.5f, 0.5f);
