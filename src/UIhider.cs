@@ -15,9 +15,9 @@ public class UIhider : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.P)){
             isVisible = !isVisible;
             if(isVisible){
-                canvas.GetComponent<Canvas>().enabled = true;
+                canvas.enabled = true;
             }else{
-                canvas.GetComponent<Canvas>().enabled = false;
+                canvas.enabled = false;
             }
         }
     }

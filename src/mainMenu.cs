@@ -187,7 +187,7 @@ public class mainMenu : MonoBehaviour
     // Pause
     public void Resume()
     {
-        pauseGame.GetComponent<pauseGame>().isPaused = false;
+        pauseGame.isPaused = false;
         pauseGame.gameResume();
     }
 
