@@ -191,9 +191,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptions);
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = russianFont;
+                    graphicsDropdown_Text.font = russianFont;
                 }
 
 
@@ -281,11 +281,11 @@ public class LanguageChangerMenu : MonoBehaviour
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsES);
 
                 // обновляем font *_Text в выведенных компонентах
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
                     // For Latin-script languages the dropdown texts use regularFontNumbers rather
                     // than regularFont, which is used for the other labels.
-                    graphics_Text.font = regularFontNumbers;
+                    graphicsDropdown_Text.font = regularFontNumbers;
                 }
 
                 var controlsOptionsES = new List<string> { "Ratón y teclado", "Mando de Xbox", "Mando de PlayStation" };
@@ -371,9 +371,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 var graphicsOptionsRU = new List<string> { "Низкие", "Средние", "Высокие" };
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsRU);
                 // обновляем font *_Text в выведенных компонентах
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = russianFont;
+                    graphicsDropdown_Text.font = russianFont;
                 }
 
                 // Controls dropdown
@@ -460,9 +460,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsFR);
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = regularFontNumbers;
+                    graphicsDropdown_Text.font = regularFontNumbers;
                 }
 
 
@@ -553,9 +553,9 @@ public class LanguageChangerMenu : MonoBehaviour
 
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = regularFontNumbers;
+                    graphicsDropdown_Text.font = regularFontNumbers;
                 }
 
                 // Controls dropdown
@@ -644,9 +644,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsGerman);
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = regularFontNumbers;
+                    graphicsDropdown_Text.font = regularFontNumbers;
                 }
 
 
@@ -742,11 +742,11 @@ public class LanguageChangerMenu : MonoBehaviour
 
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
                     // Turkish dropdown texts use regularFontNumbers, not turkishFont, and unlike
                     // the labels above they are not uppercased.
-                    graphics_Text.font = regularFontNumbers;
+                    graphicsDropdown_Text.font = regularFontNumbers;
                 }
 
                 // Controls dropdown
@@ -836,9 +836,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsChinese);
                 // обновляем font *_Text в выведенных компонентах
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = chineseFont;
+                    graphicsDropdown_Text.font = chineseFont;
                 }
 
 
@@ -925,9 +925,9 @@ public class LanguageChangerMenu : MonoBehaviour
                 var graphicsOptionsJapanese = new List<string> { "低", "中", "高" };
                 UpdateDropdownOptions(dropdownGraphics, graphicsOptionsJapanese);
 
-                foreach (var graphics_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
+                foreach (var graphicsDropdown_Text in dropdownGraphics.GetComponentsInChildren<TMP_Text>(true))
                 {
-                    graphics_Text.font = japaneseFont;
+                    graphicsDropdown_Text.font = japaneseFont;
                 }
 
                 // Controls dropdown
