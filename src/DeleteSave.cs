@@ -118,11 +118,11 @@ public class DeleteSave : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
     {
         int lvlGraphics = PlayerPrefs.GetInt("graphicsQuality", 2);
         int lvlLanguages = PlayerPrefs.GetInt("selectedLanguage", 0);
-        int isSelectedInControls = PlayerPrefs.GetInt("SelectedOption", 0);
+        int selectedControlScheme = PlayerPrefs.GetInt("SelectedOption", 0);
         int firsTime = PlayerPrefs.GetInt("FirstTime", 0);
         PlayerPrefs.DeleteAll();
         PlayerPrefs.SetInt("selectedLanguage", lvlLanguages);
-        PlayerPrefs.SetInt("SelectedOption", isSelectedInControls);
+        PlayerPrefs.SetInt("SelectedOption", selectedControlScheme);
         PlayerPrefs.SetInt("FirstTime", firsTime);
         PlayerPrefs.SetInt("graphicsQuality", lvlGraphics);
         PlayerPrefs.Save();
