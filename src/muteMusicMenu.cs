@@ -8,7 +8,7 @@ public class muteMusicMenu : MonoBehaviour
     public Sprite musicOnSprite;
     public Sprite musicOffSprite;
 
-    // Claves para self.prefs.
+    // Claves para PlayerPrefs.
     private const string MusicPrefKey = "MusicEnabled";
 
     /// <summary>
@@ -47,7 +47,7 @@ public class muteMusicMenu : MonoBehaviour
             // Cambia el estado (Encender o Apagar).
             audioSource.enabled = !audioSource.enabled;
 
-            // Guarda en self.prefs.
+            // Guarda en PlayerPrefs.
             PlayerPrefs.SetInt(MusicPrefKey, audioSource.enabled ? 1 : 0);
             // Save writes to disk at once instead of waiting for a normal quit.
             PlayerPrefs.Save();
