@@ -53,11 +53,11 @@ public class GameManager2 : MonoBehaviour
         waterBar.value = Mathf.Lerp(waterBar.value, water/maxWater, lerpSpeed);
         lerpSpeed = 3f * Time.deltaTime;
 
-        // alreadyOut latches, so acy runs once and nothing here resets it.
+        // alreadyOut latches, so hideWaterEdge runs once and nothing here resets it.
         if(water <= 0 && !alreadyOut)
         {
             alreadyOut = true;
-            StartCoroutine(acy());
+            StartCoroutine(hideWaterEdge());
         }
 
         // Keypad keys adjust money, water, time scale and saves for testing.
@@ -125,7 +125,7 @@ public class GameManager2 : MonoBehaviour
         }
     }
 
-    IEnumerator acy()
+    IEnumerator hideWaterEdge()
     {
         yield return new WaitForSeconds(0.5f);
         waterEdge.SetActive(false);

@@ -63,12 +63,12 @@ public class moneyCount : MonoBehaviour
         if(water <= 0 && !alreadyOut)
         {
             alreadyOut = true;
-            StartCoroutine(ta());
+            StartCoroutine(hideWaterEdge());
         }
     }
 
 
-    IEnumerator ta()
+    IEnumerator hideWaterEdge()
     {
         yield return new WaitForSeconds(0.5f);
         waterEdge.SetActive(false);
