@@ -238,11 +238,11 @@ public class playerController : MonoBehaviour
             animate.SetFloat(playerWalk.name, 1.24f);
         }
 
-        // Runs every frame while stamina sits at the minimum, so a new ya() coroutine starts each
+        // Runs every frame while stamina sits at the minimum, so a new delayRecharge() coroutine starts each
         // of those frames until recharging lifts stamina back above it.
         if (stamina <= minStamina)
         {
-            StartCoroutine(ya());
+            StartCoroutine(delayRecharge());
 
             animate.SetFloat(playerWalk.name, 0.9f);
             isRunning = false;
@@ -424,7 +424,7 @@ public class playerController : MonoBehaviour
     /// Recharge begins only after timeWaitCooldownRun seconds, and stays on until stamina reaches
     /// max.
     /// </summary>
-    IEnumerator ya()
+    IEnumerator delayRecharge()
     {
         yield return new WaitForSeconds(timeWaitCooldownRun);
         recharging = true;
