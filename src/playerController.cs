@@ -315,7 +315,7 @@ public class playerController : MonoBehaviour
 
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
 
@@ -336,7 +336,7 @@ public class playerController : MonoBehaviour
 
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
 
@@ -354,7 +354,7 @@ public class playerController : MonoBehaviour
     {
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
         PlayerPrefs.SetString("totalMoney", toLabMoney);
