@@ -67,7 +67,7 @@ public class pauseGame : MonoBehaviour
     {
         // Pause only toggles when no shop, closet or recycler is open, the player is not dead, and
         // canPause is set; the same press flips between pause and resume.
-        if ((Input.GetButtonDown("Start") || Gamepad.current != null && Gamepad.current.startButton.wasPressedThisFrame) && !shopIsOpen && !closet.GetComponent<closet>().closetOpen && !recycler.GetComponent<recycler>().open && !playerController.GetComponent<playerController>().isDead && !playerController.GetComponent<playerController>().isDeadInstantly && canPause)
+        if ((Input.GetButtonDown("Start") || Gamepad.current != null && Gamepad.current.startButton.wasPressedThisFrame) && !shopIsOpen && !closet.closetOpen && !recycler.open && !playerController.isDead && !playerController.isDeadInstantly && canPause)
         {
             if (!isPaused)
             {
@@ -81,7 +81,7 @@ public class pauseGame : MonoBehaviour
 
         // shopIsOpen clears 0.3 seconds after the shop closes, so the press that closes the shop
         // cannot also open the pause menu.
-        if (shopManager.GetComponent<shopManager>().isOpen == true)
+        if (shopManager.isOpen == true)
         {
             shopIsOpen = true;
         }
