@@ -19,15 +19,15 @@ public class changeStepSound : MonoBehaviour
             if(isWood)
             {
                 // Several flags may be set at once when several are ticked on this area.
-                footSteps.GetComponent<footSteps>().onWood = true;
+                footSteps.onWood = true;
             }
             if(isCropDirt)
             {
-                footSteps.GetComponent<footSteps>().onCropDirt = true;
+                footSteps.onCropDirt = true;
             }
             if(isStone)
             {
-                footSteps.GetComponent<footSteps>().onStone = true;
+                footSteps.onStone = true;
             }
 
         }
@@ -40,9 +40,9 @@ public class changeStepSound : MonoBehaviour
         {
             // Exit clears all surfaces, not just this one's, so overlapping areas reset each
             // other.
-            footSteps.GetComponent<footSteps>().onWood = false;
-            footSteps.GetComponent<footSteps>().onCropDirt = false;
-            footSteps.GetComponent<footSteps>().onStone = false;
+            footSteps.onWood = false;
+            footSteps.onCropDirt = false;
+            footSteps.onStone = false;
         }
     }
 }

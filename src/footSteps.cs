@@ -22,7 +22,7 @@ public class footSteps : MonoBehaviour
             GetComponent<AudioSource>().volume = Random.Range(0.34f, 0.58f);
             GetComponent<AudioSource>().pitch = Random.Range(0.8f, 1.2f);
             GetComponent<AudioSource>().Play();
-            stepSmoke.GetComponent<ParticleSystem>().startColor = wood;
+            stepSmoke.startColor = wood;
             stepSmoke.Play();
         }
         if(onCropDirt == true)
@@ -31,7 +31,7 @@ public class footSteps : MonoBehaviour
             GetComponent<AudioSource>().volume = Random.Range(0.34f, 0.58f);
             GetComponent<AudioSource>().pitch = Random.Range(1.12f, 1.6f);
             GetComponent<AudioSource>().Play();
-            stepSmoke.GetComponent<ParticleSystem>().startColor = cropDirt;
+            stepSmoke.startColor = cropDirt;
             stepSmoke.Play();
         }
 
@@ -43,7 +43,7 @@ public class footSteps : MonoBehaviour
             GetComponent<AudioSource>().volume = Random.Range(0.1f, 0.24f);
             GetComponent<AudioSource>().pitch = Random.Range(1.58f, 1.8f);
             GetComponent<AudioSource>().Play();
-            stepSmoke.GetComponent<ParticleSystem>().startColor = wood;
+            stepSmoke.startColor = wood;
             stepSmoke.Play();
         }
 
@@ -53,7 +53,7 @@ public class footSteps : MonoBehaviour
             GetComponent<AudioSource>().volume = Random.Range(0.28f, 0.5f);
             GetComponent<AudioSource>().pitch = Random.Range(0.8f, 1.1f);
             GetComponent<AudioSource>().Play();
-            stepSmoke.GetComponent<ParticleSystem>().startColor = grass;
+            stepSmoke.startColor = grass;
             stepSmoke.Play();
         }
     }
