@@ -91,7 +91,7 @@ public class plantCrop4 : MonoBehaviour
                 // The plot needs the 14 water it takes to start this step.
                 gameManager.GetComponent<moneyCount>().water -= 14;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(we());
+                StartCoroutine(growStage2());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -104,7 +104,7 @@ public class plantCrop4 : MonoBehaviour
                 wetable2 = false;
                 gameManager.GetComponent<moneyCount>().water -= 13;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wf());
+                StartCoroutine(growHarvestable());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -137,11 +137,11 @@ public class plantCrop4 : MonoBehaviour
                 source.pitch = 1f;
                 source.PlayOneShot(getPlant);
 
-                // getable is cleared before wg starts, so a held button cannot collect the same
+                // getable is cleared before resetCropable starts, so a held button cannot collect the same
                 // harvest twice in the 0.75 seconds before the plot can be planted again.
                 getable = false;
 
-                StartCoroutine(wg());
+                StartCoroutine(resetCropable());
 
                 achievementTest.achievement4check();
 
@@ -168,7 +168,7 @@ public class plantCrop4 : MonoBehaviour
     /// <summary>
     /// Runs 50 seconds after the first watering, then opens the second watering.
     /// </summary>
-    IEnumerator we(){
+    IEnumerator growStage2(){
         yield return new WaitForSeconds(50f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -182,7 +182,7 @@ public class plantCrop4 : MonoBehaviour
     /// <summary>
     /// Runs 50 seconds after the second watering, then makes the crop ready to harvest.
     /// </summary>
-    IEnumerator wf(){
+    IEnumerator growHarvestable(){
         yield return new WaitForSeconds(50f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -196,7 +196,7 @@ public class plantCrop4 : MonoBehaviour
     /// <summary>
     /// This short pause keeps the held harvest press from planting a new seed right away.
     /// </summary>
-    IEnumerator wg()
+    IEnumerator resetCropable()
     {
         yield return new WaitForSeconds(0.75f);
         cropable = true;
