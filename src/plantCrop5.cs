@@ -99,7 +99,7 @@ public class plantCrop5 : MonoBehaviour
                 // This step needs the 8 water it takes.
                 gameManager.GetComponent<moneyCount>().water -= 8;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wq());
+                StartCoroutine(growStage2());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -112,7 +112,7 @@ public class plantCrop5 : MonoBehaviour
                 wetable2 = false;
                 gameManager.GetComponent<moneyCount>().water -= 8;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wr());
+                StartCoroutine(growStage3());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -125,7 +125,7 @@ public class plantCrop5 : MonoBehaviour
                 wetable3 = false;
                 gameManager.GetComponent<moneyCount>().water -= 8;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(ws());
+                StartCoroutine(growStage4());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -138,7 +138,7 @@ public class plantCrop5 : MonoBehaviour
                 wetable4 = false;
                 gameManager.GetComponent<moneyCount>().water -= 8;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wt());
+                StartCoroutine(growFruit());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.88f, 1.12f);
@@ -165,7 +165,7 @@ public class plantCrop5 : MonoBehaviour
                 coinUI.Play("moneyRiseAnim");
                 // Watering for the regrow opens only after 0.05 seconds. This keeps the same held
                 // Water press from watering in the same step as the harvest.
-                StartCoroutine(wu());
+                StartCoroutine(openRegrowWatering());
                 plantAnim.Play("Plant5_6");
                 fruit.SetActive(false);
                 coinParticle1.Play();
@@ -175,7 +175,7 @@ public class plantCrop5 : MonoBehaviour
                 source.PlayOneShot(getPlant);
             }
         }
-        // This block comes after the getable1 check. Together with the wu delay, it means one
+        // This block comes after the getable1 check. Together with the openRegrowWatering delay, it means one
         // press cannot collect the fruit and water the regrow at once.
         if (gameManager.GetComponent<moneyCount>().water >= 6 && wetable5){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
@@ -184,7 +184,7 @@ public class plantCrop5 : MonoBehaviour
                 // The regrow waterings after a harvest cost 6, not 8.
                 gameManager.GetComponent<moneyCount>().water -= 6;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wv());
+                StartCoroutine(regrowFruit());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.98f, 1.02f);
@@ -205,8 +205,8 @@ public class plantCrop5 : MonoBehaviour
                 getable2 = false;
                 gameManager.GetComponent<moneyCount>().count += gains2;
                 coinUI.Play("moneyRiseAnim");
-                // Opens the last watering in the same way as wu, again after a 0.05 second delay.
-                StartCoroutine(ww());
+                // Opens the last watering in the same way as openRegrowWatering, again after a 0.05 second delay.
+                StartCoroutine(openLastWatering());
                 plantAnim.Play("Plant5_6");
                 fruit.SetActive(false);
                 coinParticle1.Play();
@@ -223,7 +223,7 @@ public class plantCrop5 : MonoBehaviour
                 wetable6 = false;
                 gameManager.GetComponent<moneyCount>().water -= 6;
                 This.GetComponent<MeshRenderer>().material = WetCroppedDirt;
-                StartCoroutine(wx());
+                StartCoroutine(regrowLastFruit());
                 waterCropParticle.Play();
 
                 source.pitch = UnityEngine.Random.Range(0.98f, 1.02f);
@@ -254,11 +254,11 @@ public class plantCrop5 : MonoBehaviour
                 source.pitch = 1f;
                 source.PlayOneShot(getPlant);
 
-                // Clearing getable3 before wy runs blocks a second payout while the plot waits to
+                // Clearing getable3 before resetCropable runs blocks a second payout while the plot waits to
                 // become plantable again.
                 getable3 = false;
 
-                StartCoroutine(wy());
+                StartCoroutine(resetCropable());
 
                 // Only the third harvest counts toward the achievement and the hardest-mode
                 // challenge. The first two harvests do not.
@@ -285,7 +285,7 @@ public class plantCrop5 : MonoBehaviour
 
     public bool cropable = true;
 
-    IEnumerator wq(){
+    IEnumerator growStage2(){
         yield return new WaitForSeconds(21f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -296,7 +296,7 @@ public class plantCrop5 : MonoBehaviour
         source3D.PlayOneShot(pop);
         crop1.SetActive(false);
     }
-    IEnumerator wr(){
+    IEnumerator growStage3(){
         yield return new WaitForSeconds(21f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -307,7 +307,7 @@ public class plantCrop5 : MonoBehaviour
         source3D.PlayOneShot(pop);
         crop2.SetActive(false);
     }
-    IEnumerator ws(){
+    IEnumerator growStage4(){
         yield return new WaitForSeconds(21f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -321,7 +321,7 @@ public class plantCrop5 : MonoBehaviour
     /// <summary>
     /// The fourth growth stage ends by showing the fruit and opening the first harvest.
     /// </summary>
-    IEnumerator wt(){
+    IEnumerator growFruit(){
         yield return new WaitForSeconds(21f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -333,14 +333,14 @@ public class plantCrop5 : MonoBehaviour
         source3D.PlayOneShot(pop);
         crop4.SetActive(false);
     }
-    IEnumerator wu(){
+    IEnumerator openRegrowWatering(){
         yield return new WaitForSeconds(0.05f);
         wetable5 = true;
     }
     /// <summary>
     /// Regrow after the first harvest. This uses 8 seconds, not the 21 seconds of the first growth.
     /// </summary>
-    IEnumerator wv(){
+    IEnumerator regrowFruit(){
         yield return new WaitForSeconds(8f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -350,11 +350,11 @@ public class plantCrop5 : MonoBehaviour
         source3D.GetComponent<AudioSource>().pitch = UnityEngine.Random.Range(0.8f, 1.2f);
         source3D.PlayOneShot(pop);
     }
-    IEnumerator ww(){
+    IEnumerator openLastWatering(){
         yield return new WaitForSeconds(0.05f);
         wetable6 = true;
     }
-    IEnumerator wx(){
+    IEnumerator regrowLastFruit(){
         yield return new WaitForSeconds(8f);
         
         This.GetComponent<MeshRenderer>().material = CroppedDirt;
@@ -367,7 +367,7 @@ public class plantCrop5 : MonoBehaviour
     /// <summary>
     /// This delay keeps the held harvest press from planting straight after the final harvest.
     /// </summary>
-    IEnumerator wy()
+    IEnumerator resetCropable()
     {
         yield return new WaitForSeconds(0.75f);
         cropable = true;
