@@ -238,11 +238,11 @@ public class playerController : MonoBehaviour
             animate.SetFloat(playerWalk.name, 1.24f);
         }
 
-        // Runs every frame while stamina sits at the minimum, so a new ya() coroutine starts each
+        // Runs every frame while stamina sits at the minimum, so a new delayRecharge() coroutine starts each
         // of those frames until recharging lifts stamina back above it.
         if (stamina <= minStamina)
         {
-            StartCoroutine(ya());
+            StartCoroutine(delayRecharge());
 
             animate.SetFloat(playerWalk.name, 0.9f);
             isRunning = false;
@@ -315,7 +315,7 @@ public class playerController : MonoBehaviour
 
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
 
@@ -336,7 +336,7 @@ public class playerController : MonoBehaviour
 
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
 
@@ -354,7 +354,7 @@ public class playerController : MonoBehaviour
     {
         timeIsRunning = false;
 
-        int totalMoneyThisRun = moneyCount.GetComponent<moneyCount>().count + moneyCount.GetComponent<moneyCount>().totalMoney;
+        int totalMoneyThisRun = moneyCount.count + moneyCount.totalMoney;
         string toLabMoney = totalMoneyThisRun.ToString();
         totalMoneyTMP.text = toLabMoney;
         PlayerPrefs.SetString("totalMoney", toLabMoney);
@@ -424,7 +424,7 @@ public class playerController : MonoBehaviour
     /// Recharge begins only after timeWaitCooldownRun seconds, and stays on until stamina reaches
     /// max.
     /// </summary>
-    IEnumerator ya()
+    IEnumerator delayRecharge()
     {
         yield return new WaitForSeconds(timeWaitCooldownRun);
         recharging = true;
