@@ -272,12 +272,11 @@ public class dropdownControls : MonoBehaviour
                         break;
                 }
                 // Only clownNoteItem is null-checked. When it is present, clownNoteImageUI is
-                // expected to be assigned too. GetComponent on a component returns a component of
-                // that type from the same GameObject.
+                // expected to be assigned too.
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = englishSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = englishSprite;
+                    clownNoteItem.sprite = englishSprite;
+                    clownNoteImageUI.sprite = englishSprite;
                 }
                 textGetUp.text = "Гей! Чому ти все ще в ліжку? Ти повинен працювати на фермі. Вставай, нумо!";
                 textGetUp.font = russianFont;
@@ -494,8 +493,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = spanishSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = spanishSprite;
+                    clownNoteItem.sprite = spanishSprite;
+                    clownNoteImageUI.sprite = spanishSprite;
                 }
                 textGetUp.text = "¡Hey! ¿Por qué sigues en la cama?" +
                     "<br>Deberías estar trabajando en la granja." +
@@ -703,8 +702,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = russianSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = russianSprite;
+                    clownNoteItem.sprite = russianSprite;
+                    clownNoteImageUI.sprite = russianSprite;
                 }
                 textGetUp.text = "Эй! Почему ты всё ещё в постели? Ты должен работать на ферме. Вставай, ну же!";
                 textGetUp.font = russianFont;
@@ -903,8 +902,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = frenchSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = frenchSprite;
+                    clownNoteItem.sprite = frenchSprite;
+                    clownNoteImageUI.sprite = frenchSprite;
                 }
                 textGetUp.text = "Hey! Pourquoi es-tu encore au lit?" +
                     "<br> Tu devrais être en train de travailler dans la ferme." +
@@ -1109,8 +1108,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = portugueseSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = portugueseSprite;
+                    clownNoteItem.sprite = portugueseSprite;
+                    clownNoteImageUI.sprite = portugueseSprite;
                 }
                 textGetUp.text = "Ei! Por que você ainda está na cama? Você deveria estar trabalhando na fazenda. Levante-se, vamos!";
                 textGetUp.font = regularFont;
@@ -1293,8 +1292,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = germanSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = germanSprite;
+                    clownNoteItem.sprite = germanSprite;
+                    clownNoteImageUI.sprite = germanSprite;
                 }
                 textGetUp.text = "Hey! Warum bist du noch im Bett? Du solltest auf der Farm arbeiten.<br>Los aufstehen!";
                 textGetUp.font = regularFont;
@@ -1468,8 +1467,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = turkishSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = turkishSprite;
+                    clownNoteItem.sprite = turkishSprite;
+                    clownNoteImageUI.sprite = turkishSprite;
                 }
                 // These strings are uppercased with the tr-TR culture. That maps dotted i to İ and
                 // dotless ı to I, where the invariant culture would map i to I. For example, "Dil"
@@ -1660,8 +1659,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = chineseSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = chineseSprite;
+                    clownNoteItem.sprite = chineseSprite;
+                    clownNoteImageUI.sprite = chineseSprite;
                 }
                 textGetUp.text = "嘿！你为什么还在赖床！你应该起来去农田干活啦！起床吧！快点的！";
                 textGetUp.font = chineseFont;
@@ -1834,8 +1833,8 @@ public class dropdownControls : MonoBehaviour
                 }
                 if (clownNoteItem != null)
                 {
-                    clownNoteItem.GetComponent<SpriteRenderer>().sprite = japaneseSprite;
-                    clownNoteImageUI.GetComponent<UnityEngine.UI.Image>().sprite = japaneseSprite;
+                    clownNoteItem.sprite = japaneseSprite;
+                    clownNoteImageUI.sprite = japaneseSprite;
                 }
                 textGetUp.text = "オイ！ まだ寝てるのカァ？ 農場で働カァねぇと！ オイ、起きろ！";
                 textGetUp.font = japaneseFont;
