@@ -1946,7 +1946,7 @@ public class dropdownControls : MonoBehaviour
     }
     /// <summary>
     /// Replaces a dropdown's option labels while keeping the current index when it still fits. With
-    /// three options, a selection of 2 stays 2. A selection of 5 or more, or any value with an
+    /// three options, a selection of 2 stays 2. A selection of 3 or more, or any value with an
     /// empty list, resets to 0. Assigning value can fire onValueChanged, which is why UpdateTexts
     /// removes the listeners before calling this.
     /// </summary>

@@ -159,7 +159,7 @@ public class dropdownControlsNightmare : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds every localized string, font and, for most languages, button layout from the two
+    /// Rebuilds every localized string, font and button layout from the two
     /// saved indexes. It is idempotent, so calling it repeatedly is harmless.
     /// </summary>
     void UpdateTexts()
@@ -424,7 +424,7 @@ public class dropdownControlsNightmare : MonoBehaviour
                 ridOctopusText.text = "Спочатку тобі потрібно позбутися восьминога";
                 ridOctopusText.font = russianFont;
                 break;
-            // Languages from Spanish on reposition and resize the three pause-menu buttons. Only x
+            // Every language repositions and resizes the three pause-menu buttons. Only x
             // and width change, while y and height are kept from the current rect.
             case 1://Spanish
                 switch (selectedControlValue)
