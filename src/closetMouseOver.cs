@@ -80,9 +80,9 @@ public class closetMouseOver : MonoBehaviour, IPointerEnterHandler
         if(buyed == 0)
         {
             // Every item costs one coin; with zero coins the low-pitch sound plays instead.
-            if(moneyCount.GetComponent<moneyCount>().numIrisCoin >= 1)
+            if(moneyCount.numIrisCoin >= 1)
             {
-                moneyCount.GetComponent<moneyCount>().numIrisCoin -= 1;
+                moneyCount.numIrisCoin -= 1;
                 buyed = 1;
                 // The purchase is stored at once so it stays after a restart.
                 PlayerPrefs.SetInt("unlocked" + clothID, 1);

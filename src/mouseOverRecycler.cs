@@ -37,7 +37,7 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
     public void Update()
     {
         //actualizar sprites
-        if(moneyCount.GetComponent<moneyCount>().numStick <= 0)
+        if(moneyCount.numStick <= 0)
         {
             stickCover.SetActive(true);
         }
@@ -45,7 +45,7 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
         {
             stickCover.SetActive(false);
         }
-        if(moneyCount.GetComponent<moneyCount>().numFiber <= 0)
+        if(moneyCount.numFiber <= 0)
         {
             fiberCover.SetActive(true);
         }
@@ -53,7 +53,7 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
         {
             fiberCover.SetActive(false);
         }
-        if(moneyCount.GetComponent<moneyCount>().numIrisCoin <= 0)
+        if(moneyCount.numIrisCoin <= 0)
         {
             coinCover.SetActive(true);
         }
@@ -77,10 +77,10 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
         {
             // Selling needs at least one item. Otherwise only the refusal sound plays and nothing
             // changes.
-            if(moneyCount.GetComponent<moneyCount>().numStick >= 1)
+            if(moneyCount.numStick >= 1)
             {
-                moneyCount.GetComponent<moneyCount>().numStick -= 1;
-                moneyCount.GetComponent<moneyCount>().count += sellAmount;
+                moneyCount.numStick -= 1;
+                moneyCount.count += sellAmount;
 
                 coinUI.Play("moneyRiseAnim");
 
@@ -101,10 +101,10 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
 
         if(fiberButton)
         {
-            if(moneyCount.GetComponent<moneyCount>().numFiber >= 1)
+            if(moneyCount.numFiber >= 1)
             {
-                moneyCount.GetComponent<moneyCount>().numFiber -= 1;
-                moneyCount.GetComponent<moneyCount>().count += sellAmount;
+                moneyCount.numFiber -= 1;
+                moneyCount.count += sellAmount;
 
                 coinUI.Play("moneyRiseAnim");
 
@@ -124,10 +124,10 @@ public class mouseOverRecycler : MonoBehaviour, IPointerEnterHandler
 
         if(coinButton)
         {
-            if(moneyCount.GetComponent<moneyCount>().numIrisCoin >= 1)
+            if(moneyCount.numIrisCoin >= 1)
             {
-                moneyCount.GetComponent<moneyCount>().numIrisCoin -= 1;
-                moneyCount.GetComponent<moneyCount>().count += sellAmount;
+                moneyCount.numIrisCoin -= 1;
+                moneyCount.count += sellAmount;
 
                 coinUI.Play("moneyRiseAnim");
 
