@@ -147,7 +147,7 @@ public class shopManager : MonoBehaviour
         // Opening needs the player in range, the game not paused and canUse set. The keyboard
         // "Interact" button and the gamepad south button each carry the full set of checks,
         // because && binds tighter than ||.
-        if(atWorkbenchRange && Input.GetButtonDown("Interact") && !isOpen && !pauseGame.GetComponent<pauseGame>().isPaused && canUse || Gamepad.current != null && atWorkbenchRange && Gamepad.current.buttonSouth.wasPressedThisFrame && !isOpen && !pauseGame.GetComponent<pauseGame>().isPaused && canUse)
+        if(atWorkbenchRange && Input.GetButtonDown("Interact") && !isOpen && !pauseGame.isPaused && canUse || Gamepad.current != null && atWorkbenchRange && Gamepad.current.buttonSouth.wasPressedThisFrame && !isOpen && !pauseGame.isPaused && canUse)
         {
             // A dead player never opens the shop, even when every other check passes.
             if(!playerController.isDead)
@@ -232,8 +232,7 @@ public class shopManager : MonoBehaviour
             textCostOfLanterns.text = costOfLanterns.ToString();
 
             // The oil amount is rounded up before it goes on the button, so 94.2 shows as 95.
-            int newOilTotal = Mathf.CeilToInt(oilBar.GetComponent<oilBar>().oilAmount);
-            buttonOil.GetComponent<mouseOver>().numberLevel = newOilTotal;
+            buttonOil.GetComponent<mouseOver>().numberLevel = Mathf.CeilToInt(oilBar.oilAmount);
 
             // Seed buttons 1 to 4 read numSeeds2 to numSeeds5 on moneyCount. The names are offset
             // by one, and the same mapping is used in buySeed1 to buySeed4.
@@ -310,7 +309,7 @@ public class shopManager : MonoBehaviour
 
             // This resets the refill lock once oil is at or below 95. If oil is still above 95
             // right after a refill, the button stays grey and buyOil rejects the purchase.
-            if(oilBar.GetComponent<oilBar>().oilAmount <= 95)
+            if(oilBar.oilAmount <= 95)
             {filledAlready = 0;}
 
             // The lanterns cap at 3, matching the three range steps in buyLanterns.
