@@ -56,8 +56,8 @@ public class mouseOver : MonoBehaviour, IPointerEnterHandler, ISelectHandler
     {
         //set text
         
-        int x = PlayerPrefs.GetInt("selectedLanguage", 0);
-        switch (x)
+        int selectedLanguage = PlayerPrefs.GetInt("selectedLanguage", 0);
+        switch (selectedLanguage)
         {
             case 0:
                 itemName.text = ItemNameEnglish;
@@ -138,10 +138,10 @@ public class mouseOver : MonoBehaviour, IPointerEnterHandler, ISelectHandler
     /// </summary>
     public void UpdateBandeja()
     {
-        int x = PlayerPrefs.GetInt("selectedLanguage", 0);
+        int selectedLanguage = PlayerPrefs.GetInt("selectedLanguage", 0);
         if(useUpgrade == true)
         {
-            switch (x)
+            switch (selectedLanguage)
             {
                 case 0:
                     // Case 0 text is not English and is drawn with russianFont.
@@ -192,7 +192,7 @@ public class mouseOver : MonoBehaviour, IPointerEnterHandler, ISelectHandler
         }
         else if(useAmount == true)
         {
-            switch (x)
+            switch (selectedLanguage)
             {
                 case 0:
                     itemAmount.text = "Обсяг: " + numberLevel.ToString() + textBoxItemAmount;
