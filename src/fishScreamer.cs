@@ -31,7 +31,7 @@ public class fishScreamer : MonoBehaviour
     {
         // The countdown only runs while all three fish have been caught and the player is inside
         // the house, so it pauses whenever the player leaves.
-        if(fishingSite.GetComponent<fishingSite>().bigCatched == true && fishingSite.GetComponent<fishingSite>().midCatched == true && fishingSite.GetComponent<fishingSite>().smallCatched == true && insideHouse == true)
+        if(fishingSite.bigCatched == true && fishingSite.midCatched == true && fishingSite.smallCatched == true && insideHouse == true)
         {
             remainingTime -= Time.deltaTime;
         }

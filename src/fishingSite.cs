@@ -52,7 +52,7 @@ public class fishingSite : MonoBehaviour
             {
                 // A rod costs 6 sticks and 6 fibers. Below that, the fail sound plays at most once
                 // per second because of onCD.
-                if(moneyCount.GetComponent<moneyCount>().numStick >= 6 && moneyCount.GetComponent<moneyCount>().numFiber >= 6)
+                if(moneyCount.numStick >= 6 && moneyCount.numFiber >= 6)
                 {
                     Buy();
                 }
@@ -132,8 +132,8 @@ public class fishingSite : MonoBehaviour
         // phase in the same press. The coroutine that ends the phase turns it back on.
         gameObject.GetComponent<BoxCollider>().enabled = false;
         needs.SetBool("popUp", false);
-        moneyCount.GetComponent<moneyCount>().numStick -= 6;
-        moneyCount.GetComponent<moneyCount>().numFiber -= 6;
+        moneyCount.numStick -= 6;
+        moneyCount.numFiber -= 6;
         fishingRodAnim.Play("fishingRodBuild");
         fishingRodAudio.PlayOneShot(buildFish);
         StartCoroutine(activeRopeAndHook());
@@ -237,7 +237,7 @@ public class fishingSite : MonoBehaviour
             Debug.Log("Pez pequeño");
             fish1.SetActive(false);
             // Rewards are 120 for small, 220 for mid and 320 for big. Trash gives nothing.
-            moneyCount.GetComponent<moneyCount>().count += 120;
+            moneyCount.count += 120;
             getFish.Play();
             getCoin.Play();
             takeFishSfx.Play();
@@ -255,7 +255,7 @@ public class fishingSite : MonoBehaviour
         {
             Debug.Log("Pez mediano");
             fish2.SetActive(false);
-            moneyCount.GetComponent<moneyCount>().count += 220;
+            moneyCount.count += 220;
             getFish.Play();
             getCoin.Play();
             takeFishSfx.Play();
@@ -273,7 +273,7 @@ public class fishingSite : MonoBehaviour
         {
             Debug.Log("Trucha!");
             fish3.SetActive(false);
-            moneyCount.GetComponent<moneyCount>().count += 320;
+            moneyCount.count += 320;
             getFish.Play();
             getCoin.Play();
             takeFishSfx.Play();

@@ -61,7 +61,7 @@ public class itemGen : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if(playerController.GetComponent<playerController>().timeIsRunning && !actived)
+        if(playerController.timeIsRunning && !actived)
         {
             actived = true;
             StartCoroutine(TimeToStartGenerating());
@@ -215,7 +215,7 @@ public class itemGen : MonoBehaviour
             // branches match and only the sound and collider change happen.
             if(randomSelectItem == -1)
             {
-                moneyCount.GetComponent<moneyCount>().numStick++;
+                moneyCount.numStick++;
                 stickIcon.SetActive(true);
                 stickRecycler.SetActive(true);
                 stickItem.SetActive(false);
@@ -228,7 +228,7 @@ public class itemGen : MonoBehaviour
             }
             if(randomSelectItem == -2)
             {
-                moneyCount.GetComponent<moneyCount>().numFiber++;
+                moneyCount.numFiber++;
                 fiberIcon.SetActive(true);
                 fiberRecycler.SetActive(true);
                 fiberItem.SetActive(false);
@@ -241,7 +241,7 @@ public class itemGen : MonoBehaviour
             }
             if(randomSelectItem == -3)
             {
-                moneyCount.GetComponent<moneyCount>().numIrisCoin++;
+                moneyCount.numIrisCoin++;
                 irisCoinIcon.SetActive(true);
                 coinRecycler.SetActive(true);
                 irisCoinItem.SetActive(false);

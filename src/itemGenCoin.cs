@@ -50,7 +50,7 @@ public class itemGenCoin : MonoBehaviour
         {
             gameObject.GetComponent<BoxCollider>().enabled = false;
             gameObject.GetComponent<AudioSource>().Play();
-            moneyCount.GetComponent<moneyCount>().numIrisCoin++;
+            moneyCount.numIrisCoin++;
             irisCoinIcon.SetActive(true);
             coinRecycler.SetActive(true);
             irisCoinItem.SetActive(false);

@@ -23,7 +23,7 @@ public class takeStick : MonoBehaviour
         {
             gameObject.GetComponent<BoxCollider>().enabled = false;
             gameObject.GetComponent<AudioSource>().Play();
-            moneyCount.GetComponent<moneyCount>().numStick++;
+            moneyCount.numStick++;
             stickIcon.SetActive(true);
             stickRecycler.SetActive(true);
             stickItem.SetActive(false);
