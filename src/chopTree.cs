@@ -135,9 +135,9 @@ public class chopTree : MonoBehaviour
             source.pitch = Random.Range(0.9f, 1.2f);
             source.PlayOneShot(hitWoodSfx[randomIndex]);
 
-            int randomIndex2 = Random.Range(0, hitBranchesSfx.Length);
+            int randomBranchIndex = Random.Range(0, hitBranchesSfx.Length);
             source2.pitch = Random.Range(0.9f, 1.2f);
-            source2.PlayOneShot(hitBranchesSfx[randomIndex2]);
+            source2.PlayOneShot(hitBranchesSfx[randomBranchIndex]);
 
             hitPart1.Play();
 
@@ -166,9 +166,9 @@ public class chopTree : MonoBehaviour
             source.pitch = Random.Range(0.9f, 1.2f);
             source.PlayOneShot(hitWoodSfx[randomIndex]);
 
-            int randomIndex2 = Random.Range(0, hitBranchesSfx.Length);
+            int randomBranchIndex = Random.Range(0, hitBranchesSfx.Length);
             source2.pitch = Random.Range(0.9f, 1.2f);
-            source2.PlayOneShot(hitBranchesSfx[randomIndex2]);
+            source2.PlayOneShot(hitBranchesSfx[randomBranchIndex]);
 
             source.pitch = Random.Range(0.9f, 1.2f);
             source.PlayOneShot(treeFallSfx);
@@ -184,9 +184,9 @@ public class chopTree : MonoBehaviour
             if(treeCenterPos > playerPos)
             {
                 // Only a fall from the left moves the fall particles, to newXPosition.
-                Vector3 v3 = fallParticleObj.transform.localPosition;
-                v3 = new Vector3(newXPosition, v3.y, v3.z);
-                fallParticleObj.transform.localPosition = v3;
+                Vector3 particlePosition = fallParticleObj.transform.localPosition;
+                particlePosition = new Vector3(newXPosition, particlePosition.y, particlePosition.z);
+                fallParticleObj.transform.localPosition = particlePosition;
 
                 treeAnim.SetTrigger("fallFromLeft");
             }
