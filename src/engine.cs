@@ -176,8 +176,8 @@ public class engine : MonoBehaviour
             }
         }
 
-        // Below level 3, progress stops growing at 8.8, so it can't reach 10.1 and the completion
-        // branch below does not run.
+        // Below level 3, repairing is cleared from 8.8 on, which stops the smoke; a held button
+        // still adds progress each step until it reaches 10.1 and the completion branch below runs.
         if (progreso >= 8.8f && engineLevel < 3)   // Si el jugador está reparando, controlar la parada en un punto de los engranajes
         {
             repairing = false;
