@@ -205,7 +205,7 @@ public class wakeUpEvent : MonoBehaviour
                 vCam.m_Follow = newFollow;
                 // Tilts the camera 15° toward the crow; startPlaying or a skip turns it back by
                 // +15°.
-                vcamTransform.transform.Rotate(-15, 0, 0);
+                vcamTransform.Rotate(-15, 0, 0);
                 StartCoroutine(fade());
                 source.PlayOneShot(getUp);
                 //showText
@@ -304,7 +304,7 @@ public class wakeUpEvent : MonoBehaviour
         uiCoins.SetActive(true);
         uiHotBar.SetActive(true);
         vCam.m_Follow = defaultFollow;
-        vcamTransform.transform.Rotate(15,0, 0);
+        vcamTransform.Rotate(15,0, 0);
         player.GetComponent<playerController>().enabled = true;
         vcamRotationScript.GetComponent<CameraRotationScript>().enabled = true;
         Destroy(crowObj, 3);
@@ -351,7 +351,7 @@ public class wakeUpEvent : MonoBehaviour
         vCam.m_Follow = defaultFollow;
         // Assumes the camera was not yet tilted by phase 0; this turns it +15° as startPlaying
         // does.
-        vcamTransform.transform.Rotate(15,0,0);
+        vcamTransform.Rotate(15,0,0);
         player.GetComponent<playerController>().enabled = true;
         vcamRotationScript.GetComponent<CameraRotationScript>().enabled = true;
         Destroy(crowObj, 0.01f);
@@ -389,7 +389,7 @@ public class wakeUpEvent : MonoBehaviour
         uiCoins.SetActive(true);
         uiHotBar.SetActive(true);
         vCam.m_Follow = defaultFollow;
-        vcamTransform.transform.Rotate(15, 0, 0);
+        vcamTransform.Rotate(15, 0, 0);
         player.GetComponent<playerController>().enabled = true;
         vcamRotationScript.GetComponent<CameraRotationScript>().enabled = true;
         Destroy(crowObj, 0.01f);
