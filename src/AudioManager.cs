@@ -17,12 +17,12 @@ public class AudioManager : MonoBehaviour
     void Update()
     {
         // switchSound records which fade last ran, so each coroutine starts once per change.
-        if (lightCycle.GetComponent<lightCycle>().isNight && !switchSound)
+        if (lightCycle.isNight && !switchSound)
         {
             StartCoroutine(startNight());
             switchSound = !switchSound;
         }
-        else if(!lightCycle.GetComponent<lightCycle>().isNight && switchSound)
+        else if(!lightCycle.isNight && switchSound)
         {
             StartCoroutine(startDay());
             switchSound = !switchSound;

@@ -141,11 +141,11 @@ public class NoteManager : MonoBehaviour
         // Cambiar la selección en el EventSystem si alguno de los botones no es seleccionable
         if (!nextButton.interactable)
         {
-            EventSystem.current.SetSelectedGameObject(midButton.gameObject);
+            EventSystem.current.SetSelectedGameObject(midButton);
         }
         else if (!previousButton.interactable)
         {
-            EventSystem.current.SetSelectedGameObject(midButton.gameObject);
+            EventSystem.current.SetSelectedGameObject(midButton);
         }
     }
 

@@ -72,7 +72,7 @@ public class lantern : MonoBehaviour
         }
 
         // On death the equip animation is dropped once, and deadNow blocks any further toggling.
-        if(playerController.GetComponent<playerController>().isDead && !deadNow)
+        if(playerController.isDead && !deadNow)
         {
             player.SetBool("lanternEquipped", false);
             deadNow = true;

@@ -44,7 +44,7 @@ public class monsterNotes : MonoBehaviour
     private void Update()
     {
         // && binds tighter than ||, so keyboard and gamepad each need range and an unpaused game.
-        if(Input.GetButtonDown("Interact") && atRange && !pauseGame.GetComponent<pauseGame>().isPaused || Gamepad.current != null && Gamepad.current.buttonSouth.wasPressedThisFrame && atRange && !pauseGame.GetComponent<pauseGame>().isPaused)
+        if(Input.GetButtonDown("Interact") && atRange && !pauseGame.isPaused || Gamepad.current != null && Gamepad.current.buttonSouth.wasPressedThisFrame && atRange && !pauseGame.isPaused)
         {
             if(!notesOpen && !onCD)
             {

@@ -38,7 +38,7 @@ public class moveTutorial : MonoBehaviour
             StartCoroutine(stopSpeak());
         }
         // Movement before the timer ends also destroys this object, so the hint never shows.
-        if(playerController.GetComponent<CharacterController>().velocity.magnitude > 0)
+        if(playerController.velocity.magnitude > 0)
         {
             if(!speaking)
             {
