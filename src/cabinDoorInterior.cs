@@ -70,12 +70,12 @@ public class cabinDoorInterior : MonoBehaviour
         if(other.CompareTag("Player")){
             // After 0.1 seconds leftover triggers are cleared so none fires on a later state
             // change.
-            StartCoroutine(NombreDelCoroutine());
+            StartCoroutine(ResetTrigger());
         }
         
     }
 
-    IEnumerator NombreDelCoroutine()
+    IEnumerator ResetTrigger()
     {
         yield return new WaitForSeconds(0.1f);
         door.ResetTrigger("CloseFromInside");
