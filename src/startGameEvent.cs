@@ -104,11 +104,11 @@ public class startGameEvent : MonoBehaviour
     IEnumerator monsterToLeaveTimer()
     {
         // The monster stays between 18 and 26 seconds before it heads home.
-        float tempValue = Random.Range(18f, 26f);
+        float stayTime = Random.Range(18f, 26f);
 
-        yield return new WaitForSeconds(tempValue);
+        yield return new WaitForSeconds(stayTime);
 
-        Debug.Log("Monster leaved at " + tempValue + " seconds");
+        Debug.Log("Monster leaved at " + stayTime + " seconds");
 
         monster.GetComponent<enemyController>().goHome = true;
         waypoint1.SetBool("leave", true);
@@ -121,9 +121,9 @@ public class startGameEvent : MonoBehaviour
     {
         // The int overload of Random.Range excludes the maximum, so the delay is 4, 5 or 6
         // seconds.
-        float tempValue = Random.Range(4, 7);
+        float soundDelay = Random.Range(4, 7);
 
-        yield return new WaitForSeconds(tempValue);
+        yield return new WaitForSeconds(soundDelay);
 
         monsterLeave.Play();
     }
