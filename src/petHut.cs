@@ -41,8 +41,8 @@ public class petHut : MonoBehaviour
     void Update()
     {
         // Because && binds tighter than ||, each side checks range and pause on its own.
-        if (Input.GetButtonDown("Interact") && atRange && !pauseGame.GetComponent<pauseGame>().isPaused || 
-            (Gamepad.current != null && Gamepad.current.buttonSouth.wasPressedThisFrame && atRange && !pauseGame.GetComponent<pauseGame>().isPaused))
+        if (Input.GetButtonDown("Interact") && atRange && !pauseGame.isPaused || 
+            (Gamepad.current != null && Gamepad.current.buttonSouth.wasPressedThisFrame && atRange && !pauseGame.isPaused))
         {
             // onCD blocks reopening for 0.3 seconds after any open or close.
             if(hutOpen == false && onCD == false)
