@@ -60,9 +60,9 @@ public class OpossumTake : MonoBehaviour
         {
             onRange = true;
 
-            foreach(GameObject output in outlines)
+            foreach(GameObject outline in outlines)
             {
-                output.SetActive(true);
+                outline.SetActive(true);
             }
         }
     }
@@ -73,9 +73,9 @@ public class OpossumTake : MonoBehaviour
         {
             onRange = false;
 
-            foreach (GameObject output in outlines)
+            foreach (GameObject outline in outlines)
             {
-                output.SetActive(false);
+                outline.SetActive(false);
             }
         }
     }

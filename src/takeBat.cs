@@ -66,9 +66,9 @@ public class takeBat : MonoBehaviour
                     // The call sound plays 5 s later, 1 s after interaction reopens.
                     Invoke("call", 5);
 
-                    foreach (GameObject output in outlineBat)
+                    foreach (GameObject outline in outlineBat)
                     {
-                        output.SetActive(false);
+                        outline.SetActive(false);
                     }
                 }
                 else
@@ -76,9 +76,9 @@ public class takeBat : MonoBehaviour
                     canInteract = false;
                     gameObject.GetComponent<SphereCollider>().enabled = false;
 
-                    foreach (GameObject output in outlineBat)
+                    foreach (GameObject outline in outlineBat)
                     {
-                        output.SetActive(false);
+                        outline.SetActive(false);
                     }
 
                     used = true;
@@ -106,9 +106,9 @@ public class takeBat : MonoBehaviour
         {
             onRange = true;
 
-            foreach (GameObject output in outlineBat)
+            foreach (GameObject outline in outlineBat)
             {
-                output.SetActive(true);
+                outline.SetActive(true);
             }
         }
     }
@@ -119,9 +119,9 @@ public class takeBat : MonoBehaviour
         {
             onRange = false;
 
-            foreach (GameObject output in outlineBat)
+            foreach (GameObject outline in outlineBat)
             {
-                output.SetActive(false);
+                outline.SetActive(false);
             }
         }
     }
