@@ -87,7 +87,7 @@ public class clown1 : MonoBehaviour
             atClownRange = false;
             playerBalloon.SetActive(true);
             // Tells the clown controller the player now holds the balloon.
-            clownController.GetComponent<clownController>().haveBalloon = true;
+            clownController.haveBalloon = true;
             anim.SetTrigger("exit");
             source.Play();
             musicBox.Play("clownMusicBoxFade");
@@ -122,8 +122,8 @@ public class clown1 : MonoBehaviour
     {
         // 4.2 seconds leaves time for the exit animation before the clown is disabled.
         yield return new WaitForSeconds(4.2f);
-        clownController.GetComponent<clownController>().clownOnMap = false;
-        clownController.GetComponent<clownController>().anim.speed = 1f;
+        clownController.clownOnMap = false;
+        clownController.anim.speed = 1f;
         this.gameObject.SetActive (false);
         musicBox.Play("idle");
     }

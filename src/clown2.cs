@@ -146,7 +146,7 @@ public class clown2 : MonoBehaviour
             {
                 // A balloon only counts before killer mode, so the clown can't be calmed once the
                 // timer has run out.
-                if(clownController.GetComponent<clownController>().haveBalloon)
+                if(clownController.haveBalloon)
                 {
                     // Clearing range and disabling the box collider stops the interact press from
                     // being handled again while the exit sequence runs.
@@ -156,7 +156,7 @@ public class clown2 : MonoBehaviour
                     outline.SetActive(false);
                     balloon.SetActive(true);
                     playerBalloon.SetActive(false);
-                    clownController.GetComponent<clownController>().haveBalloon = false;
+                    clownController.haveBalloon = false;
                     audioSource.Play();
                     musicBox.Play("clownMusicBoxFade");
                     anim.SetTrigger("exit");
@@ -206,8 +206,8 @@ public class clown2 : MonoBehaviour
         clownieCry.SetActive(true);
         // Clearing clownOnMap and resetting anim.speed to 1 undoes what clownController set when
         // it spawned the clown.
-        clownController.GetComponent<clownController>().clownOnMap = false;
-        clownController.GetComponent<clownController>().anim.speed = 1;
+        clownController.clownOnMap = false;
+        clownController.anim.speed = 1;
         balloon.SetActive(false);
         outline.SetActive(false);
         gameObject.SetActive(false);
@@ -246,7 +246,7 @@ public class clown2 : MonoBehaviour
             active = true;
         }
 
-        if(!clownController.GetComponent<clownController>().haveBalloon)
+        if(!clownController.haveBalloon)
         {
             clownieAttackNoBalloon.SetActive(true);
         }

@@ -28,7 +28,7 @@ public class clownController : MonoBehaviour
     private void Update()
     {
         // clownCalled latches so callClown starts only once; nothing in this file sets it back.
-        if(lightCycle.GetComponent<lightCycle>().isNight && !clownCalled)
+        if(lightCycle.isNight && !clownCalled)
         {
             clownCalled = true;
             StartCoroutine(callClown());
@@ -40,7 +40,7 @@ public class clownController : MonoBehaviour
         // The integer overload of Random.Range leaves out the max, so the wait is a whole number
         // from 50 to 89 seconds.
         yield return new WaitForSeconds(Random.Range(50, 90));
-        if(!loop1.GetComponent<loop1>().ghoulAttacking)
+        if(!loop1.ghoulAttacking)
         {
             // anim.speed 0 pauses this object's animation while a clown is on the map;
             // clown2.activeFalse sets it back to 1.
@@ -74,7 +74,7 @@ public class clownController : MonoBehaviour
     {
         // Whole seconds from 60 to 99, counted from the first clown's spawn.
         yield return new WaitForSeconds(Random.Range(60, 100));
-        if(!loop1.GetComponent<loop1>().ghoulAttacking)
+        if(!loop1.ghoulAttacking)
         {
             anim.speed = 0;
             clownOnMap = true;

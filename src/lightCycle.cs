@@ -53,7 +53,7 @@ public class lightCycle : MonoBehaviour
         yield return new WaitForSeconds(10);
         //ya termino la noche
         isNight = false;
-        clownController.GetComponent<clownController>().clownCalled = false;
+        clownController.clownCalled = false;
         goNight();
     }
 

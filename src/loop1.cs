@@ -49,7 +49,7 @@ public class loop1 : MonoBehaviour
         // Set before the clown check, so it stays true during the added wait too.
         ghoulAttacking = true;
 
-        if(!clownController.GetComponent<clownController>().clownOnMap)
+        if(!clownController.clownOnMap)
         {
             Debug.Log("Monster spawn time at " + delay + " seconds");
             monsterComing.Play();
