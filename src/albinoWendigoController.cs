@@ -97,7 +97,7 @@ public class albinoWendigoController : MonoBehaviour
 
 
         //distorsion area vision
-        if (lightCycle.GetComponent<lightCycle>().isNight)
+        if (lightCycle.isNight)
         {
             // At night the trigger radius is divided by nightRadius, so a nightRadius of 2 with
             // defaultRadius 10 gives a radius of 5; nightRadius must not be zero.

@@ -18,11 +18,11 @@ public class balloonController : MonoBehaviour
 
     void Update()
     {
-        float horizontalVelocity = playerController.GetComponent<CharacterController>().velocity.x;
+        float horizontalVelocity = playerController.velocity.x;
 
         // Below 0.25 units per second sideways the balloon counts as still, so small drift does
         // not flip it.
-        if (playerController.GetComponent<CharacterController>().velocity.magnitude > 0 && Mathf.Abs(horizontalVelocity) > 0.25f)
+        if (playerController.velocity.magnitude > 0 && Mathf.Abs(horizontalVelocity) > 0.25f)
         {
             // The flags are set opposite to isMovingLeft, so the balloon shows the mirrored side
             // of the player.

@@ -127,11 +127,11 @@ public class clown2 : MonoBehaviour
                 anim.SetTrigger("attack");
                 // isDead is checked before it is set, so the vibration is queued only on the first
                 // frame of the kill.
-                if (!playerController.GetComponent<playerController>().isDead)
+                if (!playerController.isDead)
                 {
                     Invoke("Vibration", 0.35f);
                 }
-                playerController.GetComponent<playerController>().isDead = true;
+                playerController.isDead = true;
             }
         }
         else

@@ -33,7 +33,7 @@ public class faceChanger : MonoBehaviour
             if (distance <= megaPanicRange)
             {
                 // Once the player is dead the faces freeze as they are and are not switched.
-                if(!playerController.GetComponent<playerController>().isDead)
+                if(!playerController.isDead)
                 {
                     megaPanicFace.SetActive(true);
                     panicFace.SetActive(false);
@@ -41,7 +41,7 @@ public class faceChanger : MonoBehaviour
             }
             else if (distance > megaPanicRange && distance <= panicRange)
             {
-                if (!playerController.GetComponent<playerController>().isDead)
+                if (!playerController.isDead)
                 {
                     megaPanicFace.SetActive(false);
                     panicFace.SetActive(true);

@@ -127,9 +127,9 @@ public class shadowMonsterController : MonoBehaviour
         transform.position = originalPos;
 
         // Refills the candle to the maximum of 100 and signals it to relight.
-        candleMonster.GetComponent<candleMonster>().timer = 100;
+        candleMonster.timer = 100;
 
-        candleMonster.GetComponent<candleMonster>().restartCandle = true;
+        candleMonster.restartCandle = true;
 
         agent.speed = defaultSpeed;
 
@@ -161,7 +161,7 @@ public class shadowMonsterController : MonoBehaviour
             agent.speed = 0;
 
 
-            playerController.GetComponent<playerController>().isDead = true;
+            playerController.isDead = true;
 
             gameOverPanel.SetActive(true);
 
@@ -196,7 +196,7 @@ public class shadowMonsterController : MonoBehaviour
 
             //stop hunting
 
-            playerController.GetComponent<playerController>().speed = playerController.GetComponent<playerController>().regularSpeed;
+            playerController.speed = playerController.regularSpeed;
 
             StartCoroutine(restartMonster());
 

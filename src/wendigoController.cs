@@ -128,7 +128,7 @@ public class wendigoController : MonoBehaviour
             wendigo.localScale = new Vector3(0.226f, wendigo.localScale.y, wendigo.localScale.z);
         }
 
-        if (lightCycle.GetComponent<lightCycle>().isNight == true)
+        if (lightCycle.isNight == true)
         {
             // At night the detection radius is defaultRadius divided by nightRadius, e.g. 4 / 2
             // gives 2, so nightRadius must not be zero.
