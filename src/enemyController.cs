@@ -132,8 +132,6 @@ public class enemyController : MonoBehaviour
 
             loop1Item.SetActive(true);
 
-            loop1.GetComponent<loop1>();
-
             loop1.StartLoop1();
         }
     }
