@@ -41,8 +41,7 @@ public class albinoWendigoController : MonoBehaviour
         originalTimeToIdle = timeToIdle;
         originalTimeToWalk = timeToWalk;
         agent.updateRotation = false;
-        float x = Random.Range(0.5f, 1.5f);
-        waypointAlbino.speed = x;
+        waypointAlbino.speed = Random.Range(0.5f, 1.5f);
         animDeer.speed = 1.5f;
     }
 

@@ -206,9 +206,7 @@ public class enemyController : MonoBehaviour
             EventSystem.current.SetSelectedGameObject(retryFirstButton);
 
             //randomize attack animation
-            float tempValue = Random.value;
-
-            if (tempValue < 0.5f)
+            if (Random.value < 0.5f)
             {
                 body.SetBool("clickerHead", false); 
             }
