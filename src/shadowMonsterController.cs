@@ -127,7 +127,7 @@ public class shadowMonsterController : MonoBehaviour
         transform.position = originalPos;
 
         // Refills the candle to the maximum of 100 and signals it to relight.
-        candleMonster.timer = 100;
+        candleMonster.timer = candleMonster.maxFloatValue;
 
         candleMonster.restartCandle = true;
 
