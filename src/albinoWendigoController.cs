@@ -41,8 +41,7 @@ public class albinoWendigoController : MonoBehaviour
         originalTimeToIdle = timeToIdle;
         originalTimeToWalk = timeToWalk;
         agent.updateRotation = false;
-        float x = Random.Range(0.5f, 1.5f);
-        waypointAlbino.speed = x;
+        waypointAlbino.speed = Random.Range(0.5f, 1.5f);
         animDeer.speed = 1.5f;
     }
 
@@ -97,7 +96,7 @@ public class albinoWendigoController : MonoBehaviour
 
 
         //distorsion area vision
-        if (lightCycle.GetComponent<lightCycle>().isNight)
+        if (lightCycle.isNight)
         {
             // At night the trigger radius is divided by nightRadius, so a nightRadius of 2 with
             // defaultRadius 10 gives a radius of 5; nightRadius must not be zero.

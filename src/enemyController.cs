@@ -132,8 +132,6 @@ public class enemyController : MonoBehaviour
 
             loop1Item.SetActive(true);
 
-            loop1.GetComponent<loop1>();
-
             loop1.StartLoop1();
         }
     }
@@ -208,9 +206,7 @@ public class enemyController : MonoBehaviour
             EventSystem.current.SetSelectedGameObject(retryFirstButton);
 
             //randomize attack animation
-            float tempValue = Random.value;
-
-            if (tempValue < 0.5f)
+            if (Random.value < 0.5f)
             {
                 body.SetBool("clickerHead", false); 
             }
