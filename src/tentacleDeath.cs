@@ -31,7 +31,7 @@ public class tentacleDeath : MonoBehaviour
         {
             gameObject.GetComponent<AudioSource>().Play();
             Invoke("Vibration", 0.01f);
-            playerController.GetComponent<playerController>().isDeadInstantly = true;
+            playerController.isDeadInstantly = true;
             gameOverPanel.SetActive(true);
             // Selection is cleared first so that selecting the retry button registers as a new
             // selection and the gamepad focus lands on it.
