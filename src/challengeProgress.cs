@@ -118,6 +118,6 @@ public class challengeProgress : MonoBehaviour
     {
         progressText1.gameObject.SetActive(false);
         progressText2.gameObject.SetActive(false);
-        contChall.gameObject.SetActive(false);
+        contChall.SetActive(false);
     }
 }
