@@ -10,6 +10,6 @@ public class LookAtObject : MonoBehaviour
     void Update()
     {
         // Make the object look at the target
-        transform.LookAt(transformPos.transform.position);
+        transform.LookAt(transformPos.position);
     }
 }
