@@ -31,8 +31,7 @@ public class leafParticles : MonoBehaviour
 
     IEnumerator stopParts()
     {
-        float x = Random.Range(partsDurationMin, partsDurationMax);
-        yield return new WaitForSeconds(x);
+        yield return new WaitForSeconds(Random.Range(partsDurationMin, partsDurationMax));
         // The next cooldown starts only after the burst ends, so the period is duration plus
         // cooldown.
         leafCD = Random.Range(minCD, maxCD);
