@@ -117,10 +117,10 @@ public class plantCrop4 : MonoBehaviour
                 // Upgrades bought since this plot's last harvest. Each one adds 4 coins to this
                 // plot's payout, so two new upgrades on top of the base 32 pay 40. When nothing
                 // was bought, the payout stays as it was.
-                int d = shopManager.numOfUpgrade4 - prevNumOfUpgrade4;
-                if (d > 1){
-                    gains += 4*d;
-                } else if (d == 1){
+                int delta = shopManager.numOfUpgrade4 - prevNumOfUpgrade4;
+                if (delta > 1){
+                    gains += 4*delta;
+                } else if (delta == 1){
                     gains += 4;
                 }
                 // Record the upgrade count now, so the next harvest only adds for upgrades bought

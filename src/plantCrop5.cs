@@ -152,10 +152,10 @@ public class plantCrop5 : MonoBehaviour
             {
                 // Each upgrade bought since this harvest was last collected adds 3 coins. Two new
                 // upgrades raise the base 30 to 36.
-                int d = shopManager.numOfUpgrade4 - prev1NumOfUpgrade4;
-                if (d > 1){
-                    gains1 += 3*d;
-                } else if (d == 1){
+                int delta = shopManager.numOfUpgrade4 - prev1NumOfUpgrade4;
+                if (delta > 1){
+                    gains1 += 3*delta;
+                } else if (delta == 1){
                     gains1 += 3;
                 }
                 prev1NumOfUpgrade4 = shopManager.numOfUpgrade4;
@@ -194,10 +194,10 @@ public class plantCrop5 : MonoBehaviour
         if (getable2){
             if (other.CompareTag("Player") && Input.GetButton("Water") || Gamepad.current != null && other.CompareTag("Player") && Gamepad.current.buttonSouth.isPressed)
             {
-                int d = shopManager.numOfUpgrade4 - prev2NumOfUpgrade4;
-                if (d > 1){
-                    gains2 += 3*d;
-                } else if (d == 1){
+                int delta = shopManager.numOfUpgrade4 - prev2NumOfUpgrade4;
+                if (delta > 1){
+                    gains2 += 3*delta;
+                } else if (delta == 1){
                     gains2 += 3;
                 }
                 prev2NumOfUpgrade4 = shopManager.numOfUpgrade4;
@@ -235,10 +235,10 @@ public class plantCrop5 : MonoBehaviour
             {
                 // The third harvest has its own payout, so it can be worth a different amount from
                 // the first two if upgrades were bought between them.
-                int d = shopManager.numOfUpgrade4 - prev3NumOfUpgrade4;
-                if (d > 1){
-                    gains3 += 3*d;
-                } else if (d == 1){
+                int delta = shopManager.numOfUpgrade4 - prev3NumOfUpgrade4;
+                if (delta > 1){
+                    gains3 += 3*delta;
+                } else if (delta == 1){
                     gains3 += 3;
                 }
                 prev3NumOfUpgrade4 = shopManager.numOfUpgrade4;
